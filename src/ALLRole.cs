@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ALLRole : Role {
+    public ALLRole(RoleType type) : base(type) { }
+}

@@ -1,0 +1,192 @@
+using System;
+using UnityEngine;
+using MELVANIA.Net;
+
+/// <summary>
+/// 基础响应类
+/// </summary>
+[Serializable]
+public abstract class BaseResponse
+{
+    //响应的 命令Id
+    private int cmdId;
+
+    //状态码
+    private CodeType code = CodeType.INIT;
+
+    //描述信息
+    private string message;
+
+    //响应状态对象
+    private ByteBuffer byteBuffer;
+
+    public BaseResponse(Protocol p)
+    {
+        this.cmdId = p.CommandId;
+        // An empty body leaves code at INIT and skips Convert entirely.
+        if (p.Body != null && p.Body.Length > 0)
+        {
+            // Server responses start with an int code; the other protocol types put the payload
+            // straight in the body.
+            if (p.Type == ProtocolType.SERVER_RESPONE)
+            {
+                code = (CodeType)p.Body.ReadInt();
+                // On SUCCESS the buffer has already passed the code, so Convert starts at the
+                // payload.
+                if (code == CodeType.SUCCESS)
+                {
+                    byteBuffer = p.Body;
+                }
+                else if (code == CodeType.INIT || code == CodeType.ERROR)
+                {
+                    // INIT and ERROR carry only a message string, so Convert never runs for them.
+                    message = p.Body.ReadString();
+                }
+                else
+                {
+                    byteBuffer = p.Body;
+                }
+            }
+            else
+            {
+                byteBuffer = p.Body;
+            }
+
+        }
+        // Convert runs inside the base constructor, before any field initialisers or constructor
+        // body of the subclass beyond the base call; subclasses must not rely on their own
+        // constructor state there.
+        if (byteBuffer != null && byteBuffer.LeftReadLength > 0)
+        {
+           Convert(byteBuffer);
+        }
+    }
+
+    public int CmdId
+    {
+        get
+        {
+            return cmdId;
+        }
+    }
+
+    public CodeType Code
+    {
+        get
+        {
+            return code;
+        }
+    }
+
+    public string Message
+    {
+        get
+        {
+            // Never returns null; the placeholder text is what GetString matches to print an empty
+            // message.
+            return string.IsNullOrEmpty(message) ? "message is null" : message;
+        }
+    }
+
+    /// <summary>
+    /// 转换成描述字符串
+    /// </summary>
+    /// <returns></returns>
+    public string GetString()
+    {
+        return code == CodeType.INIT ? string.Empty : " [code : " + Code + " message :" + (Message.Equals("message is null") ? string.Empty : Message) + "] ";
+    }
+
+    /// <summary>
+    /// 转换网络字节流 为 响应对象
+    /// </summary>
+    /// <param name="buffer"></param>
+    public abstract void Convert(ByteBuffer buffer);
+
+    /// <summary>
+    /// 静态工厂方法, 工具化生成对应的响应对象
+    /// </summary>
+    /// <param name="p"></param>
+    /// <returns></returns>
+    public static BaseResponse Factory(Protocol p)
+    {
+        // Unknown ids fall through to Battle.Factory, which throws, so a new command needs a case
+        // here or there.
+        switch (p.CommandId)
+        {
+            // Command 1002 is ignored, and DispatchMessage logs it as unhandled.
+            case 1002:
+                return null;
+            case CommandConstant.OFFLINE:
+                return new OfflineReceive(p);
+            case CommandConstant.READY_STATUS_RECEIVE:
+                return new ReadyStatusReceive(p);
+            // These ids share CommonResponse because they carry only the code and message.
+            case 1201:
+            case 1202:
+            case 1204:
+            case 1205:
+            case 1206:
+            case 1003:
+            case 1501:
+            case 1503:
+            case 1505:
+            case 1508:
+            case 1710:
+            case 1711:
+            case 1101:
+            case 1102:
+            case 1301:
+                return new CommonResponse(p);
+            case CommandConstant.PAY_RECEIVE:
+                return new PayReceive(p);
+            case CommandConstant.LOGIN_RESPONSE:
+            case CommandConstant.LOGIN_OLD_RESPONSE:
+            case CommandConstant.LOGIN_GUSET_RESPONSE:
+                return new LoginResponse(p);
+            case CommandConstant.ROOM_LIST_RECEIVE:
+                return new RoomListReceive(p);
+            case CommandConstant.ROOM_CREATE_RESPONSE:
+            case CommandConstant.ROOM_ENTER_RESPONSE:
+            case CommandConstant.ROOM_LEAVE:
+            case CommandConstant.ROOM_CHANGE:
+            case CommandConstant.SPEAK_SEND_RESPONSE:
+                return new RoomOpreateResponse(p);
+            case CommandConstant.ROOM_ENTER_RECEIVE:
+            case CommandConstant.ROOM_LEAVE_RECEIVE:
+                return new RoomPlayerUpdateReceive(p);
+            case CommandConstant.BATTLE_ROB_IDENTITY_RECEIVE:
+                return new BattleRobIdentityReceive(p);
+            case CommandConstant.SEAT_UPDATE_RECEIVE:
+                return new SeatUpdateReceive(p);
+            case CommandConstant.BATTLE_TIME_RECEIVE:
+                return new BattleTimeReceive(p);
+            case CommandConstant.ROLE_MESSAGE_RECEIVE:
+                return new RoleMessegeChangeReceive(p);
+            case CommandConstant.SPEAK_RECEIVE:
+                return new SpeakReceive(p);
+            case CommandConstant.PLAYER_PACKAGE_RECEIVE:
+                return new PlayerPackageReceive(p);
+            case CommandConstant.STORE_MESSAGE_RECEIVE:
+                return new StoreMessageReceive(p);
+            case CommandConstant.PLAYER_SKIN_RECEIVE:
+                return new PlayerSkinReceive(p);
+            case CommandConstant.GIFT_GIVE_RECEIVE:
+                return new GiveGiftReceive(p);
+            case CommandConstant.INVITE_PLAYER_RESPONSE:
+                return new InviteResultReceive(p);
+            case CommandConstant.CDK_RESPONSE:
+                return new CDKReceive(p);
+            case CommandConstant.CHECK_VERSION_RECEIVE:
+            {
+                return new ReceiveShowCDK(p);
+            }
+            case CommandConstant.ROOM_CALLUP_RECEIVE:
+            {
+                return new CallUpReceive(p);
+            }
+            default:
+                return Battle.Factory(p);
+        }
+    }
+}

@@ -1,0 +1,241 @@
+using System.Collections.Generic;
+using MELVANIA.Event;
+using MELVANIA.Net;
+
+/// <summary>
+/// Turns match server messages into handler calls; the Subscribe methods get messages only between
+/// LogicStart and LogicStop.
+/// </summary>
+public class BattleCore : IBattleCore
+{
+    private IBattleHandler handler;
+
+    public BattleCore(IBattleHandler handler)
+    {
+        this.handler = handler;
+    }
+
+    public void GameStart()
+    {
+    }
+
+    public void GameStop()
+    {
+    }
+
+    public void GameResume()
+    {
+    }
+
+    public void GamePause()
+    {
+    }
+
+    public void LogicStart()
+    {
+        // Each LogicStart must be paired with a LogicStop, or the event bus keeps a reference to
+        // this object and keeps sending it messages.
+        EventBus.GetDefault().Register(this);
+    }
+    public void LogicStop()
+    {
+        EventBus.GetDefault().UnRegister(this);
+    }
+    //点麦发言
+    public void DoStopSpeak(int type)
+    {
+        ServerCore.Send((int)CommandType.MIC_UP, ByteBuffer.AllocateObjects(type));
+    }
+
+    /// <summary>
+    /// 发送角色操作行为
+    /// </summary>
+    public void DoBattleAction(BattleActionType actionType, int seatNo)
+    {
+        // The action type is sent as a short, ahead of the seat number as an int; the message
+        // layout relies on these sizes.
+        ServerCore.Send((int)CommandType.BATTLE_ACTION__REQUEST, ByteBuffer.AllocateObjects((short)actionType, seatNo));
+    }
+
+    /// <summary>
+    /// This listens on the same command id as the request, so the server's answer comes back under
+    /// the request's id.
+    /// </summary>
+    [Subscribe((int)CommandType.BATTLE_ACTION__REQUEST)]
+    public void ReceiveActionResult(BattleActionResponse response)
+    {
+        if (response.Code == CodeType.SUCCESS)
+        {
+            handler.OnBattleActionResult(response.SeatNo, response.Type);
+        }
+        else
+        {
+            handler.OnShowToast(response.Message);
+        }
+    }
+
+    [Subscribe((int)CommandType.BATTLE_COUNTDOWN)]
+    public void ReceiveCountdown(CountdownReceive response)
+    {
+        handler.OnCountdown(response.Time);
+    }
+
+    [Subscribe((int)CommandType.MIC_UP_DOWN_BROADCAST)]
+    public void ReceiveMicStatus(MicStatusReceive receive)
+    {
+        handler.OnMicStatus(receive.Status);
+    }
+
+    [Subscribe((int)CommandType.BATTLE_NODE_BROADCAST)]
+    public void ReceiveBattleNode(BattleNodeReceive response)
+    {
+        handler.OnBattleNode(response.Node);
+    }
+
+    /// <summary>
+    /// 收到抢角色的身份列表
+    /// </summary>
+    [Subscribe((int)CommandType.BATTLE_ROB_ROLE)]
+    public void ReceiveBattleRobRole(BattleRobIdentityReceive response)
+    {
+        handler.OnRobIdentity(response.IdentityList);
+    }
+
+    /// <summary>
+    /// 确认抢角色
+    /// </summary>
+    public void DoIdentityRob(RoleType roleType)
+    {
+        ServerCore.Send((int)CommandType.ROB_ROLE_REQUEST, ByteBuffer.AllocateObjects((int)roleType));
+    }
+
+    [Subscribe((int)CommandType.BATTLE_ROB_ROLE_RECEIVE)]
+    public void ReceiveRobRole(RobRoleReceive receive)
+    {
+        handler.OnRobRole(receive.BuyUserty, receive.ItemId, receive.Price);
+    }
+
+    [Subscribe((int)CommandType.BATTLE_ACTION_BROADCAST)]
+    public void ReceiveBattleAction(BattleActionReceive receive)
+    {
+        handler.OnBattleAction(receive.Action);
+    }
+
+    [Subscribe((int)CommandType.BATTLE_LOG_BROADCAST)]
+    public void ReceiveBattleLog(BattleLogReceive receive)
+    {
+        handler.OnBattleLog(receive.Log);
+    }
+
+    [Subscribe((int)CommandType.BATTLE_REPLAY_MESSAGE)]
+    public void ReceiveReplayMessage(ReplayMessageReceive receive)
+    {
+        handler.OnReplayMessage(receive.InfoList, receive.LogList);
+    }
+
+    [Subscribe((int)CommandType.BATTLE_NIGHT_TIME_UPDATE)]
+    public void ReceiveBattleTimeUpdate(BattleTimeReceive response)
+    {
+        BattleTime time = response.Time;
+        handler.OnGameTimeChanged(time);
+    }
+
+    [Subscribe((int)CommandType.BATTLE_ROLE_MESSEGE_CHANGE)]
+    public void ReceiveRoleMessegeChange(RoleMessegeChangeReceive receive)
+    {
+        var isShow = receive.IsShow;
+        var roleList = receive.RoleList;
+        handler.OnSeatRoleChange(isShow, roleList);
+    }
+
+    [Subscribe((int)CommandType.BATTLE_DEAD_BROADCAST)]
+    public void ReceiveBattleDeadList(DeadReceive receive)
+    {
+        List<int> deadList = receive.DeadList;
+        handler.OnDeadList(deadList, receive.Night,receive.RoleStatus);
+    }
+
+    [Subscribe((int)CommandType.BATTLE_EXILE_RAN_LIST)]
+    public void ReceiveBattleExileRanList(ElectionRanReceive receive)
+    {
+        handler.OnExileRanList(receive.AllList, receive.PuthandList);
+    }
+
+    [Subscribe((int) CommandType.BATTLE_VOTE_NODE_BROADCAST)]
+    public void ReceiveBattleVote(VoteBattleNodeReceive receive)
+    {
+        handler.OnBattleVote(receive.VoteBattleNode);
+    }
+
+    /// <summary>
+    /// 恶人出手
+    /// </summary>
+    [Subscribe((int)CommandType.WOLF_KILL_BROADCAST)]
+    public void ReceiveWolfKillAction(WolfKillReceive receive)
+    {
+        handler.OnWolfKill(receive.KillerList);
+    }
+
+    [Subscribe((int)CommandType.BATTLE_VOTE_RESULT)]
+    public void ReceiveVote(VoteResultReceive response)
+    {
+        handler.OnBattleVoteResult(response.VoteDict);
+    }
+
+    [Subscribe((int) CommandType.BATTLE_EXILE_RAN_RESULT)]
+    public void ReceiveExileRan(RunResultReceive receive)
+    {
+        handler.OnRanResult(receive.SeatNo);
+    }
+
+    [Subscribe((int)CommandType.BATTLE_RESULT)]
+    public void ReceiveBattleResult(BattleResultReceive receive)
+    {
+        handler.OnBattleResult(receive.Result);
+    }
+
+    //发送群聊或者悄悄话
+    public void PostSendMessage(ChatMessageType type, string to, string content)
+    {
+        ServerCore.Send((int)CommandType.MESSAGE_SEND, ByteBuffer.AllocateObjects((int)type, to, content));
+    }
+
+    /// <summary>
+    /// Any answer to a chat send clears the input, whether or not it reports success.
+    /// </summary>
+    [Subscribe((int)CommandType.MESSAGE_SEND)]
+    public void ReceiveSendMessage(CommonResponse response)
+    {
+        handler.ClearInput();
+    }
+
+    [Subscribe((int)CommandType.MESSAGE_BROADCAST)]
+    public void ReceiveChatMessage(ChatMessageReceive receive)
+    {
+        handler.OnChatMessage(receive.MessageList, receive.Type);
+    }
+
+    public void PostUseTimeCard()
+    {
+        ServerCore.Send((int)CommandType.GIVE_EXTRA_TIME, true);
+    }
+    
+    public void PostUseCardShow()
+    {
+        ServerCore.Send((int)CommandType.CHANG_CARD_SHOW, true);
+    }
+    
+
+    [Subscribe((int)CommandType.CHANG_CARD_SHOW)]
+    public void UseCardReceiive(CommonResponse response)
+    {
+
+    }
+
+    [Subscribe((int)CommandType.BATTLE_EXILE_VOTE_RESULT)]
+    [System.Obsolete("废弃了")]
+    public void ReceiveBattleExileVoteResult(ExileVoteResultReceive receive)
+    {
+        var result = receive.Result;
+    }
+}

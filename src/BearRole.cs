@@ -1,0 +1,7 @@
+using System;
+
+[Serializable ]
+public class BearRole : Role {
+
+	public BearRole(RoleType type) : base(type) { }
+}

@@ -1,0 +1,5 @@
+using System;
+[Serializable]
+public class CivilianRole : Role {
+	public CivilianRole(RoleType type) : base(type) {}
+}

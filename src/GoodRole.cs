@@ -1,0 +1,7 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class GoodRole : Role {
+    public GoodRole(RoleType type) : base(type) { }
+}

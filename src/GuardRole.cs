@@ -1,0 +1,6 @@
+using System;
+
+[Serializable ]
+public class GuardRole : Role{
+    public GuardRole(RoleType type) : base(type) { }
+}

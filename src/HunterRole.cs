@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class HunterRole : Role {
+
+	public HunterRole(RoleType type) : base(type) {}
+}

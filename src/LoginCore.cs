@@ -1,0 +1,84 @@
+using UnityEngine;
+
+public class LoginCore:MonoBehaviour
+{
+    const int LOGIN = 1;
+    private static int scene = 1;
+
+    public static bool IsAuthValid(LoginType type)
+    {
+        return GameApplication.Instance.IsAuthorize(Convert(type));
+    }
+
+    public static void TokenIn(string token)
+    {
+        Send((int)LOGIN_TYPE.TOKEN, token, null);
+    }
+
+    public static void SDKIn(LoginType type)
+    {
+        PlayerPrefs.SetInt("login_type_key", (int)type);
+        PlayerPrefs.Save();
+        scene = LOGIN;
+        SDK.Login((int)type);
+    }
+
+    public static void MobileIn(LoginType type, string p2, string p3)
+    {
+        scene = LOGIN;
+        Send((int)type, p2, p3);
+    }
+
+    public static void In(int scene = LOGIN)
+    {
+        LoginCore.scene = scene;
+        string token = PlayerPrefs.GetString("login_token_key");
+        TokenIn(token);
+    }
+
+    public static void Out()
+    {
+        LoginType type = (LoginType)PlayerPrefs.GetInt("login_type_key");
+        GameApplication.Instance.Logout(Convert(type));
+        PlayerPrefs.DeleteAll();
+    }
+
+    public static void Send(int p1, string p2, string p3)
+    {
+        string devId = SystemInfo.deviceUniqueIdentifier;
+        LoginRequest request = new LoginRequest(p1, p2, p3, devId, scene);
+        ServerCore.Send((int)CMDID.LOGIN_REQUEST, request, true);
+
+        DCAccountType dcType = DCAccountType.Registered;
+        switch (p1)
+        {
+            case 1:
+                dcType = DCAccountType.Registered;
+                break;
+            case 4:
+                dcType = DCAccountType.WeiXin;
+                break;
+            case 5:
+                dcType = DCAccountType.QQ;
+                break;
+            default:
+                break;
+        }
+        DCAccount.setAccountType(dcType);
+    }
+
+    public static cn.sharesdk.unity3d.PlatformType Convert(LoginType type)
+    {
+        if (type == LoginType.WEIXIN)
+        {
+            return cn.sharesdk.unity3d.PlatformType.WeChat;
+        }
+
+        if (type == LoginType.QQ)
+        {
+            return cn.sharesdk.unity3d.PlatformType.QQ;
+        }
+
+        return cn.sharesdk.unity3d.PlatformType.Unknown;
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELVANIA.Net {
+    public sealed class ClientTest {
+
+        public ClientTest() {
+
+        }
+
+    }
+}

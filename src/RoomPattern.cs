@@ -1,0 +1,10 @@
+/// <summary>
+/// 房间模式.
+/// </summary>
+public enum RoomPattern : short {
+	/// <summary>
+	/// Short-backed; zero is NET_KILL, so an unset field reads as an online game.
+	/// </summary>
+	[System.ComponentModel.Description("网杀")]NET_KILL=0,
+	[System.ComponentModel.Description("面杀")]FACE_KILL=1
+}

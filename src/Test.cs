@@ -1,0 +1,10 @@
+public class Test
+{
+
+    public int A;
+
+    public void Haha(string[] array)
+    {
+        A = 1;
+    }
+}

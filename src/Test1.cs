@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Xml.Schema;
+
+public class Test1 : MonoBehaviour{
+
+	
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class WerewolfRole : Role {
+
+	public WerewolfRole(RoleType type) : base(type) { }
+}

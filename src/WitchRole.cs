@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class WitchRole : Role {
+
+    public WitchRole(RoleType type) : base(type) { }
+}
