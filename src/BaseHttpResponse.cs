@@ -1,5 +1,4 @@
 using System;
-using MELVANIA.Http;
 
 /// <summary>
 /// The generic content field is not set by this constructor and keeps its default until filled by

@@ -117,9 +117,9 @@ public abstract class BaseResponse
             // Command 1002 is ignored, and DispatchMessage logs it as unhandled.
             case 1002:
                 return null;
-            case CommandConstant.OFFLINE:
+            case CMD.RECEIVE_OFF_LINE:
                 return new OfflineReceive(p);
-            case CommandConstant.READY_STATUS_RECEIVE:
+            case CMD.READY_STATUS:
                 return new ReadyStatusReceive(p);
             // These ids share CommonResponse because they carry only the code and message.
             case 1201:
@@ -138,50 +138,50 @@ public abstract class BaseResponse
             case 1102:
             case 1301:
                 return new CommonResponse(p);
-            case CommandConstant.PAY_RECEIVE:
+            case CMD.PAY_MESSAGE:
                 return new PayReceive(p);
-            case CommandConstant.LOGIN_RESPONSE:
-            case CommandConstant.LOGIN_OLD_RESPONSE:
-            case CommandConstant.LOGIN_GUSET_RESPONSE:
+            case CMD.LOGIN:
+            case CMD.COMPLETION:
+            case CMD.RECEIVE_PLAYER_UPDATE:
                 return new LoginResponse(p);
-            case CommandConstant.ROOM_LIST_RECEIVE:
+            case CMD.RECEIVE_ROOM_LIST:
                 return new RoomListReceive(p);
-            case CommandConstant.ROOM_CREATE_RESPONSE:
-            case CommandConstant.ROOM_ENTER_RESPONSE:
-            case CommandConstant.ROOM_LEAVE:
-            case CommandConstant.ROOM_CHANGE:
-            case CommandConstant.SPEAK_SEND_RESPONSE:
+            case CMD.CREATE_ROOM:
+            case CMD.JOIN_CALL_UP_ROOM:
+            case CMD.RECEIVE_ROOM_DESTROY:
+            case CMD.RECEIVE_ROOM_ITEM:
+            case CMD.RECEIVE_OFFLINE_ROOM:
                 return new RoomOpreateResponse(p);
-            case CommandConstant.ROOM_ENTER_RECEIVE:
-            case CommandConstant.ROOM_LEAVE_RECEIVE:
+            case CMD.RECEIVE_JOIN_ROOM:
+            case CMD.RECEIVE_EXIT_ROOM:
                 return new RoomPlayerUpdateReceive(p);
-            case CommandConstant.BATTLE_ROB_IDENTITY_RECEIVE:
+            case CMD.RECEIVE_BATTLE_IDENTITY_ROB:
                 return new BattleRobIdentityReceive(p);
-            case CommandConstant.SEAT_UPDATE_RECEIVE:
+            case CMD.RECEIVE_SEAT_UPDATE:
                 return new SeatUpdateReceive(p);
-            case CommandConstant.BATTLE_TIME_RECEIVE:
+            case CMD.RECEIVE_BATTLE_TIME_CHANGE:
                 return new BattleTimeReceive(p);
-            case CommandConstant.ROLE_MESSAGE_RECEIVE:
+            case CMD.RECEIVE_ROLE_MESSEGE_CHANGE:
                 return new RoleMessegeChangeReceive(p);
-            case CommandConstant.SPEAK_RECEIVE:
+            case CMD.RECEIVE_SPEAK_INFO:
                 return new SpeakReceive(p);
-            case CommandConstant.PLAYER_PACKAGE_RECEIVE:
+            case CMD.RECEIVE_PLAYER_PACKAGE:
                 return new PlayerPackageReceive(p);
-            case CommandConstant.STORE_MESSAGE_RECEIVE:
+            case CMD.OPEN_STORE:
                 return new StoreMessageReceive(p);
-            case CommandConstant.PLAYER_SKIN_RECEIVE:
+            case CMD.RECEIVE_PLAYER_SKIN:
                 return new PlayerSkinReceive(p);
-            case CommandConstant.GIFT_GIVE_RECEIVE:
+            case CMD.RECEIVE_GIVE_GIFT:
                 return new GiveGiftReceive(p);
-            case CommandConstant.INVITE_PLAYER_RESPONSE:
+            case CMD.RECEIVE_INVITE_RESULT:
                 return new InviteResultReceive(p);
-            case CommandConstant.CDK_RESPONSE:
+            case CMD.GET_CDK_AWARD:
                 return new CDKReceive(p);
-            case CommandConstant.CHECK_VERSION_RECEIVE:
+            case CMD.WHETHER_SHOW_CDK:
             {
                 return new ReceiveShowCDK(p);
             }
-            case CommandConstant.ROOM_CALLUP_RECEIVE:
+            case CMD.RECEIVE_CALL_UP:
             {
                 return new CallUpReceive(p);
             }

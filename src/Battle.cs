@@ -13,7 +13,7 @@ public class Battle
     {
         switch (p.CommandId)
         {
-            case CommandConstant.BATTLE_ACTION_RECEIVE:
+            case CMD.DO_BATTLE_ACTION:
                 {
                     return new BattleActionResponse(p);
                 }
@@ -32,110 +32,110 @@ public class Battle
             case 1507:
             case 1350:
                 return new CommonResponse(p);
-            case CommandConstant.ROOM_STATUS_UPDATE:
+            case CMD.RECEIVE_ROOM_STATUS:
                 {
                     return new RoomStatusReceive(p);
                 }
-            case CommandConstant.BATTLD_TIME_COUND_DOWN:
+            case CMD.RECEIVE_COUNTDOWN_TIME:
                 {
                     return new CountdownReceive(p);
                 }
-            case CommandConstant.BATTLE_NODE_REQUEST:
+            case CMD.RECEIVE_BATTLE_NODE:
                 {
                     return new BattleNodeReceive(p);
                 }
-            case CommandConstant.BATTLE_ROLE_CHANGE_RECEIVE:
+            case CMD.RECEIVE_ROLE_MESSEGE_CHANGE:
                 {
                     return new RoleMessegeChangeReceive(p);
                 }
             // Also handled in BaseResponse.Factory, so this case is reached only if Battle.Factory
             // is called directly.
-            case CommandConstant.BATTLE_ROB_IDENTITY_RECEIVE:
+            case CMD.RECEIVE_BATTLE_IDENTITY_ROB:
                 {
                     return new BattleRobIdentityReceive(p);
                 }
-            case CommandConstant.BATTLE_ACTION_RESULT_RECEIVE:
+            case CMD.RECEIVE_BATTLE_ACTION:
                 {
                     return new BattleActionReceive(p);
                 }
-            case CommandConstant.BATTLE_VOTE_BATTLE_NODE_RPT:
+            case CMD.RECEIVE_BATTLE_VOTE:
                 {
                     return new VoteBattleNodeReceive(p);
                 }
             // Same as above: BaseResponse.Factory catches BATTLE_TIME_RECEIVE first.
-            case CommandConstant.BATTLE_TIME_RECEIVE:
+            case CMD.RECEIVE_BATTLE_TIME_CHANGE:
                 {
                     return new BattleTimeReceive(p);
                 }
-            case CommandConstant.BATTLE_ACTION_LOG_RECEIVE:
+            case CMD.RECEIVE_BATTLE_ACTION_RESULT:
             {
                 return new BattleActionLogReceive(p);
             }
-            case CommandConstant.BATTLE_DEAD_RECEIVE:
+            case CMD.RECEIVE_BATTLE_DEAD_LIST:
             {
                 return new DeadReceive(p);
             }
-            case CommandConstant.BATTLE_VOTE_RESULT_RECEIVE:
+            case CMD.RECEIVE_BATTLE_EXILE_VOTE_RESULT:
                 {
                     return new ExileVoteResultReceive(p);
                 }
-            case CommandConstant.BATTLE_ELECTION_RANGADE_RECEIVE:
+            case CMD.RECEIVE_BATTLE_EXILE_RAN_LIST:
                 {
                     return new ElectionRanReceive(p);
                 }
-            case CommandConstant.BATTLE_RESULT_RECEIVE:
+            case CMD.RECEIVE_BATTLE_RESULT:
                 {
                     return new BattleResultReceive(p);
                 }
-            case CommandConstant.BATTLE_MASSAGE_RECEIVE:
+            case CMD.RECEIVE_WOLF_KILL_ACTION:
                 {
                     return new WolfKillReceive(p);
                 }
-            case CommandConstant.BATTLE_RUN_RESULT_RECEIVE:
+            case CMD.RECEIVE_RAN_RESULT:
                 {
                     return new RunResultReceive(p);
                 }
-                case CommandConstant.BATTLE_VOTE_RESULT_RECEIVE_2:
+                case CMD.RECEIVE_VOTE_RESULT:
                 {
                     return new VoteResultReceive(p);
                 }
-            case CommandConstant.BATTLE_LOG_RECEIVE:
+            case CMD.RECEIVE_BATTLE_LOG:
             {
                 return new BattleLogReceive(p);
             }
-            case CommandConstant.MIC_STATUS_RECEIVE:
+            case CMD.RECEIVE_MIC_STATUS:
             {
                 return new MicStatusReceive(p);
             }
-            case CommandConstant.MESSAGE_RECORD_RECEIVE:
+            case CMD.RECEIVE_REPLAY_MESSAGE:
             {
                 return new ReplayMessageReceive(p);
             }
-            case CommandConstant.MIC_ORDER_RECEIVE:
+            case CMD.RECEIVE_MIC_ORDERNUMER:
             {
                 return new MicOrderNumberReceive(p);
             }
-            case CommandConstant.BUDDY_LIST_RESPONSE:
+            case CMD.RECEIVE_BUDDY_LIST:
             {
                 return new BuddyListReceive(p);
             }
-            case CommandConstant.PLAYER_CHAT_MESSAGE_RECEIVE:
+            case CMD.RECEIVE_CHAT_MESSAGE:
             {
                 return new ChatMessageReceive(p);
             }
-            case CommandConstant.RANKING_LIST_RECEIVER:
+            case CMD.RECEIVE_RANKING:
             {
                 return new RankingListReceive(p);
             }
-            case CommandConstant.HOLD_HAND_STATUS_RECEIVE:
+            case CMD.RECEIVE_HOLD_MIC_STATUS:
             {
                 return new HoldDownMicStatusReceive(p);
             }
-            case CommandConstant.BATTLE_ROB_IDENRITY_RECEIVE:
+            case CMD.RECEIVE_ROB_ROLE:
             {
                 return new RobRoleReceive(p);
             }
-                case CommandConstant.GUIDE_RECEIVE:
+                case CMD.GUIDE:
                 {
                     return new GuideReceive(p);
                 }

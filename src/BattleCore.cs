@@ -44,7 +44,7 @@ public class BattleCore : IBattleCore
     //点麦发言
     public void DoStopSpeak(int type)
     {
-        ServerCore.Send((int)CommandType.MIC_UP, ByteBuffer.AllocateObjects(type));
+        ServerCore.Send(CMD.DO_STOP_SPEAK, ByteBuffer.AllocateObjects(type));
     }
 
     /// <summary>
@@ -54,14 +54,14 @@ public class BattleCore : IBattleCore
     {
         // The action type is sent as a short, ahead of the seat number as an int; the message
         // layout relies on these sizes.
-        ServerCore.Send((int)CommandType.BATTLE_ACTION__REQUEST, ByteBuffer.AllocateObjects((short)actionType, seatNo));
+        ServerCore.Send(CMD.DO_BATTLE_ACTION, ByteBuffer.AllocateObjects((short)actionType, seatNo));
     }
 
     /// <summary>
     /// This listens on the same command id as the request, so the server's answer comes back under
     /// the request's id.
     /// </summary>
-    [Subscribe((int)CommandType.BATTLE_ACTION__REQUEST)]
+    [Subscribe(CMD.DO_BATTLE_ACTION)]
     public void ReceiveActionResult(BattleActionResponse response)
     {
         if (response.Code == CodeType.SUCCESS)
@@ -74,19 +74,19 @@ public class BattleCore : IBattleCore
         }
     }
 
-    [Subscribe((int)CommandType.BATTLE_COUNTDOWN)]
+    [Subscribe(CMD.RECEIVE_COUNTDOWN_TIME)]
     public void ReceiveCountdown(CountdownReceive response)
     {
         handler.OnCountdown(response.Time);
     }
 
-    [Subscribe((int)CommandType.MIC_UP_DOWN_BROADCAST)]
+    [Subscribe(CMD.RECEIVE_MIC_STATUS)]
     public void ReceiveMicStatus(MicStatusReceive receive)
     {
         handler.OnMicStatus(receive.Status);
     }
 
-    [Subscribe((int)CommandType.BATTLE_NODE_BROADCAST)]
+    [Subscribe(CMD.RECEIVE_BATTLE_NODE)]
     public void ReceiveBattleNode(BattleNodeReceive response)
     {
         handler.OnBattleNode(response.Node);
@@ -95,7 +95,7 @@ public class BattleCore : IBattleCore
     /// <summary>
     /// 收到抢角色的身份列表
     /// </summary>
-    [Subscribe((int)CommandType.BATTLE_ROB_ROLE)]
+    [Subscribe(CMD.RECEIVE_BATTLE_IDENTITY_ROB)]
     public void ReceiveBattleRobRole(BattleRobIdentityReceive response)
     {
         handler.OnRobIdentity(response.IdentityList);
@@ -106,41 +106,41 @@ public class BattleCore : IBattleCore
     /// </summary>
     public void DoIdentityRob(RoleType roleType)
     {
-        ServerCore.Send((int)CommandType.ROB_ROLE_REQUEST, ByteBuffer.AllocateObjects((int)roleType));
+        ServerCore.Send(CMD.DO_IDENTITY_ROB, ByteBuffer.AllocateObjects((int)roleType));
     }
 
-    [Subscribe((int)CommandType.BATTLE_ROB_ROLE_RECEIVE)]
+    [Subscribe(CMD.RECEIVE_ROB_ROLE)]
     public void ReceiveRobRole(RobRoleReceive receive)
     {
         handler.OnRobRole(receive.BuyUserty, receive.ItemId, receive.Price);
     }
 
-    [Subscribe((int)CommandType.BATTLE_ACTION_BROADCAST)]
+    [Subscribe(CMD.RECEIVE_BATTLE_ACTION)]
     public void ReceiveBattleAction(BattleActionReceive receive)
     {
         handler.OnBattleAction(receive.Action);
     }
 
-    [Subscribe((int)CommandType.BATTLE_LOG_BROADCAST)]
+    [Subscribe(CMD.RECEIVE_BATTLE_LOG)]
     public void ReceiveBattleLog(BattleLogReceive receive)
     {
         handler.OnBattleLog(receive.Log);
     }
 
-    [Subscribe((int)CommandType.BATTLE_REPLAY_MESSAGE)]
+    [Subscribe(CMD.RECEIVE_REPLAY_MESSAGE)]
     public void ReceiveReplayMessage(ReplayMessageReceive receive)
     {
         handler.OnReplayMessage(receive.InfoList, receive.LogList);
     }
 
-    [Subscribe((int)CommandType.BATTLE_NIGHT_TIME_UPDATE)]
+    [Subscribe(CMD.RECEIVE_BATTLE_TIME_CHANGE)]
     public void ReceiveBattleTimeUpdate(BattleTimeReceive response)
     {
         BattleTime time = response.Time;
         handler.OnGameTimeChanged(time);
     }
 
-    [Subscribe((int)CommandType.BATTLE_ROLE_MESSEGE_CHANGE)]
+    [Subscribe(CMD.RECEIVE_ROLE_MESSEGE_CHANGE)]
     public void ReceiveRoleMessegeChange(RoleMessegeChangeReceive receive)
     {
         var isShow = receive.IsShow;
@@ -148,20 +148,20 @@ public class BattleCore : IBattleCore
         handler.OnSeatRoleChange(isShow, roleList);
     }
 
-    [Subscribe((int)CommandType.BATTLE_DEAD_BROADCAST)]
+    [Subscribe(CMD.RECEIVE_BATTLE_DEAD_LIST)]
     public void ReceiveBattleDeadList(DeadReceive receive)
     {
         List<int> deadList = receive.DeadList;
         handler.OnDeadList(deadList, receive.Night,receive.RoleStatus);
     }
 
-    [Subscribe((int)CommandType.BATTLE_EXILE_RAN_LIST)]
+    [Subscribe(CMD.RECEIVE_BATTLE_EXILE_RAN_LIST)]
     public void ReceiveBattleExileRanList(ElectionRanReceive receive)
     {
         handler.OnExileRanList(receive.AllList, receive.PuthandList);
     }
 
-    [Subscribe((int) CommandType.BATTLE_VOTE_NODE_BROADCAST)]
+    [Subscribe(CMD.RECEIVE_BATTLE_VOTE)]
     public void ReceiveBattleVote(VoteBattleNodeReceive receive)
     {
         handler.OnBattleVote(receive.VoteBattleNode);
@@ -170,25 +170,25 @@ public class BattleCore : IBattleCore
     /// <summary>
     /// 恶人出手
     /// </summary>
-    [Subscribe((int)CommandType.WOLF_KILL_BROADCAST)]
+    [Subscribe(CMD.RECEIVE_WOLF_KILL_ACTION)]
     public void ReceiveWolfKillAction(WolfKillReceive receive)
     {
         handler.OnWolfKill(receive.KillerList);
     }
 
-    [Subscribe((int)CommandType.BATTLE_VOTE_RESULT)]
+    [Subscribe(CMD.RECEIVE_VOTE_RESULT)]
     public void ReceiveVote(VoteResultReceive response)
     {
         handler.OnBattleVoteResult(response.VoteDict);
     }
 
-    [Subscribe((int) CommandType.BATTLE_EXILE_RAN_RESULT)]
+    [Subscribe(CMD.RECEIVE_RAN_RESULT)]
     public void ReceiveExileRan(RunResultReceive receive)
     {
         handler.OnRanResult(receive.SeatNo);
     }
 
-    [Subscribe((int)CommandType.BATTLE_RESULT)]
+    [Subscribe(CMD.RECEIVE_BATTLE_RESULT)]
     public void ReceiveBattleResult(BattleResultReceive receive)
     {
         handler.OnBattleResult(receive.Result);
@@ -197,19 +197,19 @@ public class BattleCore : IBattleCore
     //发送群聊或者悄悄话
     public void PostSendMessage(ChatMessageType type, string to, string content)
     {
-        ServerCore.Send((int)CommandType.MESSAGE_SEND, ByteBuffer.AllocateObjects((int)type, to, content));
+        ServerCore.Send(CMD.SEND_MESSSAGE, ByteBuffer.AllocateObjects((int)type, to, content));
     }
 
     /// <summary>
     /// Any answer to a chat send clears the input, whether or not it reports success.
     /// </summary>
-    [Subscribe((int)CommandType.MESSAGE_SEND)]
+    [Subscribe(CMD.SEND_MESSSAGE)]
     public void ReceiveSendMessage(CommonResponse response)
     {
         handler.ClearInput();
     }
 
-    [Subscribe((int)CommandType.MESSAGE_BROADCAST)]
+    [Subscribe(CMD.RECEIVE_CHAT_MESSAGE)]
     public void ReceiveChatMessage(ChatMessageReceive receive)
     {
         handler.OnChatMessage(receive.MessageList, receive.Type);
@@ -217,22 +217,22 @@ public class BattleCore : IBattleCore
 
     public void PostUseTimeCard()
     {
-        ServerCore.Send((int)CommandType.GIVE_EXTRA_TIME, true);
+        ServerCore.Send(CMD.USE_TIME_CARD, true);
     }
     
     public void PostUseCardShow()
     {
-        ServerCore.Send((int)CommandType.CHANG_CARD_SHOW, true);
+        ServerCore.Send(CMD.USE_SHOW_CARD, true);
     }
     
 
-    [Subscribe((int)CommandType.CHANG_CARD_SHOW)]
+    [Subscribe(CMD.USE_SHOW_CARD)]
     public void UseCardReceiive(CommonResponse response)
     {
 
     }
 
-    [Subscribe((int)CommandType.BATTLE_EXILE_VOTE_RESULT)]
+    [Subscribe(CMD.RECEIVE_BATTLE_EXILE_VOTE_RESULT)]
     [System.Obsolete("废弃了")]
     public void ReceiveBattleExileVoteResult(ExileVoteResultReceive receive)
     {

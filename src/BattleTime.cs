@@ -2,6 +2,12 @@ using UnityEngine;
 
 public class BattleTime {
 
+    /// <summary>
+    /// Values of Night.
+    /// </summary>
+    public const int DAY = 0;
+    public const int NIGHT = 1;
+
     private int day;
     private int night;
     private int time;

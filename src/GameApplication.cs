@@ -91,7 +91,7 @@ public class GameApplication : MonoBehaviour {
             print(MiniJSON.jsonEncode(result));
             print("Get userInfo success !Platform :" + type);
 
-            EventBus.GetDefault().Post((int)USEREVENT.SHARESDK_LOGIN, result);
+            EventBus.GetDefault().Post(CMD.ACTION_LOGIN_CALLBACK, result);
             
         }
         else if (state == ResponseState.Fail)

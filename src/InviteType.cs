@@ -7,5 +7,6 @@ public enum InviteType{
 	/// </summary>
 	CAN_RECEIVE = 0,
 	ALREADY_RECEIVE = 1,
-	NO_FINISH = 2
+	NO_FINISH = 2,
+	CAN_UP = CAN_RECEIVE
 }

@@ -12,7 +12,7 @@ public class LoginCore:MonoBehaviour
 
     public static void TokenIn(string token)
     {
-        Send((int)LOGIN_TYPE.TOKEN, token, null);
+        Send((int)LoginType.TOKEN, token, null);
     }
 
     public static void SDKIn(LoginType type)
@@ -43,11 +43,11 @@ public class LoginCore:MonoBehaviour
         PlayerPrefs.DeleteAll();
     }
 
-    public static void Send(int p1, string p2, string p3)
+    public static void Send(int p1, string p2, string p3 = null)
     {
         string devId = SystemInfo.deviceUniqueIdentifier;
         LoginRequest request = new LoginRequest(p1, p2, p3, devId, scene);
-        ServerCore.Send((int)CMDID.LOGIN_REQUEST, request, true);
+        ServerCore.Send(CMD.LOGIN, request, true);
 
         DCAccountType dcType = DCAccountType.Registered;
         switch (p1)

@@ -68,21 +68,21 @@ public class LoginPresenter : BasePresenter
 
     public void SendVerification(string cole)
     {
-        ServerCore.Send((int)Protocols.REQUEST_VERIFICATION, ByteBuffer.AllocateObjects(cole));
+        ServerCore.Send(CMD.VERIFICATION, ByteBuffer.AllocateObjects(cole));
     }
 
     public void CompletionInfo(short sex, string nickname)
     {
         CompletionRequest request = new CompletionRequest(sex, nickname);
-        ServerCore.Send((int)Protocols.REQUEST_COMPLETION, request);
+        ServerCore.Send(CMD.COMPLETION, request);
     }
 
-    [Subscribe((int)Protocols.RECEIVE_WITHOUT_ACCOUNT)]
+    [Subscribe(CMD.ACTION_COMPLETION)]
     public void ReceiveClientCompletion(string str)
     {
         view.ShowCompletionInfoPopup();
     }
-    [Subscribe((int)Protocols.REQUEST_COMPLETION)]
+    [Subscribe(CMD.COMPLETION)]
     public void CompletionReceive(LoginResponse response)
     {
         Debug.Log(response.Code);
@@ -104,7 +104,7 @@ public class LoginPresenter : BasePresenter
     }
 
 
-    [Subscribe((int)Protocols.REQUEST_VERIFICATION)]
+    [Subscribe(CMD.VERIFICATION)]
     public void SendVerificationRecive(CommonResponse response)
     {
         if (response.Code == CodeType.SUCCESS)
@@ -116,7 +116,7 @@ public class LoginPresenter : BasePresenter
             UIAssistCanvasControl.ShowToast(response.Message, ToastStyle.DEFAULT);
         }
     }
-    [Subscribe((int)Protocols.LOGIN_EXPIRE_RECEIVE)]
+    [Subscribe(CMD.ACTION_LOGIN_EXPIRE)]
     public void ReceiveLoginExpire(string msg)
     {
         view.LoginOK(false);

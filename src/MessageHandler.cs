@@ -8,7 +8,7 @@ public class MessageHandler
     public static void Handler(int cmdId, BaseResponse response)
     {
         // login response
-        if (cmdId == (int)CMDID.LOGIN_RESPONSE || cmdId == (int)CMDID.REGISTER_RESPONSE || cmdId == (int)CMDID.UPDATE_SHARE_CODE_RESPONSE)
+        if (cmdId == CMD.LOGIN || cmdId == CMD.COMPLETION || cmdId == CMD.RECEIVE_PLAYER_UPDATE)
         {
             LoginResponse loginResponse = response as LoginResponse;
             if (loginResponse != null)
@@ -18,12 +18,12 @@ public class MessageHandler
                 SaveLogin(loginResponse);
             }
         }
-        else if (cmdId == (int)CMDID.CHANGE_SKIN_RESPONSE)
+        else if (cmdId == CMD.RECEIVE_PLAYER_SKIN)
         {
             PlayerSkinReceive skinReceive = response as PlayerSkinReceive;
             GameDataManager.GetInstance().CurrentPlayer.ChoiceSkinId = skinReceive.ChoiceSkin;
         } 
-        else if (cmdId == (int)CMDID.ROOM_LIST_RESPONSE)
+        else if (cmdId == CMD.RECEIVE_ROOM_LIST)
         {
             RoomListReceive listRceive = response as RoomListReceive;
             if (listRceive != null)
@@ -31,8 +31,8 @@ public class MessageHandler
                 GameDataManager.GetInstance().RoomList = listRceive.Rooms;
             }
         }
-        else if (cmdId == (int)CMDID.CREATE_PASSWORD_ROOM_RESPONSE || cmdId == (int)CMDID.ENTER_PASSWORD_ROOM_RESPONSE || cmdId == (int)CMDID.FAST_START_RESPONSE ||
-            cmdId == (int)CMDID.STARTGAME_STARTMATCH_RESPONSE)
+        else if (cmdId == CMD.CREATE_ROOM || cmdId == CMD.RECEIVE_OFFLINE_ROOM || cmdId == CMD.QUICK_JOIN_ROOM ||
+            cmdId == CMD.JOIN_CALL_UP_ROOM)
         {
             RoomOpreateResponse roomActionRes = response as RoomOpreateResponse;
             if (roomActionRes != null)
@@ -40,23 +40,23 @@ public class MessageHandler
                 GameDataManager.GetInstance().CurrentRoom = roomActionRes.Room;
             }
         }
-        else if (cmdId == (int)CMDID.ROOM_DATA_UPDATE)
+        else if (cmdId == CMD.RECEIVE_ROOM_ITEM)
         {
             UpdateRoomItemData(response);
         }
-        else if (cmdId == (int)CMDID.ROOM_DATA_DESTROY)
+        else if (cmdId == CMD.RECEIVE_ROOM_DESTROY)
         {
             DestroyRoomItem(response);
         }
-        else if (cmdId == (int)CMDID.LEAVE_ROOM_RESPONSE)
+        else if (cmdId == CMD.EXIT_SERVICE_AREA)
         {
             GameDataManager.GetInstance().RoomList = null;
         }
-        else if (cmdId == (int)CMDID.EXIT_PASSWORD_ROOM_RESPONSE)
+        else if (cmdId == CMD.EXIT_ROOM)
         {
             GameDataManager.GetInstance().CurrentRoom = null;
         }
-        else if (cmdId == (int)CMDID.RECEIVE_PACKAGE_PROP_RESPONSE)
+        else if (cmdId == CMD.RECEIVE_PLAYER_PACKAGE)
         {
             PlayerPackageReceive packageReceive = response as PlayerPackageReceive;
             if (packageReceive != null)
@@ -64,7 +64,7 @@ public class MessageHandler
                 GameDataManager.GetInstance().PackageList = packageReceive.PackagePropList;
             }
         }
-        else if (cmdId == (int)CMDID.RECEIVE_SHARED_CODE_RESPONSE)
+        else if (cmdId == CMD.RECEIVE_INVITE_RESULT)
         {
             InviteResultReceive result = response as InviteResultReceive;
             if (result != null)

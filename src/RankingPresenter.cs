@@ -18,7 +18,7 @@ public class RankingPresenter : BasePresenter
         this.view = view;
     }
 
-    [Subscribe((int)Protocols.RECEIVE_RANKING_LIST)]
+    [Subscribe(CMD.RECEIVE_RANKING)]
     public void RankingReceive(RankingListReceive receive)
     {
         if (receive.Code == CodeType.SUCCESS)
@@ -58,6 +58,6 @@ public class RankingPresenter : BasePresenter
         this.typeCache = rankingType;
         short op = (short) rankingType;
         // Sends the type with fixed arguments 1 and 49.
-        ServerCore.Send((int)Protocols.REQUEST_RANKING, ByteBuffer.AllocateObjects(op, 1, 49));
+        ServerCore.Send(CMD.RECEIVE_RANKING, ByteBuffer.AllocateObjects(op, 1, 49));
     }
 }

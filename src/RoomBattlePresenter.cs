@@ -1092,7 +1092,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
         //每个动作都先清除动作状态
         ClearSeatActionType();
         view.CloseMiddlePanel(false);
-        if (action.Status == BatteActionStatus.START)
+        if (action.Status == ActionStatus.START)
         {
             Debug.Log("动作:开始" + action.ActionType.GetDescription(true));
             if (action.ActionType == BattleActionType.GUARD)
@@ -1493,7 +1493,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
         ClearSeatActionType();
         Debug.Log("投票 : " + action.Status);
 
-        if (action.Status == BatteActionStatus.START)
+        if (action.Status == ActionStatus.START)
         {
             bool myVoteAccess = false;
             int mySeatNo = room.MySeatNo;
@@ -1620,8 +1620,8 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
         view.ResultClearMyRole();
 
         List<string> list = new List<string>();
-        // Any result other than WOLF is announced as a good-side win.
-        if (result.Result == BattleResultType.WOLF)
+        // Any result other than BAD_GUYS_WIN is announced as a good-side win.
+        if (result.Result == BattleResult.BAD_GUYS_WIN)
         {
             list.Add("GameOver");
             list.Add("WolfWin");

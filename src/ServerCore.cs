@@ -77,7 +77,7 @@ public class ServerCore : MonoBehaviour, IDispatcher
         {
             // Heartbeats are dropped before logging and parsing so they neither flood the log nor
             // reach the handlers.
-            if (p.CommandId == CommandConstant.HEART_BEAT)
+            if (p.CommandId == CMD.HEART_BEAT)
             {
                 return;
             }
@@ -198,7 +198,7 @@ public class ServerCore : MonoBehaviour, IDispatcher
     /// 接收来自SDK传递过来的登陆相关参数
     /// </summary>
     /// <param name="loginParams">Login parameters.</param>
-    [Subscribe(EventHandlerCommandID.RECEIVE_SDK_LOGIN_PARAMS)]
+    [Subscribe(CMD.ACTION_LOGIN_CALLBACK)]
     public void ReceiveSDKLoginParams(Hashtable loginParams)
     {
         DispatchLog("on login");
@@ -226,7 +226,7 @@ public class ServerCore : MonoBehaviour, IDispatcher
         }
     }
 
-    [Subscribe(CommandConstant.LOGIN_RESPONSE)]
+    [Subscribe(CMD.LOGIN)]
     public void ReceiveLoginResponse(LoginResponse response)
     {
         UIAssistCanvasControl.HideLoading();
@@ -255,11 +255,11 @@ public class ServerCore : MonoBehaviour, IDispatcher
                 }
                 else if (player.LoginStatus == 2)
                 {
-                    EventBus.GetDefault().Post(EventCallBackConstant.GUIDE_SCENE_SUCCESS, "补全信息");
+                    EventBus.GetDefault().Post(CMD.ACTION_COMPLETION, "补全信息");
                 }
                 else if (player.LoginStatus == 3)
                 {
-                    EventBus.GetDefault().Post(EventCallBackConstant.RE_LOGIN, "登陆过期");
+                    EventBus.GetDefault().Post(CMD.ACTION_LOGIN_EXPIRE, "登陆过期");
                     // Expired login wipes every stored preference, including the saved login type.
                     PlayerPrefs.DeleteAll();
                     UIAssistCanvasControl.ShowToast("登录过期,请重新登录!", ToastStyle.DEFAULT);
@@ -280,7 +280,7 @@ public class ServerCore : MonoBehaviour, IDispatcher
     /// 支付相关接收的消息
     /// </summary>
     /// <param name="receive">Receive.</param>
-    [Subscribe(CommandConstant.PAY_RECEIVE)]
+    [Subscribe(CMD.PAY_MESSAGE)]
     public void ReceivePayMessage(PayReceive receive)
     {
         Debug.Log("接收到服务端的消息 : 支付成功" + receive.Count);
@@ -323,7 +323,7 @@ public class ServerCore : MonoBehaviour, IDispatcher
         {
             if (isConnect) {
                 SocketManager.GetInstance()
-                         .Send(SocketConstant.GAME_SERVER, CommandConstant.HEART_BEAT);
+                         .Send(SocketConstant.GAME_SERVER, CMD.HEART_BEAT);
             }
             Thread.Sleep(3000);
         }
@@ -333,7 +333,7 @@ public class ServerCore : MonoBehaviour, IDispatcher
     /// 离线
     /// </summary>
     /// <param name="response">Response.</param>
-    [Subscribe(CommandConstant.OFFLINE)]
+    [Subscribe(CMD.RECEIVE_OFF_LINE)]
     public void ReceiveOfflineResponse(OfflineReceive response)
     {
         //清除所有数据

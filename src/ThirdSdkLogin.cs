@@ -1,6 +1,5 @@
 using UnityEngine;
 using cn.sharesdk.unity3d;
-using MiniJSON;
 
 /// <summary>
 /// Empty class.

@@ -220,7 +220,7 @@ public class UIActionPanel : MonoBehaviour {
 	public void Execute(BattleAction action,BattleTime time) {
 		CommonActionModel model=null;
 		if (action!=null) {
-			if (action.Status==BattleActionStatus.START) {
+			if (action.Status==ActionStatus.START) {
 				model=BuildByStart(action,time);
 
 				// The action countdown text is visible only on night 1.

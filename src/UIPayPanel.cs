@@ -29,7 +29,7 @@ public class UIPayPanel : MonoBehaviour, IBaseExit
         EventBus.GetDefault().UnRegister(this);
     }
 
-    [Subscribe((int)Protocols.RECEIVE_PLAYERINFO)]
+    [Subscribe(CMD.RECEIVE_PLAYER_UPDATE)]
     public void ReceivePlayerUpdate(LoginResponse response)
     {
         Player player = response.Player;

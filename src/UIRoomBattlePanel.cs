@@ -190,7 +190,7 @@ public class UIRoomBattlePanel : MonoBehaviour,IRoomBattleView, IBaseExit, IBase
 
     //女巫救活
     public void WitchRescue(int seatNo) {
-        this.presenter.PostBattleAction(BattleActionType.RESCUE, seatNo);
+        this.presenter.PostBattleAction(BattleActionType.RESUCE, seatNo);
     }
     
 

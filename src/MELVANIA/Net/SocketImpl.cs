@@ -90,8 +90,6 @@ namespace MELVANIA.Net {
             //头部缓冲区初始化
             if (null == readHeadBuffer) {
                 readHeadBuffer = ByteBuffer.Allocate(GetHeadLen());
-            } else {
-                readHeadBuffer.Reset(0);
             }
             int needReadLen = readHeadBuffer.LeftWriteLength;
             if(needReadLen == GetHeadLen()) {

@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MELVANIA.Net;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Frames through the game's own SocketImpl and ByteBuffer, and BaseResponse's reading of
+    /// their code, message and payload.
+    /// </summary>
+    public class SocketTests
+    {
+        /// <summary>What SocketImpl hands on, copied when it is handed on (the body buffer is reused).</summary>
+        private class RecordingDispatcher : IDispatcher
+        {
+            public readonly List<Tuple<ProtocolType, int, byte[]>> Messages = new List<Tuple<ProtocolType, int, byte[]>>();
+
+            public void DispatchMessage(string key, Protocol p)
+            {
+                byte[] body = p.Body == null ? new byte[0] : (byte[])p.Body.Buffer.Clone();
+                Messages.Add(Tuple.Create(p.Type, p.CommandId, body));
+            }
+
+            public void DispatchState(SocketState state, int code, string message, object param) { }
+
+            public void DispatchLog(string log) { }
+        }
+
+        private readonly SocketImpl socket = new SocketImpl("test");
+        private readonly RecordingDispatcher dispatcher = new RecordingDispatcher();
+
+        public SocketTests()
+        {
+            socket.SetDispatcher(dispatcher);
+        }
+
+        private static ByteBuffer Body()
+        {
+            return ByteBuffer.AllocateObjects(7, "狼人杀", (short)3, 123456789012L);
+        }
+
+        private byte[] Frame(ProtocolType type, int cmd, ByteBuffer body)
+        {
+            return socket.Package(new Protocol(type, cmd, body));
+        }
+
+        /// <summary>Feeds the bytes in reads cut at the given offsets, each in a larger read buffer as SocketCore does.</summary>
+        private void Feed(byte[] bytes, params int[] cuts)
+        {
+            int start = 0;
+            foreach (int end in cuts.Concat(new[] { bytes.Length }))
+            {
+                byte[] read = Enumerable.Repeat((byte)0xEE, 1024).ToArray();
+                Array.Copy(bytes, start, read, 0, end - start);
+                socket.ProcessReceiveBytes(read, end - start);
+                start = end;
+            }
+        }
+
+        [Fact]
+        public void FrameLayoutIsLengthTypeCommandBody()
+        {
+            byte[] frame = Frame(ProtocolType.SERVER_PUSH, 2300, ByteBuffer.AllocateObjects((short)2));
+            Assert.Equal(new byte[] { 0, 0, 0, 8, 0, 3, 0, 0, 0x08, 0xFC, 0, 2 }, frame);
+        }
+
+        [Theory]
+        [InlineData(new int[0])]
+        [InlineData(new[] { 4 })]
+        [InlineData(new[] { 9 })]
+        [InlineData(new[] { 10, 13, 20 })]
+        [InlineData(new[] { 2, 7, 12, 25 })]
+        public void FrameSplitOverReadsIsDispatchedOnce(int[] cuts)
+        {
+            byte[] frame = Frame(ProtocolType.SERVER_PUSH, 2300, Body());
+
+            Feed(frame, cuts);
+
+            var message = Assert.Single(dispatcher.Messages);
+            Assert.Equal(ProtocolType.SERVER_PUSH, message.Item1);
+            Assert.Equal(2300, message.Item2);
+            Assert.Equal(Body().Buffer, message.Item3);
+        }
+
+        [Fact]
+        public void FrameReadOneByteAtATimeIsDispatchedOnce()
+        {
+            byte[] frame = Frame(ProtocolType.SERVER_RESPONE, 1000, Body());
+
+            Feed(frame, Enumerable.Range(1, frame.Length - 1).ToArray());
+
+            var message = Assert.Single(dispatcher.Messages);
+            Assert.Equal(1000, message.Item2);
+            Assert.Equal(Body().Buffer, message.Item3);
+        }
+
+        [Fact]
+        public void TwoFramesInOneReadAreBothDispatched()
+        {
+            byte[] first = Frame(ProtocolType.SERVER_RESPONE, 1200, ByteBuffer.AllocateObjects(1, "一号房"));
+            byte[] second = Frame(ProtocolType.SERVER_PUSH, 2100, ByteBuffer.AllocateObjects(0));
+            byte[] third = Frame(ProtocolType.SERVER_PUSH, 2000, ByteBuffer.AllocateObjects(1));
+            byte[] all = first.Concat(second).Concat(third).ToArray();
+
+            // The first two frames in one read, which also ends 3 bytes into the head of the third.
+            Feed(all, first.Length + second.Length + 3);
+
+            Assert.Equal(new[] { 1200, 2100, 2000 }, dispatcher.Messages.Select(m => m.Item2));
+            Assert.Equal(ByteBuffer.AllocateObjects(1, "一号房").Buffer, dispatcher.Messages[0].Item3);
+            Assert.Equal(ByteBuffer.AllocateObjects(0).Buffer, dispatcher.Messages[1].Item3);
+            Assert.Equal(ByteBuffer.AllocateObjects(1).Buffer, dispatcher.Messages[2].Item3);
+        }
+
+        [Fact]
+        public void BodyShorterThanItsHeadSaysWaitsForTheRest()
+        {
+            byte[] frame = Frame(ProtocolType.SERVER_PUSH, 2201, Body());
+
+            socket.ProcessReceiveBytes(frame, frame.Length - 5);
+            Assert.Empty(dispatcher.Messages);
+
+            socket.ProcessReceiveBytes(frame.Skip(frame.Length - 5).ToArray(), 5);
+            var message = Assert.Single(dispatcher.Messages);
+            Assert.Equal(Body().Buffer, message.Item3);
+        }
+
+        private static OfflineReceive Offline(ProtocolType type, ByteBuffer body)
+        {
+            return (OfflineReceive)BaseResponse.Factory(new Protocol(type, CMD.RECEIVE_OFF_LINE, body));
+        }
+
+        [Fact]
+        public void ServerResponseCodeDecidesMessageAndConvert()
+        {
+            // SUCCESS: Convert reads the payload after the code.
+            OfflineReceive success = Offline(ProtocolType.SERVER_RESPONE, ByteBuffer.AllocateObjects((int)CodeType.SUCCESS, 1));
+            Assert.Equal(CodeType.SUCCESS, success.Code);
+            Assert.Equal(1, success.ReasonType);
+            Assert.Equal(CMD.RECEIVE_OFF_LINE, success.CmdId);
+
+            // ERROR and INIT: a message string follows the code, and Convert does not run.
+            OfflineReceive error = Offline(ProtocolType.SERVER_RESPONE, ByteBuffer.AllocateObjects((int)CodeType.ERROR, "房间已满", 1));
+            Assert.Equal(CodeType.ERROR, error.Code);
+            Assert.Equal("房间已满", error.Message);
+            Assert.Equal(0, error.ReasonType);
+            OfflineReceive init = Offline(ProtocolType.SERVER_RESPONE, ByteBuffer.AllocateObjects((int)CodeType.INIT, "未登录", 1));
+            Assert.Equal(CodeType.INIT, init.Code);
+            Assert.Equal("未登录", init.Message);
+            Assert.Equal(0, init.ReasonType);
+
+            // ALERT: no message string; Convert reads the rest.
+            OfflineReceive alert = Offline(ProtocolType.SERVER_RESPONE, ByteBuffer.AllocateObjects((int)CodeType.ALERT, 1));
+            Assert.Equal(CodeType.ALERT, alert.Code);
+            Assert.Equal(1, alert.ReasonType);
+            Assert.Equal("message is null", alert.Message);
+        }
+
+        [Fact]
+        public void PushGivesTheWholeBodyToConvertAndAnEmptyBodyStaysInit()
+        {
+            OfflineReceive push = Offline(ProtocolType.SERVER_PUSH, ByteBuffer.AllocateObjects(1));
+            Assert.Equal(1, push.ReasonType);
+            Assert.Equal(CodeType.INIT, push.Code);
+
+            foreach (ByteBuffer empty in new[] { ByteBuffer.Allocate(), null })
+            {
+                OfflineReceive response = Offline(ProtocolType.SERVER_RESPONE, empty);
+                Assert.Equal(CodeType.INIT, response.Code);
+                Assert.Equal("message is null", response.Message);
+                Assert.Equal(0, response.ReasonType);
+            }
+        }
+    }
+}
