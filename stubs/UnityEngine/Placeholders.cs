@@ -90,14 +90,15 @@ namespace UnityEngine
             if (!plain)
             {
                 if (!CanAdd(type)) return null;
-                // a project component already among the ancestors would repeat itself endlessly
+                // a project component already among the ancestors is the one the scene wires in (and
+                // making another would repeat itself endlessly)
                 if (!IsEngineType(type))
                 {
                     for (Transform t = parent; t != null; t = t.m_parent)
                     {
                         foreach (Component other in t.m_gameObject.m_components)
                         {
-                            if (other.GetType() == type) return null;
+                            if (other.GetType() == type) return other;
                         }
                     }
                 }

@@ -100,16 +100,16 @@ namespace Game.Tests
         public void TwoFramesInOneReadAreBothDispatched()
         {
             byte[] first = Frame(ProtocolType.SERVER_RESPONE, 1200, ByteBuffer.AllocateObjects(1, "一号房"));
-            byte[] second = Frame(ProtocolType.SERVER_PUSH, 2100, ByteBuffer.AllocateObjects(0));
+            byte[] second = Frame(ProtocolType.SERVER_PUSH, 2100, null);
             byte[] third = Frame(ProtocolType.SERVER_PUSH, 2000, ByteBuffer.AllocateObjects(1));
             byte[] all = first.Concat(second).Concat(third).ToArray();
 
-            // The first two frames in one read, which also ends 3 bytes into the head of the third.
+            // The first two frames (the second has no body) in one read, which also ends 3 bytes into the head of the third.
             Feed(all, first.Length + second.Length + 3);
 
             Assert.Equal(new[] { 1200, 2100, 2000 }, dispatcher.Messages.Select(m => m.Item2));
             Assert.Equal(ByteBuffer.AllocateObjects(1, "一号房").Buffer, dispatcher.Messages[0].Item3);
-            Assert.Equal(ByteBuffer.AllocateObjects(0).Buffer, dispatcher.Messages[1].Item3);
+            Assert.Empty(dispatcher.Messages[1].Item3);
             Assert.Equal(ByteBuffer.AllocateObjects(1).Buffer, dispatcher.Messages[2].Item3);
         }
 

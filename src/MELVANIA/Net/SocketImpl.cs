@@ -123,6 +123,10 @@ namespace MELVANIA.Net {
                     //回调                            
                     Dispatch(readHeadBuffer, null);
                     readHeadBuffer.MarkClear();
+                    if (length > needReadLen) {
+                        byte[] remainBytes = ByteUtils.ReadBytes(source, needReadLen, length - needReadLen);
+                        ReadHead(remainBytes, remainBytes.Length);
+                    }
                 }
             } else {
                 //包头不完整,写入

@@ -136,6 +136,21 @@ namespace UnityEngine.UI
                 }
             }
         }
+
+        /// <summary>
+        /// Every InputField of a scene shows its text in a Text child; one that comes without it
+        /// (a placeholder) gets the child "Text" here.
+        /// </summary>
+        private void Awake()
+        {
+            if (textComponent == null)
+            {
+                GameObject child = new GameObject("Text");
+                child.transform.SetParent(transform);
+                textComponent = child.AddComponent<Text>();
+                textComponent.text = m_Text;
+            }
+        }
     }
 
     public class Slider : Selectable

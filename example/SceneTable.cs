@@ -1,0 +1,66 @@
+// The start's scene table: what the Unity scenes hold at their roots, in build order, with the placeholder
+// array lengths and inactive panels that the code relies on, and the components that list-item prefabs carry.
+using System;
+using cn.sharesdk.unity3d;
+using UnityEngine;
+
+public static class SceneTable
+{
+    public static void Register()
+    {
+        UnityPlayer.AddScene("Splash", () =>
+        {
+            UnityPlayer.Root("GameApplication", typeof(ShareSDK), typeof(GameApplication));
+            UnityPlayer.Root("AD", typeof(AD));
+        });
+        UnityPlayer.AddScene("Login", () =>
+        {
+            UnityPlayer.Root("UILoginPanel", typeof(UILoginPanel));
+            Hidden("UserAgreementPanel", typeof(UserAgreementPanel));
+        });
+        UnityPlayer.AddScene("Home", () =>
+        {
+            UnityPlayer.Root("UIHomePanel", typeof(UIHomePanel));
+            UnityPlayer.Root("UIGameAreaPanel", typeof(UIGameAreaPanel));
+            Hidden("UIAboutUsPanel", typeof(UIAboutUsPanel));
+            Hidden("UINewStrategy", typeof(UINewStrategy));
+        });
+        UnityPlayer.AddScene("RoomList", () => UnityPlayer.Root("UIRoomListPanel", typeof(UIRoomListPanel)));
+        UnityPlayer.AddScene("Room", () => UnityPlayer.Root("UIRoomBattlePanel", typeof(UIRoomBattlePanel)));
+        UnityPlayer.AddScene("NewStrategy", () => UnityPlayer.Root("UINewStrategyPanel", typeof(UINewStrategyPanel)));
+        UnityPlayer.AddScene("Store", () => UnityPlayer.Root("UIStorePanel", typeof(UIStorePanel)));
+        UnityPlayer.AddScene("Ranking", () => UnityPlayer.Root("UIRankingPanel", typeof(UIRankingPanel)));
+        UnityPlayer.AddScene("Achievement", () => UnityPlayer.Root("UIAchievementPanel", typeof(UIAchievementPanel)));
+        UnityPlayer.AddScene("MainScene", () => UnityPlayer.Root("MainScene", typeof(MainScene)));
+
+        Inactive(typeof(AD), "tipPanel");
+        Inactive(typeof(UILoginPanel), "completionPanel", "sendTimeTitle");
+        Inactive(typeof(UIHomePanel), "exitGamePanel", "creatFaceRoomPanel", "findFaceRoomPanel");
+        Inactive(typeof(UIMenuPanel), "settingPanel", "invitePanel", "cdkPanel", "maskPanel");
+        Inactive(typeof(UIInvitePanel), "inputCodePanel");
+        Inactive(typeof(UIRoomListPanel), "creatRoomPanel", "findRoomPanel", "uiInputPasswordPanel");
+        Inactive(typeof(UIRoomBattlePanel), "myRolePanel", "exitRoomHintPanel", "seerRolePanel", "deadPanel",
+            "voteResultPanel", "replayPanel", "micOrderPanel", "giveGiftPanel", "goTimePanel");
+        Inactive(typeof(UIActionPanel), "commonNodePanel", "commonActionPanel", "seerRolePanel", "confirmPayPanel");
+        Inactive(typeof(UIRoomOperateTopPanel), "treePanel", "settingPanel");
+
+        UnityPlayer.Length(typeof(UIRankingInfoPanel), "rankTopThree", 3);
+
+        UnityPlayer.Prefab("Prefab/RoomList/roomItem", typeof(UIRoomItem));
+        UnityPlayer.Prefab("Prefab/UI/rankingItem", typeof(RankingItem));
+        UnityPlayer.Prefab("Prefab/UI/RecordItem", typeof(UIRecordItem));
+    }
+
+    private static void Hidden(string name, Type component)
+    {
+        UnityPlayer.Root(name, component).SetActive(false);
+    }
+
+    private static void Inactive(Type type, params string[] fields)
+    {
+        foreach (string field in fields)
+        {
+            UnityPlayer.Inactive(type, field);
+        }
+    }
+}
