@@ -34,6 +34,7 @@ public class GameApplication : MonoBehaviour {
         instance = this;
 
         Loom.Initialize();
+        Application.logMessageReceived += OnLog;
 
         UIAssistCanvasControl.Initialize();
         GameDataManager.GetInstance().Initialize();

@@ -307,6 +307,9 @@ public class ServerCore : MonoBehaviour, IDispatcher
         SocketManager.GetInstance().Init(SocketConstant.GAME_SERVER, GameConstant.Server.IP, GameConstant.Server.PORT);
         SocketManager.GetInstance().SetDispatcher(SocketConstant.GAME_SERVER, this);
         SocketManager.GetInstance().Connect(SocketConstant.GAME_SERVER);
+        heartBeatThread = new Thread(SendHeartBeat);
+        heartBeatThread.IsBackground = true;
+        heartBeatThread.Start();
         
         
         // The loading overlay stays until a connected state or a first response hides it.

@@ -10,6 +10,7 @@ namespace Game.Tests
     /// Frames through the game's own SocketImpl and ByteBuffer, and BaseResponse's reading of
     /// their code, message and payload.
     /// </summary>
+    [Collection("Game")]
     public class SocketTests
     {
         /// <summary>What SocketImpl hands on, copied when it is handed on (the body buffer is reused).</summary>

@@ -1,0 +1,76 @@
+extern alias server;
+using System;
+using System.IO;
+using System.Threading;
+using server::GameServer;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Starts the game once, as the start does (same scene table), against an in-process server stand-in on a
+    /// free loopback port, and waits until the boot has reached the Login scene.
+    /// </summary>
+    public class GameFixture : IDisposable
+    {
+        public readonly Server Server = new Server(0, 0);
+
+        /// <summary>What the screen showed when the boot reached the Login scene.</summary>
+        public readonly string BootScreen;
+
+        public GameFixture()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(data);
+            Environment.SetEnvironmentVariable("UNITY_DATA_PATH", data);
+            Server.Start();
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Server.HttpPort);
+            GameConstant.Server.IP = "127.0.0.1";
+            GameConstant.Server.PORT = Server.Port;
+
+            SceneTable.Register();
+            Thread player = new Thread(() =>
+            {
+                UnityPlayer.Start();
+                UnityPlayer.Run();
+            });
+            player.IsBackground = true;
+            player.Start();
+            Assert.True(Until(() => Commands.Show().StartsWith("scene Login"), 20000), "the boot did not reach Login");
+            BootScreen = Act("show");
+        }
+
+        /// <summary>One typed command of the start, run between frames.</summary>
+        public string Act(string command)
+        {
+            return UnityPlayer.Call(() => Commands.Run(command));
+        }
+
+        /// <summary>Checks the condition between frames until it holds or the time is up.</summary>
+        public bool Until(Func<bool> condition, int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                if (UnityPlayer.Call(condition))
+                {
+                    return true;
+                }
+                Thread.Sleep(50);
+            }
+            return false;
+        }
+
+        public void Dispose()
+        {
+            UnityPlayer.Post(Application.Quit);
+            Server.Stop();
+        }
+    }
+
+    [CollectionDefinition("Game")]
+    public class GameCollection : ICollectionFixture<GameFixture>
+    {
+    }
+}

@@ -1,0 +1,70 @@
+extern alias server;
+using System.Text;
+using MELVANIA.Net;
+using server::GameServer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The boot path (job S1), the connection's upkeep, and the back key.</summary>
+    [Collection("Game")]
+    public class StartTests
+    {
+        private readonly GameFixture game;
+
+        public StartTests(GameFixture game)
+        {
+            this.game = game;
+        }
+
+        private static ByteBuffer Body(Frame frame)
+        {
+            ByteBuffer body = ByteBuffer.Allocate(frame.Body.Length);
+            body.WriteBytes(frame.Body);
+            return body;
+        }
+
+        [Fact]
+        public void BootReachesLoginOverLoopbackAndSendsHeartbeats()
+        {
+            Assert.StartsWith("scene Login", game.BootScreen);
+            Assert.NotNull(game.Server.WaitFor(CMD.HEART_BEAT, 10000));
+        }
+
+        [Fact]
+        public void DroppedConnectionComesBackAndLogsInAgainWithTheToken()
+        {
+            game.Act("load Login");
+            Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Login", 5000));
+            UnityPlayer.Call(() => PlayerPrefs.SetString("login_token_key", "tok-1"));
+            game.Act("call UILoginPanel.StartLogin");
+            Assert.NotNull(game.Server.WaitFor(CMD.LOGIN, 5000));
+            game.Server.Send((short)ProtocolType.SERVER_RESPONE, CMD.LOGIN, 1, 1, "tok-2", 0, "p1", "1001", "狼王", (short)1,
+                10L, 20L, 30L, 3, 50, "", 6.0, 1, 2);
+            Assert.True(game.Until(() => SceneManager.GetActiveScene().buildIndex == 2, 5000));
+
+            game.Server.Disconnect();
+
+            ByteBuffer login = Body(game.Server.WaitFor(CMD.LOGIN, 20000));
+            Assert.Equal((int)LoginType.TOKEN, login.ReadInt());
+            Assert.Equal("tok-2", login.ReadString());
+            login.ReadString();
+            Assert.Equal(2, login.ReadInt());
+        }
+
+        [Fact]
+        public void EscapeClosesTheCurrentPanel()
+        {
+            game.Act("load Login");
+            Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Login", 5000));
+            game.Act("call UserAgreementPanel.OpenClick");
+            Assert.True(UnityPlayer.Call(() => GameObject.Find("UserAgreementPanel") != null));
+
+            game.Act("key Escape");
+
+            Assert.True(game.Until(() => GameObject.Find("UserAgreementPanel") == null, 2000));
+        }
+    }
+}
