@@ -40,9 +40,9 @@ public static class SceneTable
         Inactive(typeof(UIInvitePanel), "inputCodePanel");
         Inactive(typeof(UIRoomListPanel), "creatRoomPanel", "findRoomPanel", "uiInputPasswordPanel");
         Inactive(typeof(UIRoomBattlePanel), "myRolePanel", "exitRoomHintPanel", "seerRolePanel", "deadPanel",
-            "voteResultPanel", "replayPanel", "micOrderPanel", "giveGiftPanel", "goTimePanel");
+            "voteResultPanel", "replayPanel", "micOrderPanel", "giveGiftPanel");
         Inactive(typeof(UIActionPanel), "commonNodePanel", "commonActionPanel", "seerRolePanel", "confirmPayPanel");
-        Inactive(typeof(UIRoomOperateTopPanel), "treePanel", "settingPanel");
+        Inactive(typeof(UIRoomOperateTopPanel), "treePanel", "settingPanel", "subTimesPanel");
 
         UnityPlayer.Length(typeof(UIRankingInfoPanel), "rankTopThree", 3);
 
