@@ -2,8 +2,10 @@ extern alias server;
 using System;
 using System.IO;
 using System.Threading;
+using MELVANIA.Net;
 using server::GameServer;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -39,6 +41,27 @@ namespace Game.Tests
             player.Start();
             Assert.True(Until(() => Commands.Show().StartsWith("scene Login"), 20000), "the boot did not reach Login");
             BootScreen = Act("show");
+        }
+
+        /// <summary>The body of a frame that the game sent, to be read field by field.</summary>
+        public static ByteBuffer Body(Frame frame)
+        {
+            ByteBuffer body = ByteBuffer.Allocate(frame.Body.Length);
+            body.WriteBytes(frame.Body);
+            return body;
+        }
+
+        /// <summary>Logs in with a saved token from the Login scene (job L3) and waits for the Home scene.</summary>
+        public void LogInToHome()
+        {
+            Act("load Login");
+            Assert.True(Until(() => SceneManager.GetActiveScene().name == "Login", 5000));
+            UnityPlayer.Call(() => PlayerPrefs.SetString("login_token_key", "tok-1"));
+            Act("call UILoginPanel.StartLogin");
+            Assert.NotNull(Server.WaitFor(CMD.LOGIN, 5000));
+            Server.Send((short)ProtocolType.SERVER_RESPONE, CMD.LOGIN, 1, 1, "tok-2", 0, "p1", "1001", "狼王", (short)1,
+                10L, 20L, 30L, 3, 50, "", 6.0, 1, 2);
+            Assert.True(Until(() => SceneManager.GetActiveScene().name == "Home", 5000));
         }
 
         /// <summary>One typed command of the start, run between frames.</summary>

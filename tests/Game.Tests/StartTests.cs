@@ -19,13 +19,6 @@ namespace Game.Tests
             this.game = game;
         }
 
-        private static ByteBuffer Body(Frame frame)
-        {
-            ByteBuffer body = ByteBuffer.Allocate(frame.Body.Length);
-            body.WriteBytes(frame.Body);
-            return body;
-        }
-
         [Fact]
         public void BootReachesLoginOverLoopbackAndSendsHeartbeats()
         {
@@ -36,18 +29,11 @@ namespace Game.Tests
         [Fact]
         public void DroppedConnectionComesBackAndLogsInAgainWithTheToken()
         {
-            game.Act("load Login");
-            Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Login", 5000));
-            UnityPlayer.Call(() => PlayerPrefs.SetString("login_token_key", "tok-1"));
-            game.Act("call UILoginPanel.StartLogin");
-            Assert.NotNull(game.Server.WaitFor(CMD.LOGIN, 5000));
-            game.Server.Send((short)ProtocolType.SERVER_RESPONE, CMD.LOGIN, 1, 1, "tok-2", 0, "p1", "1001", "狼王", (short)1,
-                10L, 20L, 30L, 3, 50, "", 6.0, 1, 2);
-            Assert.True(game.Until(() => SceneManager.GetActiveScene().buildIndex == 2, 5000));
+            game.LogInToHome();
 
             game.Server.Disconnect();
 
-            ByteBuffer login = Body(game.Server.WaitFor(CMD.LOGIN, 20000));
+            ByteBuffer login = GameFixture.Body(game.Server.WaitFor(CMD.LOGIN, 20000));
             Assert.Equal((int)LoginType.TOKEN, login.ReadInt());
             Assert.Equal("tok-2", login.ReadString());
             login.ReadString();
