@@ -49,6 +49,8 @@ public abstract class BaseResponse
             }
             else
             {
+                // A push carries no code: its payload is the whole body.
+                code = CodeType.SUCCESS;
                 byteBuffer = p.Body;
             }
 

@@ -159,11 +159,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PushGivesTheWholeBodyToConvertAndAnEmptyBodyStaysInit()
+        public void PushIsASuccessWithTheWholeBodyAndAnEmptyBodyStaysInit()
         {
             OfflineReceive push = Offline(ProtocolType.SERVER_PUSH, ByteBuffer.AllocateObjects(1));
             Assert.Equal(1, push.ReasonType);
-            Assert.Equal(CodeType.INIT, push.Code);
+            Assert.Equal(CodeType.SUCCESS, push.Code);
 
             foreach (ByteBuffer empty in new[] { ByteBuffer.Allocate(), null })
             {
