@@ -545,7 +545,7 @@ namespace UnityEngine
 
         /// <summary>
         /// The player loop on the calling thread, about 30 frames a second (Application.targetFrameRate if set),
-        /// until Application.Quit or betweenFrames returns false. Posted actions run between frames.
+        /// until Application.Quit (then Shutdown) or betweenFrames returns false. Posted actions run between frames.
         /// </summary>
         public static void Run(Func<bool> betweenFrames = null)
         {
@@ -566,6 +566,17 @@ namespace UnityEngine
                     RunPosts();
                 }
             }
+            if (s_quit) Shutdown();
+        }
+
+        /// <summary>What the player does on Application.Quit: OnApplicationQuit to every script, then every object is destroyed.</summary>
+        private static void Shutdown()
+        {
+            foreach (MonoBehaviour mb in s_behaviours.ToArray())
+            {
+                if (mb.m_awoken && !mb.m_destroyed) mb.SendMessageInternal("OnApplicationQuit");
+            }
+            foreach (GameObject root in s_roots.ToArray()) DestroyNow(root);
         }
 
         /// <summary>Queues an action to run on the loop thread between frames.</summary>
