@@ -52,13 +52,10 @@ public class LoginCore:MonoBehaviour
         DCAccountType dcType = DCAccountType.Registered;
         switch (p1)
         {
-            case 1:
-                dcType = DCAccountType.Registered;
-                break;
-            case 4:
+            case (int)LoginType.WEIXIN:
                 dcType = DCAccountType.WeiXin;
                 break;
-            case 5:
+            case (int)LoginType.QQ:
                 dcType = DCAccountType.QQ;
                 break;
             default:

@@ -11,7 +11,7 @@ public class MessageHandler
         if (cmdId == CMD.LOGIN || cmdId == CMD.COMPLETION || cmdId == CMD.RECEIVE_PLAYER_UPDATE)
         {
             LoginResponse loginResponse = response as LoginResponse;
-            if (loginResponse != null)
+            if (loginResponse != null && loginResponse.Player != null)
             {
                 GameDataManager.GetInstance().CurrentPlayer = loginResponse.Player;
                 GameDataManager.GetInstance().ShowFirstPay = loginResponse.Player.PayAmount <= 0;

@@ -38,12 +38,7 @@ public class UILoginPanel : MonoBehaviour, ILoginView
         version.text = GameApplication.Instance.version;
         loginPresenter = new LoginPresenter(this);
         loginPresenter.OnStart();
-        // The handler is only attached when some listener is already set; with none,
-        // CompletionNickNameDone is never subscribed.
-        if (completionPanel.YES_CLICK_EVENT != null)
-        {
-            completionPanel.YES_CLICK_EVENT += CompletionNickNameDone;
-        }
+        completionPanel.YES_CLICK_EVENT += CompletionNickNameDone;
         loginPresenter.JudgeToken();
         SetAudioKey();
         mobileField.keyboardType = TouchScreenKeyboardType.NumberPad;
