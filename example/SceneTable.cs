@@ -29,7 +29,11 @@ public static class SceneTable
         UnityPlayer.AddScene("Room", () => UnityPlayer.Root("UIRoomBattlePanel", typeof(UIRoomBattlePanel)));
         UnityPlayer.AddScene("NewStrategy", () => UnityPlayer.Root("UINewStrategyPanel", typeof(UINewStrategyPanel)));
         UnityPlayer.AddScene("Store", () => UnityPlayer.Root("UIStorePanel", typeof(UIStorePanel)));
-        UnityPlayer.AddScene("Ranking", () => UnityPlayer.Root("UIRankingPanel", typeof(UIRankingPanel)));
+        UnityPlayer.AddScene("Ranking", () =>
+        {
+            UnityPlayer.Root("Canvas");
+            UnityPlayer.Root("UIRankingPanel", typeof(UIRankingPanel));
+        });
         UnityPlayer.AddScene("Achievement", () => UnityPlayer.Root("UIAchievementPanel", typeof(UIAchievementPanel)));
         UnityPlayer.AddScene("MainScene", () => UnityPlayer.Root("MainScene", typeof(MainScene)));
 
@@ -43,6 +47,7 @@ public static class SceneTable
             "voteResultPanel", "replayPanel", "micOrderPanel", "giveGiftPanel");
         Inactive(typeof(UIActionPanel), "commonNodePanel", "commonActionPanel", "seerRolePanel", "confirmPayPanel");
         Inactive(typeof(UIRoomOperateTopPanel), "treePanel", "settingPanel", "subTimesPanel");
+        Inactive(typeof(UIStorePanel), "buyPanel");
 
         UnityPlayer.Length(typeof(UIRankingInfoPanel), "rankTopThree", 3);
 

@@ -1,5 +1,6 @@
 using System;
 using gcloud_voice;
+using UnityEngine;
 
 /// <summary>
 /// 实时语音：GCloud 语音引擎的单例封装。先 Init（SDK.InitVoice），再进出小队语音房间、开关麦克风和扬声器。
@@ -35,6 +36,8 @@ public class RealTimeVoiceManager
         voiceEngine = GCloudVoice.GetEngine();
         voiceEngine.OnJoinRoomComplete += OnJoinRoomComplete;
         voiceEngine.OnQuitRoomComplete += OnQuitRoomComplete;
+        // 语音测试场景(MainScene)不调用 Init, 所以先用本机标识初始化
+        Init(SDK.Voice.APP_ID, SDK.Voice.APP_KEY, SystemInfo.deviceUniqueIdentifier);
     }
 
     public static RealTimeVoiceManager GetInstance()
@@ -43,8 +46,8 @@ public class RealTimeVoiceManager
     }
 
     /// <summary>
-    /// Called again on every room entry; without it a join fails with
-    /// GCLOUD_VOICE_NEED_SETAPPINFO (the voice test scene MainScene never calls it).
+    /// Called again on every room entry with the player's id; the constructor first calls it with
+    /// this device's id, for the voice test scene MainScene, which never calls it.
     /// </summary>
     public void Init(string appId, string appKey, string openId)
     {
