@@ -20,6 +20,7 @@ public static class SceneTable
         });
         UnityPlayer.AddScene("Home", () =>
         {
+            UnityPlayer.Root("Canvas");
             UnityPlayer.Root("UIHomePanel", typeof(UIHomePanel));
             UnityPlayer.Root("UIGameAreaPanel", typeof(UIGameAreaPanel));
             Hidden("UIAboutUsPanel", typeof(UIAboutUsPanel));
@@ -45,10 +46,16 @@ public static class SceneTable
         Inactive(typeof(UIRoomOperateTopPanel), "treePanel", "settingPanel", "subTimesPanel");
 
         UnityPlayer.Length(typeof(UIRankingInfoPanel), "rankTopThree", 3);
+        Inactive(typeof(UIUserInfoPanel), "preformance");
+        Inactive(typeof(UIAbilityPanel), "giftInfoPanel");
+        UnityPlayer.Length(typeof(UIAbilityPanel), "fansUserHerd", 3);
+        UnityPlayer.Length(typeof(UIAbilityPanel), "userFansName", 3);
+        UnityPlayer.Length(typeof(UIAbilityPanel), "integral", 3);
 
         UnityPlayer.Prefab("Prefab/RoomList/roomItem", typeof(UIRoomItem));
         UnityPlayer.Prefab("Prefab/UI/rankingItem", typeof(RankingItem));
         UnityPlayer.Prefab("Prefab/UI/RecordItem", typeof(UIRecordItem));
+        UnityPlayer.Prefab("Prefab/UI/GiftItem", typeof(UIUserGiftInfoItem));
     }
 
     private static void Hidden(string name, Type component)

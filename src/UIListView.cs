@@ -32,12 +32,7 @@ public class UIListView : MonoBehaviour
         {
             GameObject obj = i < itemList.Count ? itemList[i] : CreateItem(i);
             obj.SetActive(true);
-            UIListViewItem item = obj.GetComponent<UIListViewItem>();
-            // 预制体上没有条目脚本时(如 Prefab/UI/GiftItem, 其脚本不在工程中)只显示预制体
-            if (item != null)
-            {
-                item.SetData(adapter.GetItem(i));
-            }
+            obj.GetComponent<UIListViewItem>().SetData(adapter.GetItem(i));
         }
         for (int i = count; i < itemList.Count; i++)
         {

@@ -157,6 +157,8 @@ public class UIUserInfoPanel : MonoBehaviour, IBaseExit
 
     public void PreforManceClick(bool isOn)
     {
+        // The record tab starts hidden, so its Start (the history request) runs once idCache is set.
+        preformance.gameObject.SetActive(isOn);
         GuideUtils.GeTCompleteBoot(GuideType.PERFORMANCE, (int)BootVersion.VERSION_1126);
     }
 
