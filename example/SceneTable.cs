@@ -24,6 +24,7 @@ public static class SceneTable
             UnityPlayer.Root("UIGameAreaPanel", typeof(UIGameAreaPanel));
             Hidden("UIAboutUsPanel", typeof(UIAboutUsPanel));
             Hidden("UINewStrategy", typeof(UINewStrategy));
+            AwardIds(GameObject.Find("UIHomePanel").GetComponent<UIHomePanel>().menuPanel.invitePanel.items);
         });
         UnityPlayer.AddScene("RoomList", () => UnityPlayer.Root("UIRoomListPanel", typeof(UIRoomListPanel)));
         UnityPlayer.AddScene("Room", () => UnityPlayer.Root("UIRoomBattlePanel", typeof(UIRoomBattlePanel)));
@@ -45,6 +46,8 @@ public static class SceneTable
         Inactive(typeof(UIRoomOperateTopPanel), "treePanel", "settingPanel", "subTimesPanel");
 
         UnityPlayer.Length(typeof(UIRankingInfoPanel), "rankTopThree", 3);
+        UnityPlayer.Length(typeof(UIInvitePanel), "inviteCodeTexts", 6);
+        UnityPlayer.Length(typeof(UIInvitePanel), "items", 8);
 
         UnityPlayer.Prefab("Prefab/RoomList/roomItem", typeof(UIRoomItem));
         UnityPlayer.Prefab("Prefab/UI/rankingItem", typeof(RankingItem));
@@ -54,6 +57,15 @@ public static class SceneTable
     private static void Hidden(string name, Type component)
     {
         UnityPlayer.Root(name, component).SetActive(false);
+    }
+
+    /// <summary>The invite reward rows, as set in the inspector: ids 1001 to 1008 in order.</summary>
+    private static void AwardIds(System.Collections.Generic.List<UIAwardItem> items)
+    {
+        for (int i = 0; i < items.Count; i++)
+        {
+            items[i].id = (1001 + i).ToString();
+        }
     }
 
     private static void Inactive(Type type, params string[] fields)
