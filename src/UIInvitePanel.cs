@@ -224,17 +224,15 @@ public class UIInvitePanel : UIMenuMovePanel
             }
         }
 
-        // The first entry is a shared key and the rest are per-item values. RemoveAt changes the
-        // caller's list, so calling this twice with the same list drops one more value each time.
+        // The first entry is a shared key and the rest are per-item values.
         if (schedules != null&& schedules.Count >0)
         {
            int key = schedules[0];
-            schedules.RemoveAt(0);
-            int count = schedules.Count;
+            int count = schedules.Count - 1;
             for (int i = 0; i < count; i++)
             {
                 UIAwardItem item = items[i];
-               int value = schedules[i];
+               int value = schedules[i + 1];
                 item.Setschedule(key, value);
             }
         }
