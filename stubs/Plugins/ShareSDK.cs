@@ -1,4 +1,4 @@
-// Stand-in for ShareSDK for Unity (cn.sharesdk.unity3d, sign-in and share): the signed-in user comes from the environment variable SHARESDK_USER; nothing is shared.
+// Stand-in for ShareSDK for Unity (cn.sharesdk.unity3d, sign-in and share): the signed-in user comes from the environment variable SHARESDK_USER; a share is only printed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -67,6 +67,11 @@ namespace cn.sharesdk.unity3d
         {
             content["type"] = shareType;
         }
+
+        public override string ToString()
+        {
+            return JsonConvert.SerializeObject(content);
+        }
     }
 
     public class ShareSDK : MonoBehaviour
@@ -111,6 +116,7 @@ namespace cn.sharesdk.unity3d
 
         public int ShareContent(PlatformType platform, ShareContent content)
         {
+            Debug.Log("[ShareSDK] share " + platform + " " + content);
             return ++reqID;
         }
 
