@@ -26,6 +26,8 @@ public static class Program
         input.Start();
         UnityPlayer.Start();
         UnityPlayer.Run();
+        // The player ends with its loop, as Unity's does, whatever threads the scripts left waiting.
+        Environment.Exit(0);
         return 0;
     }
 
