@@ -279,6 +279,43 @@ namespace Game.Tests
             Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "NewStrategy", 3000));
         }
 
+        /// <summary>The server refuses the request that the game sent: the message is toasted.</summary>
+        private void Refuse(int cmd, string message)
+        {
+            Assert.NotNull(game.Server.WaitFor(cmd, 5000));
+            game.Server.Send(RESPONSE, cmd, -1, message);
+            Assert.True(Shows("UIToast(Clone)/Text: " + message));
+        }
+
+        [Fact]
+        public void RefusalsShowTheServersMessageAndKeepTheInput()
+        {
+            LogInWithInviteId();
+            game.Act("call UIHomePanel.FindFaceRoomClick");
+            game.Act("set UIFindFaceRoomPanel.inputRoomNo 999");
+            game.Act("call UIFindFaceRoomPanel.EnsureClick");
+            Refuse(CMD.JOIN_FACEKILL_ROOM, "房间不存在");
+            Assert.Equal("Home", SceneManager.GetActiveScene().name);
+
+            game.Act("call UIMenuPanel.CDKClick True");
+            game.Act("set UICDKPanel.cdkInput BAD");
+            game.Act("call UICDKPanel.SubmitBtnClick");
+            Refuse(CMD.GET_CDK_AWARD, "兑换码无效");
+            Assert.Equal("BAD", Find<UICDKPanel>().cdkInput.text);
+
+            game.Act("call UIMenuPanel.InviteControleClick True");
+            Assert.True(Shows("inviteCodeTexts0: 1"));
+            game.Act("call UIInvitePanel.InputCodeClick");
+            game.Act("set UIInputCodePanel.inputCode 111111");
+            game.Act("call UIInputCodePanel.EnsureClick");
+            Refuse(CMD.SEND_INVITE_CODE, "不能填写自己的邀请码");
+            Assert.True(Find<UIInputCodePanel>().gameObject.activeSelf);
+
+            game.Act("call UIInvitePanel.PostGetInviteAward 1001");
+            Refuse(CMD.GET_INVITE_AWARD, "未达成");
+            Assert.True(Shows("inputCodePanel/tipText: 未达成"));
+        }
+
         [Fact]
         public void InputChecksToastAndSendNothing()
         {
