@@ -25,7 +25,12 @@ public static class SceneTable
             Hidden("UIAboutUsPanel", typeof(UIAboutUsPanel));
             Hidden("UINewStrategy", typeof(UINewStrategy));
         });
-        UnityPlayer.AddScene("RoomList", () => UnityPlayer.Root("UIRoomListPanel", typeof(UIRoomListPanel)));
+        UnityPlayer.AddScene("RoomList", () =>
+        {
+            UnityPlayer.Root("UIRoomListPanel", typeof(UIRoomListPanel));
+            // the call-up panel goes under the root "Canvas"
+            UnityPlayer.Root("Canvas");
+        });
         UnityPlayer.AddScene("Room", () => UnityPlayer.Root("UIRoomBattlePanel", typeof(UIRoomBattlePanel)));
         UnityPlayer.AddScene("NewStrategy", () => UnityPlayer.Root("UINewStrategyPanel", typeof(UINewStrategyPanel)));
         UnityPlayer.AddScene("Store", () => UnityPlayer.Root("UIStorePanel", typeof(UIStorePanel)));
@@ -46,6 +51,7 @@ public static class SceneTable
 
         UnityPlayer.Length(typeof(UIRankingInfoPanel), "rankTopThree", 3);
 
+        UnityPlayer.Prefab("Prefab/RoomList/UICallUpPanel", typeof(UICallUpPanel));
         UnityPlayer.Prefab("Prefab/RoomList/roomItem", typeof(UIRoomItem));
         UnityPlayer.Prefab("Prefab/UI/rankingItem", typeof(RankingItem));
         UnityPlayer.Prefab("Prefab/UI/RecordItem", typeof(UIRecordItem));
