@@ -27,7 +27,12 @@ public static class SceneTable
             Hidden("UINewStrategy", typeof(UINewStrategy));
             AwardIds(GameObject.Find("UIHomePanel").GetComponent<UIHomePanel>().menuPanel.invitePanel.items);
         });
-        UnityPlayer.AddScene("RoomList", () => UnityPlayer.Root("UIRoomListPanel", typeof(UIRoomListPanel)));
+        UnityPlayer.AddScene("RoomList", () =>
+        {
+            UnityPlayer.Root("UIRoomListPanel", typeof(UIRoomListPanel));
+            // the call-up panel goes under the root "Canvas"
+            UnityPlayer.Root("Canvas");
+        });
         UnityPlayer.AddScene("Room", () => UnityPlayer.Root("UIRoomBattlePanel", typeof(UIRoomBattlePanel)));
         UnityPlayer.AddScene("NewStrategy", () => UnityPlayer.Root("UINewStrategyPanel", typeof(UINewStrategyPanel)));
         UnityPlayer.AddScene("Store", () => UnityPlayer.Root("UIStorePanel", typeof(UIStorePanel)));
@@ -60,6 +65,7 @@ public static class SceneTable
         UnityPlayer.Length(typeof(UIInvitePanel), "inviteCodeTexts", 6);
         UnityPlayer.Length(typeof(UIInvitePanel), "items", 8);
 
+        UnityPlayer.Prefab("Prefab/RoomList/UICallUpPanel", typeof(UICallUpPanel));
         UnityPlayer.Prefab("Prefab/RoomList/roomItem", typeof(UIRoomItem));
         UnityPlayer.Prefab("Prefab/UI/rankingItem", typeof(RankingItem));
         UnityPlayer.Prefab("Prefab/UI/RecordItem", typeof(UIRecordItem));
