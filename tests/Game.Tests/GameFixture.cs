@@ -67,7 +67,14 @@ namespace Game.Tests
         /// <summary>One typed command of the start, run between frames.</summary>
         public string Act(string command)
         {
-            return UnityPlayer.Call(() => Commands.Run(command));
+            string printed = UnityPlayer.Call(() => Commands.Run(command));
+            // A scene load takes effect at the start of the next frame: wait for it, so that the scene seen is the one asked for.
+            if (command.StartsWith("load "))
+            {
+                int frame = UnityPlayer.Call(() => Time.frameCount);
+                Until(() => Time.frameCount > frame, 2000);
+            }
+            return printed;
         }
 
         /// <summary>Checks the condition between frames until it holds or the time is up.</summary>
