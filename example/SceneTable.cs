@@ -3,6 +3,7 @@
 using System;
 using cn.sharesdk.unity3d;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class SceneTable
 {
@@ -26,7 +27,15 @@ public static class SceneTable
             Hidden("UINewStrategy", typeof(UINewStrategy));
         });
         UnityPlayer.AddScene("RoomList", () => UnityPlayer.Root("UIRoomListPanel", typeof(UIRoomListPanel)));
-        UnityPlayer.AddScene("Room", () => UnityPlayer.Root("UIRoomBattlePanel", typeof(UIRoomBattlePanel)));
+        UnityPlayer.AddScene("Room", () =>
+        {
+            // Canvas/RoomPanel, where UIGiftItem finds UIGiveGiftPanel by path and UIGiftCountItem finds ObjectPool
+            GameObject room = UnityPlayer.Root("RoomPanel", typeof(UIRoomBattlePanel));
+            room.transform.SetParent(UnityPlayer.Root("Canvas").transform);
+            UIRoomBattlePanel panel = room.GetComponent<UIRoomBattlePanel>();
+            panel.giveGiftPanel.name = "UIGiveGiftPanel";
+            panel.giftCountPanel.objectPool.name = "ObjectPool";
+        });
         UnityPlayer.AddScene("NewStrategy", () => UnityPlayer.Root("UINewStrategyPanel", typeof(UINewStrategyPanel)));
         UnityPlayer.AddScene("Store", () => UnityPlayer.Root("UIStorePanel", typeof(UIStorePanel)));
         UnityPlayer.AddScene("Ranking", () => UnityPlayer.Root("UIRankingPanel", typeof(UIRankingPanel)));
@@ -49,6 +58,12 @@ public static class SceneTable
         UnityPlayer.Prefab("Prefab/RoomList/roomItem", typeof(UIRoomItem));
         UnityPlayer.Prefab("Prefab/UI/rankingItem", typeof(RankingItem));
         UnityPlayer.Prefab("Prefab/UI/RecordItem", typeof(UIRecordItem));
+        UnityPlayer.Prefab("Prefab/Room/seatItem", typeof(UISeatItem));
+        UnityPlayer.Prefab("Prefab/Room/treeItem", typeof(UITreeItem));
+        UnityPlayer.Prefab("Prefab/Room/UIChatItem", typeof(UIChatItem));
+        UnityPlayer.Prefab("Prefab/Room/giftItem", typeof(Toggle), typeof(UIGiftItem));
+        UnityPlayer.Prefab("Prefab/Room/giftCountItem", typeof(UIGiftCountItem));
+        UnityPlayer.Prefab("Prefab/Room/Message/chatMessageItem", typeof(UIChatMessageItem));
     }
 
     private static void Hidden(string name, Type component)
