@@ -643,6 +643,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     [Subscribe(2200)]
     public void ReceiveRoomStatus(RoomStatusReceive response)
     {
+        room.Status = response.Status;
         foreach (Seat seat in room.SeatDict.Values)
         {
             seat.BStatus = response.Status;

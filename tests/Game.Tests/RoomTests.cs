@@ -5,6 +5,7 @@ using MELVANIA.Net;
 using server::GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -62,6 +63,96 @@ namespace Game.Tests
             Assert.True(game.Until(() => GCloudVoice.GetEngine().GetSpeakerState() == 1, 3000), "voice joined, speaker on");
             game.Act("call UIRoomBattlePanel.WatchBtnClick");
             Assert.Contains("treeItem(Clone)/playerNickName: 观众", game.Act("show"));
+            game.Act("call TreePanel.Hide");
+        }
+
+        private static string Sprite(Image image)
+        {
+            return image.overrideSprite == null ? "" : image.overrideSprite.name;
+        }
+
+        private static T Find<T>() where T : Object
+        {
+            return Object.FindObjectOfType<T>();
+        }
+
+        private void Push(int cmd, params object[] fields)
+        {
+            game.Server.Send((short)ProtocolType.SERVER_PUSH, cmd, fields);
+        }
+
+        private void Reply(int cmd, params object[] fields)
+        {
+            game.Server.Send((short)ProtocolType.SERVER_RESPONE, cmd, fields);
+        }
+
+        [Fact]
+        public void ReadyAndCancelReadySwitchTheReadyButton()
+        {
+            EnterRoom();
+
+            game.Act("call UIRoomBattlePanel.ReadyClick");
+            Assert.Empty(game.Server.WaitFor(CMD.READY_STATUS, 5000).Body);
+            Reply(CMD.READY_STATUS, 1, (short)1);
+            Assert.True(game.Until(() => Sprite(Find<UIActionPanel>().readyButtonGo.GetComponent<Image>()) == "cancelReady", 3000));
+
+            game.Act("call UIRoomBattlePanel.ReadyClick");
+            Assert.NotNull(game.Server.WaitFor(CMD.READY_STATUS, 5000));
+            Reply(CMD.READY_STATUS, 1, (short)0);
+            Assert.True(game.Until(() => Sprite(Find<UIActionPanel>().readyButtonGo.GetComponent<Image>()) == "ready", 3000));
+        }
+
+        [Fact]
+        public void StandUpAndSeatAndPlayerPushesUpdateSeatsAndSpectators()
+        {
+            EnterRoom();
+
+            game.Act("call UIRoomBattlePanel.SitSetUpBtnClick");
+            Assert.Empty(game.Server.WaitFor(CMD.SEAT_SIT_STATUS, 5000).Body);
+            Reply(CMD.SEAT_SIT_STATUS, 1);
+            Push(CMD.RECEIVE_SEAT_UPDATE, 1, 0, (short)0, "");
+            Push(CMD.RECEIVE_JOIN_ROOM, "p5", "新人", (short)0, "");
+            Push(CMD.RECEIVE_EXIT_ROOM, "p3", "小明", (short)1, "");
+            Push(CMD.RECEIVE_SEAT_UPDATE, 4, 1, (short)1, "p5");
+            game.Act("call UIRoomBattlePanel.WatchBtnClick");
+
+            Assert.True(game.Until(() => Find<UISeatPanel>().GetComponentsInChildren<UISeatItem>()[3].nameText.text == "新人", 3000));
+            string screen = game.Act("show");
+            string[] seats = screen.Split('\n').Where(l => l.Contains("seatItem(Clone)/nameText")).ToArray();
+            Assert.EndsWith("空位", seats[0]);
+            Assert.EndsWith("小红", seats[1]);
+            Assert.EndsWith("空位", seats[2]);
+            string[] tree = screen.Split('\n').Where(l => l.Contains("treeItem(Clone)/playerNickName")).ToArray();
+            Assert.Equal(new[] { "狼王", "观众" }, tree.Select(l => l.Substring(l.LastIndexOf(' ') + 1)).ToArray());
+            game.Act("call TreePanel.Hide");
+        }
+
+        [Fact]
+        public void LeavingWarnsWhileTheGameRunsAndGoesBack()
+        {
+            EnterRoom();
+            game.Act("call UIRoomBattlePanel.ReadyClick");
+            Assert.NotNull(game.Server.WaitFor(CMD.READY_STATUS, 5000));
+            Reply(CMD.READY_STATUS, 1, (short)1);
+            Push(CMD.RECEIVE_ROOM_STATUS, 2, 0);
+            Assert.NotNull(game.Server.WaitFor(CMD.HOLD_DOWN_SPEAK, 5000));
+
+            game.Act("call UIRoomOperatePanel.BackBtnClick");
+            string screen = game.Act("show");
+            Assert.Contains("exitRoomHintPanel/hintTitle: 警告", screen);
+            Assert.Contains("游戏中途退出将受到惩罚", screen);
+            Assert.Null(game.Server.WaitFor(CMD.EXIT_ROOM, 300));
+            game.Act("call UIExitRoomHintPanel.YesClick");
+            Assert.Empty(game.Server.WaitFor(CMD.EXIT_ROOM, 5000).Body);
+            Reply(CMD.EXIT_ROOM, 1);
+            Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "RoomList", 5000));
+            Assert.Equal(0, GCloudVoice.GetEngine().GetSpeakerState());
+
+            EnterRoom(pattern: 1);
+            game.Act("call UIRoomOperatePanel.BackBtnClick");
+            Assert.NotNull(game.Server.WaitFor(CMD.EXIT_ROOM, 5000));
+            Reply(CMD.EXIT_ROOM, 1);
+            Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Home", 5000));
         }
     }
 }
