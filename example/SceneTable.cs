@@ -35,6 +35,9 @@ public static class SceneTable
             UIRoomBattlePanel panel = room.GetComponent<UIRoomBattlePanel>();
             panel.giveGiftPanel.name = "UIGiveGiftPanel";
             panel.giftCountPanel.objectPool.name = "ObjectPool";
+            // the gift notices write into the room's side panel
+            UnityEngine.Object.Destroy(panel.giftCountPanel.sidePanel.gameObject);
+            panel.giftCountPanel.sidePanel = panel.sidePanel;
         });
         UnityPlayer.AddScene("NewStrategy", () => UnityPlayer.Root("UINewStrategyPanel", typeof(UINewStrategyPanel)));
         UnityPlayer.AddScene("Store", () => UnityPlayer.Root("UIStorePanel", typeof(UIStorePanel)));

@@ -154,5 +154,136 @@ namespace Game.Tests
             Reply(CMD.EXIT_ROOM, 1);
             Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Home", 5000));
         }
+
+        /// <summary>The server's player update (2002): I now have that many coins.</summary>
+        private void SetCoins(int coins)
+        {
+            Push(CMD.RECEIVE_PLAYER_UPDATE, "p1", "1001", "狼王", (short)1, 10L, 20L, 30L, 3, coins, "", 1);
+            Assert.True(game.Until(() => GameDataManager.GetInstance().CurrentPlayer.DiamondCount == coins, 3000));
+        }
+
+        [Fact]
+        public void PublishingACallUpSends1508AndToastsSuccess()
+        {
+            EnterRoom();
+
+            game.Act("call UIActionPanel.CallUpClick");
+            game.Act("call UIConfirmPayPanel.EnsureClick");
+            Assert.Empty(game.Server.WaitFor(CMD.CALL_UP, 5000).Body);
+            Reply(CMD.CALL_UP, 1);
+
+            Assert.True(game.Until(() => game.Act("show").Contains("UIToast(Clone)/Text: 使用召集令成功"), 3000));
+            Assert.False(UnityPlayer.Call(() => Find<UIActionPanel>().confirmPayPanel.gameObject.activeSelf));
+        }
+
+        [Fact]
+        public void CallUpChecks()
+        {
+            EnterRoom();
+            game.Act("call UIActionPanel.CallUpClick");
+
+            // refused by the server: its message, and the panel stays open
+            game.Act("call UIConfirmPayPanel.EnsureClick");
+            Assert.NotNull(game.Server.WaitFor(CMD.CALL_UP, 5000));
+            Reply(CMD.CALL_UP, -1, "召集令冷却中");
+            Assert.True(game.Until(() => game.Act("show").Contains("UIToast(Clone)/Text: 召集令冷却中"), 3000));
+            Assert.True(UnityPlayer.Call(() => Find<UIActionPanel>().confirmPayPanel.gameObject.activeSelf));
+
+            // fewer than 50 coins: a toast and no request
+            SetCoins(49);
+            game.Act("call UIConfirmPayPanel.EnsureClick");
+            Assert.Contains("UIToast(Clone)/Text: 网杀币不足", game.Act("show"));
+            Assert.Null(game.Server.WaitFor(CMD.CALL_UP, 500));
+            game.Act("call UIConfirmPayPanel.CancelClick");
+        }
+
+        /// <summary>Clicks seat no's item, as a user taps the seat.</summary>
+        private void ClickSeat(int no)
+        {
+            UnityPlayer.Call(() => Find<UISeatPanel>().GetComponentsInChildren<UISeatItem>()[no - 1].ItemClick());
+        }
+
+        /// <summary>Opens the gift panel on 小红's seat and answers its store list (1504) with two gifts and a non-gift.</summary>
+        private void OpenGiftPanel()
+        {
+            ClickSeat(2);
+            Assert.Empty(game.Server.WaitFor(CMD.OPEN_STORE, 5000).Body);
+            Reply(CMD.OPEN_STORE, 1, 3, "11", "120105", "爱心", 2, 1, 1, 2, 2, "12", "120204", "祝福", 2, 1, 1, 10, 10,
+                "13", "100001", "预言镜", 1, 1, 1, 20, 20);
+            Assert.True(game.Until(() => Find<UIGiveGiftPanel>().content.childCount == 2, 3000));
+        }
+
+        [Fact]
+        public void GivingAGiftSends1502AndTheBroadcastAnimatesSeatToSeat()
+        {
+            EnterRoom();
+
+            OpenGiftPanel();
+            string screen = game.Act("show");
+            Assert.Contains("UIGiveGiftPanel/playerName: 小红", screen);
+            Assert.Contains("giftItem(Clone)/giftName: 祝福", screen);
+            Assert.DoesNotContain("预言镜", screen);
+            game.Act("call UIGiftItem.OnValueChange True");
+            game.Act("set UIGiveGiftPanel.giftNum 3");
+            game.Act("call UIGiveGiftPanel.GiveClick");
+
+            ByteBuffer give = GameFixture.Body(game.Server.WaitFor(CMD.DO_GIVE_PROP, 5000));
+            Assert.Equal("p2", give.ReadString());
+            Assert.Equal(11, give.ReadInt());
+            Assert.Equal(3, give.ReadInt());
+            Reply(CMD.DO_GIVE_PROP, 1);
+            Push(CMD.RECEIVE_GIVE_GIFT, "p1", "p2", "120105", 3);
+
+            Assert.True(game.Until(() => game.Act("show").Contains("giftCountItem(Clone)/gift: 送了[爱心]"), 3000));
+            screen = game.Act("show");
+            Assert.Contains("giftCountItem(Clone)/count: x3", screen);
+            Assert.Contains("sidePanel/content/messageItem(Clone)/tipItem(Clone): 狼王送给小红爱心x3", screen);
+            // the icon flies from seat 1 to seat 2, then the frames of gift_120105_ play there
+            Vector3 seat2 = UnityPlayer.Call(() => Find<UISeatPanel>().GetComponentsInChildren<UISeatItem>()[1].transform.localPosition);
+            Assert.True(game.Until(() =>
+            {
+                UGUISpriteAnimation anim = Find<UISeatPanel>().GetComponentInChildren<UGUISpriteAnimation>();
+                return anim != null && anim.IsPlaying && anim.transform.localPosition == seat2
+                    && anim.GetComponent<Image>().sprite.name.StartsWith("gift_120105_");
+            }, 3000));
+            game.Act("call UIGiveGiftPanel.CloseClick");
+        }
+
+        [Fact]
+        public void GiftChecks()
+        {
+            EnterRoom();
+            OpenGiftPanel();
+            game.Act("set UIGiveGiftPanel.giftNum 1");
+
+            // no gift picked
+            game.Act("call UIGiveGiftPanel.GiveClick");
+            Assert.Contains("UIToast(Clone)/Text: 请选择你要送的礼物", game.Act("show"));
+
+            // a count that is not a number does nothing
+            game.Act("call UIGiftItem.OnValueChange True");
+            game.Act("set UIGiveGiftPanel.giftNum x");
+            game.Act("call UIGiveGiftPanel.GiveClick");
+
+            // too few coins for 30 x 2: the pay panel and a toast
+            game.Act("set UIGiveGiftPanel.giftNum 30");
+            game.Act("call UIGiveGiftPanel.GiveClick");
+            string screen = game.Act("show");
+            Assert.Contains("UIToast(Clone)/Text: 网杀币不足，请充值", screen);
+            Assert.True(UnityPlayer.Call(() => Find<UIPayPanel>().isActiveAndEnabled));
+            game.Act("call UIPayPanel.CloseClick");
+            Assert.Null(game.Server.WaitFor(CMD.DO_GIVE_PROP, 500));
+            game.Act("call UIGiveGiftPanel.CloseClick");
+
+            // a spectator may not give
+            EnterRoom(mySeat: 0);
+            OpenGiftPanel();
+            game.Act("call UIGiftItem.OnValueChange True");
+            game.Act("set UIGiveGiftPanel.giftNum 1");
+            game.Act("call UIGiveGiftPanel.GiveClick");
+            Assert.Contains("UIToast(Clone)/Text: 观战玩家暂不支持赠送礼物", game.Act("show"));
+            Assert.Null(game.Server.WaitFor(CMD.DO_GIVE_PROP, 500));
+            game.Act("call UIGiveGiftPanel.CloseClick");
+        }
     }
 }
