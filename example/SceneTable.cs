@@ -66,6 +66,7 @@ public static class SceneTable
         UnityPlayer.Prefab("Prefab/Room/UIChatItem", typeof(UIChatItem));
         UnityPlayer.Prefab("Prefab/Room/giftItem", typeof(Toggle), typeof(UIGiftItem));
         UnityPlayer.Prefab("Prefab/Room/giftCountItem", typeof(UIGiftCountItem));
+        UnityPlayer.Prefab("Prefab/Room/playerHeadItem", typeof(PlayerHeadItem));
         UnityPlayer.Prefab("Prefab/Room/Message/chatMessageItem", typeof(UIChatMessageItem));
     }
 

@@ -285,5 +285,146 @@ namespace Game.Tests
             Assert.Null(game.Server.WaitFor(CMD.DO_GIVE_PROP, 500));
             game.Act("call UIGiveGiftPanel.CloseClick");
         }
+
+        private static UISeatItem SeatItem(int no)
+        {
+            return Find<UISeatPanel>().GetComponentsInChildren<UISeatItem>()[no - 1];
+        }
+
+        [Fact]
+        public void MicManagementSendsSortCompeteBanAndFollowsTheMicPushes()
+        {
+            EnterRoom();
+
+            game.Act("call UIRoomOperatePanel.MicSortBtnClick");
+            Assert.Empty(game.Server.WaitFor(CMD.RECEIVE_SORT_MIC, 5000).Body);
+            Reply(CMD.RECEIVE_SORT_MIC, 1);
+            Assert.True(game.Until(() => !Find<UIRoomOperatePanel>().sortMicBtn.interactable, 3000));
+            game.Act("call UIRoomOperatePanel.MicCompeteBtnClick");
+            Assert.Empty(game.Server.WaitFor(CMD.RECEIVE_MIC_COMPETE, 5000).Body);
+            Reply(CMD.RECEIVE_MIC_COMPETE, 1);
+            game.Act("call UIRoomOperatePanel.MicBanBtnClick");
+            Assert.Empty(game.Server.WaitFor(CMD.RECEIVE_MIC_BAN, 5000).Body);
+            Reply(CMD.RECEIVE_MIC_BAN, 1);
+
+            // the mic order: 小红 (seat 2) speaks for 60 s, then me
+            game.Act("call UIRoomOperatePanel.MicOrderNumerBtnClick");
+            Push(CMD.RECEIVE_MIC_ORDERNUMER, 2, "p2", 60, "p1", 60, 1, "p2", 60, 0);
+            Assert.True(game.Until(() => SeatItem(2).speakSeatBoxImage.activeSelf, 3000));
+            string screen = game.Act("show");
+            string[] heads = screen.Split('\n').Where(l => l.Contains("micOrderHeads/playerHeadItem(Clone)/playerNo")).ToArray();
+            Assert.Equal(new[] { "2", "1" }, heads.Select(l => l.Substring(l.LastIndexOf(' ') + 1)).ToArray());
+            Assert.Contains("topPanel/totalCountdown: ", screen);
+            Assert.DoesNotContain("全场禁麦", screen);
+            game.Act("call UIMicOrder.CloseClick");
+
+            // the server opens, then closes my mic and speaker
+            Push(CMD.RECEIVE_MIC_STATUS, 1);
+            Assert.True(game.Until(() => GCloudVoice.GetEngine().GetMicState() == 1 && GCloudVoice.GetEngine().GetSpeakerState() == 1, 3000));
+            Push(CMD.RECEIVE_MIC_STATUS, 0);
+            Assert.True(game.Until(() => GCloudVoice.GetEngine().GetMicState() == 0 && GCloudVoice.GetEngine().GetSpeakerState() == 0, 3000));
+        }
+
+        [Fact]
+        public void MicChecks()
+        {
+            EnterRoom();
+
+            // the whole room muted
+            Push(CMD.RECEIVE_MIC_ORDERNUMER, 1, "p2", 60, 1, "p2", 60, 1);
+            Assert.True(game.Until(() => game.Act("show").Contains("UIToast(Clone)/Text: 全场禁麦"), 3000));
+
+            // while I hold the mic I may not stand up
+            Push(CMD.RECEIVE_MIC_ORDERNUMER, 1, "p1", 60, 1, "p1", 60, 0);
+            Assert.True(game.Until(() => SeatItem(1).speakSeatBoxImage.activeSelf, 3000));
+            game.Act("call UIRoomBattlePanel.SitSetUpBtnClick");
+            Assert.Contains("UIToast(Clone)/Text: 当前正在发言，请结束发言后操作", game.Act("show"));
+            Assert.Null(game.Server.WaitFor(CMD.SEAT_SIT_STATUS, 300));
+
+            // competing for the mic needs 30 coins
+            SetCoins(29);
+            game.Act("call UIRoomOperatePanel.MicCompeteBtnClick");
+            Assert.Contains("UIToast(Clone)/Text: 网杀币不足，请充值", game.Act("show"));
+            Assert.True(UnityPlayer.Call(() => Find<UIPayPanel>().isActiveAndEnabled));
+            game.Act("call UIPayPanel.CloseClick");
+            Assert.Null(game.Server.WaitFor(CMD.RECEIVE_MIC_COMPETE, 300));
+        }
+
+        [Fact]
+        public void HoldingToTalkSends1315AndThePushMarksTheSeat()
+        {
+            EnterRoom();
+
+            game.Act("call UIRoomOperatePanel.MicBtnDown");
+            Assert.Equal(1, GameFixture.Body(game.Server.WaitFor(CMD.HOLD_DOWN_SPEAK, 5000)).ReadShort());
+            Assert.Equal(1, UnityPlayer.Call(() => GCloudVoice.GetEngine().GetMicState()));
+            Push(CMD.RECEIVE_HOLD_MIC_STATUS, 1, (short)1);
+            Assert.True(game.Until(() => SeatItem(1).SeatData.IsHoldDownSpeak && SeatItem(1).speakSeatBoxImage.activeSelf, 3000));
+
+            game.Act("call UIRoomOperatePanel.MicBtnUp");
+            Assert.Equal(0, GameFixture.Body(game.Server.WaitFor(CMD.HOLD_DOWN_SPEAK, 5000)).ReadShort());
+            Assert.Equal(0, UnityPlayer.Call(() => GCloudVoice.GetEngine().GetMicState()));
+            Push(CMD.RECEIVE_HOLD_MIC_STATUS, 1, (short)0);
+            Assert.True(game.Until(() => !SeatItem(1).speakSeatBoxImage.activeSelf, 3000));
+        }
+
+        [Fact]
+        public void RoomChatSends1350AndTheBroadcastShowsInTheSidePanelAndABubble()
+        {
+            EnterRoom();
+
+            game.Act("call UISidePanel.SendClick");
+            Assert.Null(game.Server.WaitFor(CMD.SEND_MESSSAGE, 300));
+            game.Act("set UISidePanel.input 大家好");
+            game.Act("call UISidePanel.SendClick");
+            ByteBuffer chat = GameFixture.Body(game.Server.WaitFor(CMD.SEND_MESSSAGE, 5000));
+            Assert.Equal(2, chat.ReadInt());
+            Assert.Equal("p1", chat.ReadString());
+            Assert.Equal("大家好", chat.ReadString());
+            Reply(CMD.SEND_MESSSAGE, 1);
+            Assert.True(game.Until(() => Find<UISidePanel>().input.text == "", 3000));
+
+            Push(CMD.RECEIVE_CHAT_MESSAGE, 2, 1, "p2", "小红", (short)0, "", 1765700000000L, "我是好人");
+            Assert.True(game.Until(() => game.Act("show").Contains("chatMessageItem(Clone)/contentText: 我是好人"), 3000));
+            string screen = game.Act("show");
+            Assert.Contains("chatMessageItem(Clone)/nameText: 小红", screen);
+            Assert.Contains("seatPanel/UIChatItem(Clone)/content: 我是好人", screen);
+            Vector3 seat2 = UnityPlayer.Call(() => SeatItem(2).transform.localPosition);
+            Assert.Equal(seat2, UnityPlayer.Call(() => Find<UIChatItem>().transform.localPosition));
+        }
+
+        [Fact]
+        public void SpectatorListSettingsAndRules()
+        {
+            EnterRoom();
+
+            game.Act("call UIRoomOperatePanel.WatcherBtnClick");
+            Assert.Contains("treePanel/content/treeItem(Clone)/playerNickName: 观众", game.Act("show"));
+            game.Act("call TreePanel.Hide");
+            Assert.DoesNotContain("treeItem(Clone)", game.Act("show"));
+
+            game.Act("call UIRoomOperatePanel.SettingBtnClick");
+            Assert.True(game.Until(() => Find<UIRoomSettingPanel>().isActiveAndEnabled, 3000));
+            int sound = UnityPlayer.Call(() => PlayerPrefs.GetInt("login_audio_key"));
+            game.Act("call UIRoomSettingPanel.AudioOn");
+            Assert.Equal(1 - sound, UnityPlayer.Call(() => PlayerPrefs.GetInt("login_audio_key")));
+            Assert.Equal(sound == 0 ? "slideBtnOn" : "slideBtnOff", UnityPlayer.Call(() => Sprite(Find<UIRoomSettingPanel>().audioHandle)));
+            game.Act("call UIRoomSettingPanel.AudioOn");
+            int music = UnityPlayer.Call(() => PlayerPrefs.GetInt("login_BGM_key"));
+            game.Act("call UIRoomSettingPanel.MusicOn");
+            Assert.Equal(1 - music, UnityPlayer.Call(() => PlayerPrefs.GetInt("login_BGM_key")));
+            AudioSource bgm = UnityPlayer.Call(() => AudioController.Instance.GetComponents<AudioSource>()[0]);
+            Assert.Equal(music == 0, UnityPlayer.Call(() => bgm.isPlaying && bgm.clip.name == "NightBGM"));
+            game.Act("call UIRoomSettingPanel.MusicOn");
+            Assert.Equal(music, UnityPlayer.Call(() => PlayerPrefs.GetInt("login_BGM_key")));
+
+            game.Act("call UIRoomSettingPanel.CloseGameRulePanel");
+            Assert.False(UnityPlayer.Call(() => Find<UIRoomSettingPanel>().gameRulePanel.activeSelf));
+            game.Act("call UIRoomSettingPanel.CloseClicl");
+            Assert.False(UnityPlayer.Call(() => Find<UIRoomOperateTopPanel>().settingPanel.gameObject.activeSelf));
+
+            game.Act("call UIRoomOperateTopPanel.InvateFriendPanelShow");
+            Assert.Contains("UIToast(Clone)/Text: 敬请期待", game.Act("show"));
+        }
     }
 }
