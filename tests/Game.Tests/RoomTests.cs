@@ -21,6 +21,42 @@ namespace Game.Tests
             this.game = game;
         }
 
+        private static string Sprite(Image image)
+        {
+            return image.overrideSprite == null ? "" : image.overrideSprite.name;
+        }
+
+        private static T Find<T>() where T : Object
+        {
+            return Object.FindObjectOfType<T>();
+        }
+
+        private static UISeatItem SeatItem(int no)
+        {
+            return Find<UISeatPanel>().GetComponentsInChildren<UISeatItem>()[no - 1];
+        }
+
+        /// <summary>The texts of the shown lines whose path contains key, in screen order.</summary>
+        private string[] Texts(string key)
+        {
+            return game.Act("show").Split('\n').Where(l => l.Contains(key + ": ")).Select(l => l.Substring(l.IndexOf(key + ": ") + key.Length + 2)).ToArray();
+        }
+
+        private void Toast(string text)
+        {
+            Assert.True(game.Until(() => game.Act("show").Contains("UIToast(Clone)/Text: " + text), 3000), text);
+        }
+
+        private void Push(int cmd, params object[] fields)
+        {
+            game.Server.Send((short)ProtocolType.SERVER_PUSH, cmd, fields);
+        }
+
+        private void Reply(int cmd, params object[] fields)
+        {
+            game.Server.Send((short)ProtocolType.SERVER_RESPONE, cmd, fields);
+        }
+
         /// <summary>
         /// Logs in, joins the new-player area and creates a room; the 1200 reply (JOBS.md Example B) seats me (p1) at 1,
         /// 小红 (p2) at 2 and 小明 (p3) at 3, with 观众 (p4) watching. The room's status and pattern are given.
@@ -30,7 +66,7 @@ namespace Game.Tests
             game.LogInToHome();
             game.Act("call UIGameAreaPanel.NewAreaClick");
             Assert.NotNull(game.Server.WaitFor(CMD.JOIN_SERVICE_AREA, 5000));
-            game.Server.Send((short)ProtocolType.SERVER_RESPONE, CMD.JOIN_SERVICE_AREA, 1);
+            Reply(CMD.JOIN_SERVICE_AREA, 1);
             Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "RoomList", 5000));
             game.Act("call UIRoomListPanel.ClickCreateRoom");
             game.Act("call UIRoomListPanel.EnsureCreateRoom");
@@ -44,7 +80,7 @@ namespace Game.Tests
                 fields.AddRange(new object[] { no, id == "" ? 0 : 1, (short)0, id });
             }
             fields.AddRange(new object[] { 0, 0, mySeat });
-            game.Server.Send((short)ProtocolType.SERVER_RESPONE, CMD.CREATE_ROOM, fields.ToArray());
+            Reply(CMD.CREATE_ROOM, fields.ToArray());
             Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Room", 5000));
         }
 
@@ -53,37 +89,9 @@ namespace Game.Tests
         {
             EnterRoom();
 
-            string screen = game.Act("show");
-            Assert.Contains("titleText: 012", screen);
-            string[] seats = screen.Split('\n').Where(l => l.Contains("seatItem(Clone)/nameText")).ToArray();
-            Assert.Equal(12, seats.Length);
-            Assert.EndsWith("狼王", seats[0]);
-            Assert.EndsWith("小红", seats[1]);
-            Assert.EndsWith("空位", seats[11]);
+            Assert.Equal(new[] { "012" }, Texts("operatePanel/titleText"));
+            Assert.Equal(new[] { "狼王", "小红", "小明" }.Concat(Enumerable.Repeat("空位", 9)), Texts("seatItem(Clone)/nameText"));
             Assert.True(game.Until(() => GCloudVoice.GetEngine().GetSpeakerState() == 1, 3000), "voice joined, speaker on");
-            game.Act("call UIRoomBattlePanel.WatchBtnClick");
-            Assert.Contains("treeItem(Clone)/playerNickName: 观众", game.Act("show"));
-            game.Act("call TreePanel.Hide");
-        }
-
-        private static string Sprite(Image image)
-        {
-            return image.overrideSprite == null ? "" : image.overrideSprite.name;
-        }
-
-        private static T Find<T>() where T : Object
-        {
-            return Object.FindObjectOfType<T>();
-        }
-
-        private void Push(int cmd, params object[] fields)
-        {
-            game.Server.Send((short)ProtocolType.SERVER_PUSH, cmd, fields);
-        }
-
-        private void Reply(int cmd, params object[] fields)
-        {
-            game.Server.Send((short)ProtocolType.SERVER_RESPONE, cmd, fields);
         }
 
         [Fact]
@@ -116,14 +124,9 @@ namespace Game.Tests
             Push(CMD.RECEIVE_SEAT_UPDATE, 4, 1, (short)1, "p5");
             game.Act("call UIRoomBattlePanel.WatchBtnClick");
 
-            Assert.True(game.Until(() => Find<UISeatPanel>().GetComponentsInChildren<UISeatItem>()[3].nameText.text == "新人", 3000));
-            string screen = game.Act("show");
-            string[] seats = screen.Split('\n').Where(l => l.Contains("seatItem(Clone)/nameText")).ToArray();
-            Assert.EndsWith("空位", seats[0]);
-            Assert.EndsWith("小红", seats[1]);
-            Assert.EndsWith("空位", seats[2]);
-            string[] tree = screen.Split('\n').Where(l => l.Contains("treeItem(Clone)/playerNickName")).ToArray();
-            Assert.Equal(new[] { "狼王", "观众" }, tree.Select(l => l.Substring(l.LastIndexOf(' ') + 1)).ToArray());
+            Assert.True(game.Until(() => SeatItem(4).nameText.text == "新人", 3000));
+            Assert.Equal(new[] { "空位", "小红", "空位", "新人" }, Texts("seatItem(Clone)/nameText").Take(4));
+            Assert.Equal(new[] { "狼王", "观众" }, Texts("treeItem(Clone)/playerNickName"));
             game.Act("call TreePanel.Hide");
         }
 
@@ -172,7 +175,7 @@ namespace Game.Tests
             Assert.Empty(game.Server.WaitFor(CMD.CALL_UP, 5000).Body);
             Reply(CMD.CALL_UP, 1);
 
-            Assert.True(game.Until(() => game.Act("show").Contains("UIToast(Clone)/Text: 使用召集令成功"), 3000));
+            Toast("使用召集令成功");
             Assert.False(UnityPlayer.Call(() => Find<UIActionPanel>().confirmPayPanel.gameObject.activeSelf));
         }
 
@@ -186,13 +189,13 @@ namespace Game.Tests
             game.Act("call UIConfirmPayPanel.EnsureClick");
             Assert.NotNull(game.Server.WaitFor(CMD.CALL_UP, 5000));
             Reply(CMD.CALL_UP, -1, "召集令冷却中");
-            Assert.True(game.Until(() => game.Act("show").Contains("UIToast(Clone)/Text: 召集令冷却中"), 3000));
+            Toast("召集令冷却中");
             Assert.True(UnityPlayer.Call(() => Find<UIActionPanel>().confirmPayPanel.gameObject.activeSelf));
 
             // fewer than 50 coins: a toast and no request
             SetCoins(49);
             game.Act("call UIConfirmPayPanel.EnsureClick");
-            Assert.Contains("UIToast(Clone)/Text: 网杀币不足", game.Act("show"));
+            Toast("网杀币不足");
             Assert.Null(game.Server.WaitFor(CMD.CALL_UP, 500));
             game.Act("call UIConfirmPayPanel.CancelClick");
         }
@@ -200,7 +203,7 @@ namespace Game.Tests
         /// <summary>Clicks seat no's item, as a user taps the seat.</summary>
         private void ClickSeat(int no)
         {
-            UnityPlayer.Call(() => Find<UISeatPanel>().GetComponentsInChildren<UISeatItem>()[no - 1].ItemClick());
+            UnityPlayer.Call(() => SeatItem(no).ItemClick());
         }
 
         /// <summary>Opens the gift panel on 小红's seat and answers its store list (1504) with two gifts and a non-gift.</summary>
@@ -219,10 +222,8 @@ namespace Game.Tests
             EnterRoom();
 
             OpenGiftPanel();
-            string screen = game.Act("show");
-            Assert.Contains("UIGiveGiftPanel/playerName: 小红", screen);
-            Assert.Contains("giftItem(Clone)/giftName: 祝福", screen);
-            Assert.DoesNotContain("预言镜", screen);
+            Assert.Equal(new[] { "小红" }, Texts("UIGiveGiftPanel/playerName"));
+            Assert.Equal(new[] { "爱心", "祝福" }, Texts("giftItem(Clone)/giftName"));
             game.Act("call UIGiftItem.OnValueChange True");
             game.Act("set UIGiveGiftPanel.giftNum 3");
             game.Act("call UIGiveGiftPanel.GiveClick");
@@ -235,11 +236,11 @@ namespace Game.Tests
             Push(CMD.RECEIVE_GIVE_GIFT, "p1", "p2", "120105", 3);
 
             Assert.True(game.Until(() => game.Act("show").Contains("giftCountItem(Clone)/gift: 送了[爱心]"), 3000));
-            screen = game.Act("show");
+            string screen = game.Act("show");
             Assert.Contains("giftCountItem(Clone)/count: x3", screen);
             Assert.Contains("sidePanel/content/messageItem(Clone)/tipItem(Clone): 狼王送给小红爱心x3", screen);
             // the icon flies from seat 1 to seat 2, then the frames of gift_120105_ play there
-            Vector3 seat2 = UnityPlayer.Call(() => Find<UISeatPanel>().GetComponentsInChildren<UISeatItem>()[1].transform.localPosition);
+            Vector3 seat2 = UnityPlayer.Call(() => SeatItem(2).transform.localPosition);
             Assert.True(game.Until(() =>
             {
                 UGUISpriteAnimation anim = Find<UISeatPanel>().GetComponentInChildren<UGUISpriteAnimation>();
@@ -258,7 +259,7 @@ namespace Game.Tests
 
             // no gift picked
             game.Act("call UIGiveGiftPanel.GiveClick");
-            Assert.Contains("UIToast(Clone)/Text: 请选择你要送的礼物", game.Act("show"));
+            Toast("请选择你要送的礼物");
 
             // a count that is not a number does nothing
             game.Act("call UIGiftItem.OnValueChange True");
@@ -268,8 +269,7 @@ namespace Game.Tests
             // too few coins for 30 x 2: the pay panel and a toast
             game.Act("set UIGiveGiftPanel.giftNum 30");
             game.Act("call UIGiveGiftPanel.GiveClick");
-            string screen = game.Act("show");
-            Assert.Contains("UIToast(Clone)/Text: 网杀币不足，请充值", screen);
+            Toast("网杀币不足，请充值");
             Assert.True(UnityPlayer.Call(() => Find<UIPayPanel>().isActiveAndEnabled));
             game.Act("call UIPayPanel.CloseClick");
             Assert.Null(game.Server.WaitFor(CMD.DO_GIVE_PROP, 500));
@@ -281,14 +281,9 @@ namespace Game.Tests
             game.Act("call UIGiftItem.OnValueChange True");
             game.Act("set UIGiveGiftPanel.giftNum 1");
             game.Act("call UIGiveGiftPanel.GiveClick");
-            Assert.Contains("UIToast(Clone)/Text: 观战玩家暂不支持赠送礼物", game.Act("show"));
+            Toast("观战玩家暂不支持赠送礼物");
             Assert.Null(game.Server.WaitFor(CMD.DO_GIVE_PROP, 500));
             game.Act("call UIGiveGiftPanel.CloseClick");
-        }
-
-        private static UISeatItem SeatItem(int no)
-        {
-            return Find<UISeatPanel>().GetComponentsInChildren<UISeatItem>()[no - 1];
         }
 
         [Fact]
@@ -311,11 +306,9 @@ namespace Game.Tests
             game.Act("call UIRoomOperatePanel.MicOrderNumerBtnClick");
             Push(CMD.RECEIVE_MIC_ORDERNUMER, 2, "p2", 60, "p1", 60, 1, "p2", 60, 0);
             Assert.True(game.Until(() => SeatItem(2).speakSeatBoxImage.activeSelf, 3000));
-            string screen = game.Act("show");
-            string[] heads = screen.Split('\n').Where(l => l.Contains("micOrderHeads/playerHeadItem(Clone)/playerNo")).ToArray();
-            Assert.Equal(new[] { "2", "1" }, heads.Select(l => l.Substring(l.LastIndexOf(' ') + 1)).ToArray());
-            Assert.Contains("topPanel/totalCountdown: ", screen);
-            Assert.DoesNotContain("全场禁麦", screen);
+            Assert.Equal(new[] { "2", "1" }, Texts("micOrderHeads/playerHeadItem(Clone)/playerNo"));
+            Assert.NotEmpty(Texts("topPanel/totalCountdown"));
+            Assert.DoesNotContain("全场禁麦", game.Act("show"));
             game.Act("call UIMicOrder.CloseClick");
 
             // the server opens, then closes my mic and speaker
@@ -332,19 +325,19 @@ namespace Game.Tests
 
             // the whole room muted
             Push(CMD.RECEIVE_MIC_ORDERNUMER, 1, "p2", 60, 1, "p2", 60, 1);
-            Assert.True(game.Until(() => game.Act("show").Contains("UIToast(Clone)/Text: 全场禁麦"), 3000));
+            Toast("全场禁麦");
 
             // while I hold the mic I may not stand up
             Push(CMD.RECEIVE_MIC_ORDERNUMER, 1, "p1", 60, 1, "p1", 60, 0);
             Assert.True(game.Until(() => SeatItem(1).speakSeatBoxImage.activeSelf, 3000));
             game.Act("call UIRoomBattlePanel.SitSetUpBtnClick");
-            Assert.Contains("UIToast(Clone)/Text: 当前正在发言，请结束发言后操作", game.Act("show"));
+            Toast("当前正在发言，请结束发言后操作");
             Assert.Null(game.Server.WaitFor(CMD.SEAT_SIT_STATUS, 300));
 
             // competing for the mic needs 30 coins
             SetCoins(29);
             game.Act("call UIRoomOperatePanel.MicCompeteBtnClick");
-            Assert.Contains("UIToast(Clone)/Text: 网杀币不足，请充值", game.Act("show"));
+            Toast("网杀币不足，请充值");
             Assert.True(UnityPlayer.Call(() => Find<UIPayPanel>().isActiveAndEnabled));
             game.Act("call UIPayPanel.CloseClick");
             Assert.Null(game.Server.WaitFor(CMD.RECEIVE_MIC_COMPETE, 300));
@@ -424,7 +417,7 @@ namespace Game.Tests
             Assert.False(UnityPlayer.Call(() => Find<UIRoomOperateTopPanel>().settingPanel.gameObject.activeSelf));
 
             game.Act("call UIRoomOperateTopPanel.InvateFriendPanelShow");
-            Assert.Contains("UIToast(Clone)/Text: 敬请期待", game.Act("show"));
+            Toast("敬请期待");
         }
     }
 }
