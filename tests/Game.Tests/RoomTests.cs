@@ -200,16 +200,10 @@ namespace Game.Tests
             game.Act("call UIConfirmPayPanel.CancelClick");
         }
 
-        /// <summary>Clicks seat no's item, as a user taps the seat.</summary>
-        private void ClickSeat(int no)
-        {
-            UnityPlayer.Call(() => SeatItem(no).ItemClick());
-        }
-
         /// <summary>Opens the gift panel on 小红's seat and answers its store list (1504) with two gifts and a non-gift.</summary>
         private void OpenGiftPanel()
         {
-            ClickSeat(2);
+            UnityPlayer.Call(() => SeatItem(2).ItemClick());
             Assert.Empty(game.Server.WaitFor(CMD.OPEN_STORE, 5000).Body);
             Reply(CMD.OPEN_STORE, 1, 3, "11", "120105", "爱心", 2, 1, 1, 2, 2, "12", "120204", "祝福", 2, 1, 1, 10, 10,
                 "13", "100001", "预言镜", 1, 1, 1, 20, 20);
