@@ -3,6 +3,7 @@
 using System;
 using cn.sharesdk.unity3d;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class SceneTable
 {
@@ -33,7 +34,18 @@ public static class SceneTable
             // the call-up panel goes under the root "Canvas"
             UnityPlayer.Root("Canvas");
         });
-        UnityPlayer.AddScene("Room", () => UnityPlayer.Root("UIRoomBattlePanel", typeof(UIRoomBattlePanel)));
+        UnityPlayer.AddScene("Room", () =>
+        {
+            // Canvas/RoomPanel, where UIGiftItem finds UIGiveGiftPanel by path and UIGiftCountItem finds ObjectPool
+            GameObject room = UnityPlayer.Root("RoomPanel", typeof(UIRoomBattlePanel));
+            room.transform.SetParent(UnityPlayer.Root("Canvas").transform);
+            UIRoomBattlePanel panel = room.GetComponent<UIRoomBattlePanel>();
+            panel.giveGiftPanel.name = "UIGiveGiftPanel";
+            panel.giftCountPanel.objectPool.name = "ObjectPool";
+            // the gift notices write into the room's side panel
+            UnityEngine.Object.Destroy(panel.giftCountPanel.sidePanel.gameObject);
+            panel.giftCountPanel.sidePanel = panel.sidePanel;
+        });
         UnityPlayer.AddScene("NewStrategy", () => UnityPlayer.Root("UINewStrategyPanel", typeof(UINewStrategyPanel)));
         UnityPlayer.AddScene("Store", () => UnityPlayer.Root("UIStorePanel", typeof(UIStorePanel)));
         UnityPlayer.AddScene("Ranking", () =>
@@ -70,6 +82,13 @@ public static class SceneTable
         UnityPlayer.Prefab("Prefab/UI/rankingItem", typeof(RankingItem));
         UnityPlayer.Prefab("Prefab/UI/RecordItem", typeof(UIRecordItem));
         UnityPlayer.Prefab("Prefab/UI/GiftItem", typeof(UIUserGiftInfoItem));
+        UnityPlayer.Prefab("Prefab/Room/seatItem", typeof(UISeatItem));
+        UnityPlayer.Prefab("Prefab/Room/treeItem", typeof(UITreeItem));
+        UnityPlayer.Prefab("Prefab/Room/UIChatItem", typeof(UIChatItem));
+        UnityPlayer.Prefab("Prefab/Room/giftItem", typeof(Toggle), typeof(UIGiftItem));
+        UnityPlayer.Prefab("Prefab/Room/giftCountItem", typeof(UIGiftCountItem));
+        UnityPlayer.Prefab("Prefab/Room/playerHeadItem", typeof(PlayerHeadItem));
+        UnityPlayer.Prefab("Prefab/Room/Message/chatMessageItem", typeof(UIChatMessageItem));
     }
 
     private static void Hidden(string name, Type component)
