@@ -59,7 +59,7 @@ namespace Game.Tests
             UnityPlayer.Call(() => PlayerPrefs.SetString("login_token_key", "tok-1"));
             Act("call UILoginPanel.StartLogin");
             Assert.NotNull(Server.WaitFor(CMD.LOGIN, 5000));
-            Server.Send((short)ProtocolType.SERVER_RESPONE, CMD.LOGIN, 1, 1, "tok-2", 0, "p1", "1001", "狼王", (short)1,
+            Server.Send((short)ProtocolType.SERVER_RESPONE, CMD.LOGIN, 1, 1, "tok-2", 0, "p1", "100123", "狼王", (short)1,
                 10L, 20L, 30L, 3, 50, "", 6.0, 1, 2);
             Assert.True(Until(() => SceneManager.GetActiveScene().name == "Home", 5000));
         }
