@@ -1,5 +1,5 @@
 // The start's typed commands, each a user's act, run on the frame loop's thread between frames:
-// call Type.Method [args], set Type.field value, click path, key KeyName, load Scene, show, quit.
+// call Type.Method [args] (Type[n]: the n-th one), set Type.field value, click path, key KeyName, load Scene, show, quit.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -65,12 +65,15 @@ public static class Commands
         return screen.ToString();
     }
 
-    /// <summary>The component whose class has that name: an active one first, else an inactive one.</summary>
+    /// <summary>The component whose class has that name: an active one first, else an inactive one;
+    /// "Type[n]" is the n-th active one (from 1), e.g. the n-th seat of a room.</summary>
     public static MonoBehaviour Find(string typeName)
     {
+        string[] parts = typeName.Split('[', ']');
         MonoBehaviour[] found = UnityPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true))
-            .Where(c => c.GetType().Name == typeName).ToArray();
-        MonoBehaviour component = found.FirstOrDefault(c => c.isActiveAndEnabled) ?? found.FirstOrDefault();
+            .Where(c => c.GetType().Name == parts[0]).ToArray();
+        MonoBehaviour component = parts.Length > 1 ? found.Where(c => c.isActiveAndEnabled).ElementAtOrDefault(int.Parse(parts[1]) - 1)
+            : found.FirstOrDefault(c => c.isActiveAndEnabled) ?? found.FirstOrDefault();
         if (component == null)
         {
             throw new ArgumentException("no " + typeName);
