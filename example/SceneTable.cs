@@ -35,6 +35,12 @@ public static class SceneTable
             UIRoomBattlePanel panel = room.GetComponent<UIRoomBattlePanel>();
             panel.giveGiftPanel.name = "UIGiveGiftPanel";
             panel.giftCountPanel.objectPool.name = "ObjectPool";
+            // each night progress marker holds a spinning image
+            UICommonNodePanel nodes = panel.actionPanel.commonNodePanel;
+            foreach (GameObject marker in new[] { nodes.wolfAction, nodes.seerAction, nodes.guardAction, nodes.witchAction })
+            {
+                new GameObject("icon", typeof(Image), typeof(UIRotateAnimation)).transform.SetParent(marker.transform);
+            }
         });
         UnityPlayer.AddScene("NewStrategy", () => UnityPlayer.Root("UINewStrategyPanel", typeof(UINewStrategyPanel)));
         UnityPlayer.AddScene("Store", () => UnityPlayer.Root("UIStorePanel", typeof(UIStorePanel)));
@@ -54,6 +60,7 @@ public static class SceneTable
         Inactive(typeof(UIRoomOperateTopPanel), "treePanel", "settingPanel", "subTimesPanel");
 
         UnityPlayer.Length(typeof(UIRankingInfoPanel), "rankTopThree", 3);
+        UnityPlayer.Length(typeof(UISeatItem), "wereWolfKillNo", 4);
 
         UnityPlayer.Prefab("Prefab/RoomList/roomItem", typeof(UIRoomItem));
         UnityPlayer.Prefab("Prefab/UI/rankingItem", typeof(RankingItem));
