@@ -470,9 +470,9 @@ public class UISeatItem : MonoBehaviour
     {
         if (null != seat)
         {
-            // INIT shows a raised hand, GET shows the police badge, and any other status hides the
-            // image.
-            if(seat.ExileStatus == ExileRanStatus.INIT)
+            // PUT_UP_HAND shows a raised hand, GET shows the police badge, and any other status
+            // hides the image.
+            if(seat.ExileStatus == ExileRanStatus.PUT_UP_HAND)
             {
                 PutUpHand(); 
             }else if(seat.ExileStatus == ExileRanStatus.GET)
