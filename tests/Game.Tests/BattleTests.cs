@@ -295,9 +295,11 @@ namespace Game.Tests
         {
             EnterRoom(1);
             Push(CMD.RECEIVE_REPLAY_MESSAGE, 2, 1, (int)RoleType.SEER, (int)RoleStatus.ALIVE, 2, (int)RoleType.WEREWOLF, (int)RoleStatus.EXILE_DIE,
-                1, 1, 1, 0L, "第一天", 0);
+                1, 2, 2, 0L, "#被放逐", 1, 2);
             Shows("replayTip(Clone): ①预言家(存活)");
             Shows("replayTip(Clone): ②狼人(放逐)");
+            Shows("replaySeatNo(Clone): ②");
+            Shows("replayTip(Clone): 被放逐");
         }
 
         [Fact]
