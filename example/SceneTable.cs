@@ -35,6 +35,9 @@ public static class SceneTable
             UIRoomBattlePanel panel = room.GetComponent<UIRoomBattlePanel>();
             panel.giveGiftPanel.name = "UIGiveGiftPanel";
             panel.giftCountPanel.objectPool.name = "ObjectPool";
+            // the gift notices write into the room's side panel
+            UnityEngine.Object.Destroy(panel.giftCountPanel.sidePanel.gameObject);
+            panel.giftCountPanel.sidePanel = panel.sidePanel;
             // each night progress marker holds a spinning image
             UICommonNodePanel nodes = panel.actionPanel.commonNodePanel;
             foreach (GameObject marker in new[] { nodes.wolfAction, nodes.seerAction, nodes.guardAction, nodes.witchAction })
@@ -70,6 +73,7 @@ public static class SceneTable
         UnityPlayer.Prefab("Prefab/Room/UIChatItem", typeof(UIChatItem));
         UnityPlayer.Prefab("Prefab/Room/giftItem", typeof(Toggle), typeof(UIGiftItem));
         UnityPlayer.Prefab("Prefab/Room/giftCountItem", typeof(UIGiftCountItem));
+        UnityPlayer.Prefab("Prefab/Room/playerHeadItem", typeof(PlayerHeadItem));
         UnityPlayer.Prefab("Prefab/Room/Message/chatMessageItem", typeof(UIChatMessageItem));
     }
 
