@@ -337,7 +337,6 @@ namespace Game.Tests
             Push(CMD.RECEIVE_WOLF_KILL_ACTION, 2, (short)1, 0L, 2, 8, (short)1, 0L, 3, 8);
             Assert.True(game.Until(() => Seats()[7].wereWolfKillNo.Count(i => i.gameObject.activeSelf) == 2, 3000));
 
-            // A refused action is toasted.
             Push(CMD.RECEIVE_BATTLE_ACTION, (short)BattleActionType.KILL, (int)ActionStatus.START);
             Assert.True(game.Until(() => Targets().StartsWith("1:KILL"), 3000));
             game.Act("call UISeatItem[4].ItemClick");
