@@ -415,6 +415,7 @@ namespace Game.Tests
             game.Act("call UIRoomBattlePanel.CardDelayBtnClick");
             Assert.Null(game.Server.WaitFor(CMD.DO_IDENTITY_ROB, 300));
             Assert.Null(game.Server.WaitFor(CMD.USE_TIME_CARD, 300));
+            game.Act("call UIPayPanel.CloseClick");
 
             Push(CMD.RECEIVE_PLAYER_PACKAGE, 1, "100002", 1);
             Assert.True(game.Until(() => GameDataManager.GetInstance().IsHaveProp("100002"), 3000));
