@@ -190,7 +190,7 @@ namespace Game.Tests
             Assert.True(game.Until(() => VoteRows() == "4<1,2 5<3 0<", 3000), VoteRows());
         }
 
-        /// <summary>The vote result rows: "target&lt;voters", then "0&lt;" the abstainers.</summary>
+        /// <summary>Rows "target&lt;voters", then "0&lt;" abstainers.</summary>
         private string VoteRows()
         {
             return UnityPlayer.Call(() =>
@@ -405,7 +405,7 @@ namespace Game.Tests
             game.Act("call UIRoomBattlePanel.ShowMyRoleClick");
             Shows("UIToast(Clone)/Text: 观战中，暂无身份");
 
-            // 10 coins: too few for a role (30) or a delay card (29), until the bag holds a delay card.
+            // 10 coins: too few for a role (30) or a delay card (29) without one in the bag
             Push(CMD.RECEIVE_PLAYER_UPDATE, "p1", "1001", "狼王", (short)1, 10L, 20L, 30L, 3, 10, "", 1);
             Assert.True(game.Until(() => GameDataManager.GetInstance().CurrentPlayer.DiamondCount == 10, 3000));
             Push(CMD.RECEIVE_BATTLE_IDENTITY_ROB, 1, (int)RoleType.WITCH);
