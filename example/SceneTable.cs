@@ -45,6 +45,12 @@ public static class SceneTable
             // the gift notices write into the room's side panel
             UnityEngine.Object.Destroy(panel.giftCountPanel.sidePanel.gameObject);
             panel.giftCountPanel.sidePanel = panel.sidePanel;
+            // each night progress marker holds a spinning image
+            UICommonNodePanel nodes = panel.actionPanel.commonNodePanel;
+            foreach (GameObject marker in new[] { nodes.wolfAction, nodes.seerAction, nodes.guardAction, nodes.witchAction })
+            {
+                new GameObject("icon", typeof(Image), typeof(UIRotateAnimation)).transform.SetParent(marker.transform);
+            }
         });
         UnityPlayer.AddScene("NewStrategy", () => UnityPlayer.Root("UINewStrategyPanel", typeof(UINewStrategyPanel)));
         UnityPlayer.AddScene("Store", () => UnityPlayer.Root("UIStorePanel", typeof(UIStorePanel)));
@@ -76,6 +82,7 @@ public static class SceneTable
         UnityPlayer.Length(typeof(UIAbilityPanel), "integral", 3);
         UnityPlayer.Length(typeof(UIInvitePanel), "inviteCodeTexts", 6);
         UnityPlayer.Length(typeof(UIInvitePanel), "items", 8);
+        UnityPlayer.Length(typeof(UISeatItem), "wereWolfKillNo", 4);
 
         UnityPlayer.Prefab("Prefab/RoomList/UICallUpPanel", typeof(UICallUpPanel));
         UnityPlayer.Prefab("Prefab/RoomList/roomItem", typeof(UIRoomItem));
