@@ -46,6 +46,7 @@ public class RoomListPresenter : BasePresenter
     [Event.Subscribe(2100)]
     public void ReciveRoomList(RoomListReceive response)
     {
+        UpdateListByDropValue(dropValue);
     }
 
     /// <summary>
@@ -187,8 +188,8 @@ public class RoomListPresenter : BasePresenter
     private List<Room> GetRoomListByDropValue(int value)
     {
         List<Room> all = GameDataManager.GetInstance().RoomList;
-        // No rooms gives null, and the view keeps its previous list.
-        if (all == null || all.Count == 0)
+        // No list yet gives null, and the view keeps its previous list.
+        if (all == null)
         {
             return null;
         }

@@ -105,6 +105,8 @@ public class UIAbilityPanel : MonoBehaviour
     public void OpenGiftInfoPanel()
     {
         giftInfoPanel.SetActive(true);
+        pageIndex = 1;
+        userGiftInfoCache = new List<UserGiftInfo>();
         if (idCache != null)
         {
             GetGiftInfo(idCache + string.Format("&pageIndex=0&pageSize=10"));

@@ -118,6 +118,10 @@ namespace Game.Tests
             Assert.True(game.Until(() => RoomNumbers().SequenceEqual(new[] { "007", "009", "012" }), 3000));
             game.Server.Send(PUSH, CMD.RECEIVE_ROOM_DESTROY, 9);
             Assert.True(game.Until(() => RoomNumbers().SequenceEqual(new[] { "007", "012" }), 3000));
+            game.Server.Send(PUSH, CMD.RECEIVE_ROOM_LIST, new object[] { 1 }.Concat(Room(5, false, "新列表", 1, 0, 0, BattleStatus.UN_READY, RoomType.ROOM_TYPE_6)).ToArray());
+            Assert.True(game.Until(() => RoomNumbers().SequenceEqual(new[] { "005" }), 3000));
+            game.Server.Send(PUSH, CMD.RECEIVE_ROOM_DESTROY, 5);
+            Assert.True(game.Until(() => RoomNumbers().Count == 0, 3000));
         }
 
         [Fact]
@@ -193,16 +197,19 @@ namespace Game.Tests
 
             game.Act("call UIFindRoomPanel.EnsureClick");
             Assert.Equal("请输入房间号", Toast());
-            game.Act("set UIFindRoomPanel.inputRoomNo 99");
-            game.Act("call UIFindRoomPanel.EnsureClick");
-            Assert.Equal("未查询到该房间", Toast());
-            Assert.Null(game.Server.WaitFor(CMD.JOIN_ROOM, 500));
-
             game.Act("set UIFindRoomPanel.inputRoomNo 12");
             game.Act("call UIFindRoomPanel.EnsureClick");
             Assert.True(Active("UIRoomListPanel/uiInputPasswordPanel"));
             game.Act("call UIInputPasswordPanel.CloseClick");
             Assert.False(Active("UIRoomListPanel/uiInputPasswordPanel"));
+
+            // a number not in the list, here the last room once it is gone, is not found
+            game.Server.Send(PUSH, CMD.RECEIVE_ROOM_DESTROY, 12);
+            Assert.True(game.Until(() => RoomNumbers().Count == 0, 3000));
+            game.Act("set UIFindRoomPanel.inputRoomNo 12");
+            game.Act("call UIFindRoomPanel.EnsureClick");
+            Assert.Equal("未查询到该房间", Toast());
+            Assert.Null(game.Server.WaitFor(CMD.JOIN_ROOM, 500));
         }
 
         [Fact]

@@ -132,6 +132,12 @@ namespace Game.Tests
 
             Assert.True(game.Until(() => Count("GiftItem(Clone)/giftNumText") == 12, 5000), game.Act("show"));
             Shows("GiftItem(Clone)/nickNameText: 小白12", "GiftItem(Clone)/giftNameText: 玫瑰", "GiftItem(Clone)/giftNumText: x12");
+
+            // a second opening starts again from page 0 with an empty list
+            game.Server.SetHttp("//player/gift/detail?accountId=p1&pageIndex=1&pageSize=10", Page(gifts[10]));
+            game.Act("call UIAbilityPanel.OpenGiftInfoPanel");
+            Assert.True(game.Until(() => Count("GiftItem(Clone)/giftNumText") == 11, 5000), game.Act("show"));
+            Assert.False(Requested("pageIndex=2&"));
         }
 
         [Fact]
