@@ -102,7 +102,7 @@ public static class Commands
         string[] name = (space < 0 ? rest : rest.Substring(0, space)).Split('.');
         string value = space < 0 ? "" : rest.Substring(space + 1);
         MonoBehaviour component = Find(name[0]);
-        FieldInfo field = component.GetType().GetField(name[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+        FieldInfo field = component.GetType().GetField(name[1], BindingFlags.Public | BindingFlags.Instance);
         object target = field.GetValue(component);
         if (target is InputField)
         {
@@ -115,10 +115,6 @@ public static class Commands
         else if (target is Dropdown)
         {
             ((Dropdown)target).value = int.Parse(value);
-        }
-        else
-        {
-            field.SetValue(component, Convert(value, field.FieldType));
         }
         return "";
     }

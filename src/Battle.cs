@@ -62,7 +62,7 @@ public class Battle
                 {
                     return new VoteBattleNodeReceive(p);
                 }
-            // Same as above: BaseResponse.Factory catches BATTLE_TIME_RECEIVE first.
+            // Same as above: BaseResponse.Factory catches RECEIVE_BATTLE_TIME_CHANGE first.
             case CMD.RECEIVE_BATTLE_TIME_CHANGE:
                 {
                     return new BattleTimeReceive(p);

@@ -17,7 +17,6 @@ namespace cn.sharesdk.unity3d
 
     public enum ResponseState
     {
-        Begin = 0,
         Success = 1,
         Fail = 2,
         Cancel = 3
@@ -25,9 +24,6 @@ namespace cn.sharesdk.unity3d
 
     public enum ContentType
     {
-        Auto = 0,
-        Text = 1,
-        Image = 2,
         Webpage = 4
     }
 

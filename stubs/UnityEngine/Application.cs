@@ -6,14 +6,8 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        LinuxPlayer = 13
     }
 
     public enum NetworkReachability
@@ -59,21 +53,12 @@ namespace UnityEngine
             }
         }
 
-        public static string dataPath
-        {
-            get { return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'); }
-        }
-
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 
         public static NetworkReachability internetReachability
         {
             get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
         }
-
-        public static bool isMobilePlatform { get { return false; } }
-
-        public static string version { get { return "1.0"; } }
 
         private static int s_targetFrameRate = -1;
 
@@ -87,11 +72,6 @@ namespace UnityEngine
         public static void Quit()
         {
             UnityPlayer.QuitRequested = true;
-        }
-
-        public static void OpenURL(string url)
-        {
-            Console.WriteLine("OpenURL: " + url);
         }
     }
 }

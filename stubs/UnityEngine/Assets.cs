@@ -1,20 +1,11 @@
 // Stand-in for UnityEngine: assets (Texture2D, Sprite, TextAsset, AudioClip) and AudioSource; nothing is drawn or played.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
 
 namespace UnityEngine
 {
-    public enum TextureFormat
-    {
-        Alpha8 = 1,
-        ARGB32 = 5,
-        RGB24 = 3,
-        RGBA32 = 4
-    }
-
     public class Texture : Object
     {
         internal int m_width;
@@ -33,10 +24,6 @@ namespace UnityEngine
         {
             m_width = width;
             m_height = height;
-        }
-
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height)
-        {
         }
 
         /// <summary>Reads the screen, which is blank.</summary>
@@ -136,27 +123,19 @@ namespace UnityEngine
 
     public sealed class Sprite : Object
     {
-        private Texture2D m_texture;
         private Rect m_rect;
         private Vector2 m_pivot;
 
         private Sprite() { }
 
-        public Texture2D texture { get { return m_texture; } }
         public Rect rect { get { return m_rect; } }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             Sprite s = new Sprite();
-            s.m_texture = texture;
             s.m_rect = rect;
             s.m_pivot = pivot;
             return s;
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-        {
-            return Create(texture, rect, pivot);
         }
     }
 
@@ -169,8 +148,6 @@ namespace UnityEngine
             m_name = name;
             m_bytes = bytes;
         }
-
-        public byte[] bytes { get { return m_bytes; } }
 
         public string text
         {
@@ -201,58 +178,26 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Plays nothing: records the name of each clip it is asked to play in Played.
+    /// Plays nothing: only keeps whether it is playing.
     /// </summary>
     public sealed class AudioSource : Behaviour
     {
-        public readonly List<string> Played = new List<string>();
-
         private bool m_playing;
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public bool mute { get; set; }
-
-        private float m_volume = 1f;
-
-        public float volume
-        {
-            get { return m_volume; }
-            set { m_volume = Mathf.Clamp01(value); }
-        }
 
         public bool isPlaying { get { return m_playing; } }
 
         public void Play()
         {
             if (clip == null) return;
-            Played.Add(clip.name);
             m_playing = true;
         }
 
         public void Stop()
         {
             m_playing = false;
-        }
-
-        public void Pause()
-        {
-            m_playing = false;
-        }
-
-        public void UnPause()
-        {
-            if (clip != null) m_playing = true;
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-            if (clip != null) Played.Add(clip.name);
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            PlayOneShot(clip);
         }
     }
 }

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine: Component and Behaviour.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -16,11 +14,6 @@ namespace UnityEngine
             return m_gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return m_gameObject.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return m_gameObject.GetComponents<T>();
@@ -31,19 +24,9 @@ namespace UnityEngine
             return m_gameObject.GetComponentInChildren<T>();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return m_gameObject.GetComponentInChildren<T>(includeInactive);
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return m_gameObject.GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return m_gameObject.GetComponentsInChildren<T>(includeInactive);
         }
     }
 

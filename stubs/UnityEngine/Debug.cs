@@ -19,11 +19,6 @@ namespace UnityEngine
             Write(LogType.Log, ToText(message), "");
         }
 
-        public static void Log(object message, Object context)
-        {
-            Log(message);
-        }
-
         public static void LogWarning(object message)
         {
             Write(LogType.Warning, ToText(message), "");
@@ -32,11 +27,6 @@ namespace UnityEngine
         public static void LogError(object message)
         {
             Write(LogType.Error, ToText(message), "");
-        }
-
-        public static void LogException(Exception exception)
-        {
-            Write(LogType.Exception, exception.GetType().FullName + ": " + exception.Message, exception.StackTrace ?? "");
         }
 
         private static string ToText(object message)

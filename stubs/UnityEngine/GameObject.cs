@@ -16,8 +16,6 @@ namespace UnityEngine
         internal bool m_destroying;
         private readonly RectTransform m_transform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, false, false) { }
 
         public GameObject(string name, params Type[] components) : this(name, false, false)
@@ -48,8 +46,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return m_transform; } }
-
-        public GameObject gameObject { get { return this; } }
 
         public bool activeSelf { get { return m_activeSelf; } }
 
@@ -109,11 +105,8 @@ namespace UnityEngine
         {
             foreach (object a in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                RequireComponent rc = (RequireComponent)a;
-                foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                {
-                    if (req != null && FindComponent(req) == null) AddComponent(req);
-                }
+                Type req = ((RequireComponent)a).m_Type0;
+                if (req != null && FindComponent(req) == null) AddComponent(req);
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.m_gameObject = this;
@@ -159,11 +152,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             return (T)(object)FindInChildren(typeof(T), false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return (T)(object)FindInChildren(typeof(T), includeInactive);
         }
 
         public T[] GetComponentsInChildren<T>()

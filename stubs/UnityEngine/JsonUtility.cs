@@ -43,20 +43,5 @@ namespace UnityEngine
         {
             return JsonConvert.DeserializeObject<T>(json, s_settings);
         }
-
-        public static object FromJson(string json, Type type)
-        {
-            return JsonConvert.DeserializeObject(json, type, s_settings);
-        }
-
-        public static string ToJson(object obj)
-        {
-            return JsonConvert.SerializeObject(obj, s_settings);
-        }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, s_settings);
-        }
     }
 }

@@ -23,34 +23,9 @@ namespace UnityEngine
             return UnityPlayer.StartCoroutine(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.m_done = true;
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            UnityPlayer.StopCoroutines(this, routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            UnityPlayer.StopCoroutines(this, null);
-        }
-
         public void Invoke(string methodName, float time)
         {
             UnityPlayer.AddInvoke(this, methodName, time, 0f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            UnityPlayer.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            UnityPlayer.CancelInvoke(this, null);
         }
 
         public void CancelInvoke(string methodName)
@@ -111,25 +86,10 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0;
-        public Type m_Type1;
-        public Type m_Type2;
 
         public RequireComponent(Type requiredComponent)
         {
             m_Type0 = requiredComponent;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-            m_Type2 = requiredComponent3;
         }
     }
 }

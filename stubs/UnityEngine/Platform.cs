@@ -17,27 +17,16 @@ namespace UnityEngine
     public sealed class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public enum DeviceType
     {
-        Unknown = 0,
-        Handheld = 1,
-        Console = 2,
         Desktop = 3
     }
 
     public enum TouchScreenKeyboardType
     {
-        Default = 0,
-        ASCIICapable = 1,
-        NumbersAndPunctuation = 2,
-        URL = 3,
-        NumberPad = 4,
-        PhonePad = 5,
-        NamePhonePad = 6,
-        EmailAddress = 7
+        NumberPad = 4
     }
 
     public static class SystemInfo
@@ -75,7 +64,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float realtimeSinceStartup { get { return (float)UnityPlayer.Clock.Elapsed.TotalSeconds; } }
 
         private static float s_timeScale = 1f;
 
@@ -88,15 +76,8 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
         Escape = 27,
-        Space = 32,
-        Mouse0 = 323,
-        Mouse1 = 324,
-        Mouse2 = 325
+        Mouse0 = 323
     }
 
     /// <summary>
@@ -128,27 +109,7 @@ namespace UnityEngine
             return s_down.Contains(key);
         }
 
-        public static bool GetKey(KeyCode key)
-        {
-            return false;
-        }
-
         public static bool GetKeyUp(KeyCode key)
-        {
-            return false;
-        }
-
-        public static bool GetMouseButton(int button)
-        {
-            return false;
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return false;
-        }
-
-        public static bool GetMouseButtonUp(int button)
         {
             return false;
         }
@@ -159,12 +120,7 @@ namespace UnityEngine
     public enum EventType
     {
         MouseDown = 0,
-        MouseUp = 1,
-        MouseMove = 2,
         MouseDrag = 3,
-        KeyDown = 4,
-        KeyUp = 5,
-        Repaint = 7,
         Layout = 8
     }
 

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        /// <summary>key -> [type ("int", "float", "string"), value]</summary>
+        /// <summary>key -> [type ("int", "string"), value]</summary>
         private static Dictionary<string, string[]> s_prefs;
 
         private static string FilePath
@@ -61,22 +61,6 @@ namespace UnityEngine
             return v != null ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, "float", value.ToString("R", CultureInfo.InvariantCulture));
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            string v = Get(key, "float");
-            return v != null ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-        }
-
         public static void SetString(string key, string value)
         {
             Set(key, "string", value);
@@ -96,11 +80,6 @@ namespace UnityEngine
         public static bool HasKey(string key)
         {
             return Prefs.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            if (Prefs.Remove(key)) Save();
         }
 
         public static void DeleteAll()

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.SceneManagement: scenes are the table registered with UnityPlayer.AddScene.
-using System.Collections.Generic;
-
 namespace UnityEngine.SceneManagement
 {
     public struct Scene
@@ -17,22 +15,6 @@ namespace UnityEngine.SceneManagement
         public string name { get { return m_name; } }
 
         public int buildIndex { get { return m_buildIndex; } }
-
-        public bool isLoaded { get { return m_buildIndex >= 0 && m_buildIndex == UnityPlayer.ActiveSceneIndex; } }
-
-        /// <summary>The live roots of the scene (not those kept by DontDestroyOnLoad).</summary>
-        public GameObject[] GetRootGameObjects()
-        {
-            List<GameObject> list = new List<GameObject>();
-            if (isLoaded)
-            {
-                foreach (GameObject go in UnityPlayer.Roots)
-                {
-                    if (!go.m_dontDestroy) list.Add(go);
-                }
-            }
-            return list.ToArray();
-        }
     }
 
     public static class SceneManager

@@ -26,13 +26,6 @@ namespace UnityEngine
             set { m_localPosition = value; }
         }
 
-        /// <summary>Same as localPosition: nothing is laid out.</summary>
-        public Vector3 position
-        {
-            get { return m_localPosition; }
-            set { m_localPosition = value; }
-        }
-
         public Vector3 localScale
         {
             get { return m_localScale; }
@@ -116,40 +109,6 @@ namespace UnityEngine
             return t;
         }
 
-        public void DetachChildren()
-        {
-            foreach (Transform c in m_children.ToArray()) c.SetParent(null);
-        }
-
-        public int GetSiblingIndex()
-        {
-            return m_parent != null ? m_parent.m_children.IndexOf(this) : UnityPlayer.RootIndex(m_gameObject);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (m_parent == null)
-            {
-                UnityPlayer.SetRootIndex(m_gameObject, index);
-                return;
-            }
-            List<Transform> list = m_parent.m_children;
-            list.Remove(this);
-            if (index < 0) index = 0;
-            if (index > list.Count) index = list.Count;
-            list.Insert(index, this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
         public IEnumerator GetEnumerator()
         {
             return m_children.ToArray().GetEnumerator();
@@ -180,17 +139,6 @@ namespace UnityEngine
         public Rect rect
         {
             get { return new Rect(-m_sizeDelta.x * s_pivot.x, -m_sizeDelta.y * s_pivot.y, m_sizeDelta.x, m_sizeDelta.y); }
-        }
-
-        public Vector2 offsetMin
-        {
-            get { return anchoredPosition - Vector2.Scale(m_sizeDelta, s_pivot); }
-            set
-            {
-                Vector2 offset = value - offsetMin;
-                m_sizeDelta -= offset;
-                anchoredPosition += Vector2.Scale(offset, Vector2.one - s_pivot);
-            }
         }
 
         public Vector2 offsetMax

@@ -135,8 +135,6 @@ namespace UnityEngine
             s_pendingScene = index;
         }
 
-        internal static int ActiveSceneIndex { get { return s_activeScene; } }
-
         internal static Scene ActiveScene
         {
             get { return s_activeScene >= 0 ? new Scene(s_activeScene, s_scenes[s_activeScene].Name) : new Scene(-1, ""); }
@@ -183,19 +181,6 @@ namespace UnityEngine
         internal static void RemoveRoot(GameObject go)
         {
             s_roots.Remove(go);
-        }
-
-        internal static int RootIndex(GameObject go)
-        {
-            return s_roots.IndexOf(go);
-        }
-
-        internal static void SetRootIndex(GameObject go, int index)
-        {
-            if (!s_roots.Remove(go)) return;
-            if (index < 0) index = 0;
-            if (index > s_roots.Count) index = s_roots.Count;
-            s_roots.Insert(index, go);
         }
 
         internal static void Register(MonoBehaviour mb)

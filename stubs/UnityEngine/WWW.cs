@@ -7,7 +7,7 @@ using System.Threading;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         private readonly string m_url;
         private volatile bool m_isDone;
@@ -65,8 +65,6 @@ namespace UnityEngine
             }
         }
 
-        public string url { get { return m_url; } }
-
         public bool isDone { get { return m_isDone; } }
 
         /// <summary>Null when the server answered 2xx; else "404 Not Found" or the failure's message.</summary>
@@ -97,9 +95,5 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting { get { return !m_isDone; } }
-
-        public void Dispose()
-        {
-        }
     }
 }

@@ -20,9 +20,7 @@ namespace UnityEngine.UI
     {
         public enum FitMode
         {
-            Unconstrained,
-            MinSize,
-            PreferredSize
+            Unconstrained
         }
 
         public FitMode horizontalFit = FitMode.Unconstrained;

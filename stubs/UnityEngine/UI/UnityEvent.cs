@@ -16,11 +16,6 @@ namespace UnityEngine.Events
             calls.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            calls.Remove(call);
-        }
-
         public void RemoveAllListeners()
         {
             calls.Clear();
@@ -42,21 +37,6 @@ namespace UnityEngine.Events
     public abstract class UnityEvent<T0>
     {
         private readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call)
-        {
-            calls.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            calls.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            calls.Clear();
-        }
 
         public void Invoke(T0 arg0)
         {
