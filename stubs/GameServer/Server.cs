@@ -141,6 +141,15 @@ namespace GameServer
             }
         }
 
+        /// <summary>Forgets the frames received and not yet taken.</summary>
+        public void ClearFrames()
+        {
+            lock (frames)
+            {
+                frames.Clear();
+            }
+        }
+
         /// <summary>The body answered to a GET of that path ("/player/info" or "/player/info?accountId=1").</summary>
         public void SetHttp(string path, string body)
         {

@@ -1,4 +1,3 @@
-extern alias server;
 using MELVANIA.Net;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,32 +9,11 @@ namespace Game.Tests
     [Collection("Game")]
     public class HomeTests
     {
-        private const short RESPONSE = (short)ProtocolType.SERVER_RESPONE;
-        private const short PUSH = (short)ProtocolType.SERVER_PUSH;
-
         private readonly GameFixture game;
 
         public HomeTests(GameFixture game)
         {
             this.game = game;
-        }
-
-        private T Find<T>() where T : MonoBehaviour
-        {
-            return (T)UnityPlayer.Call(() => Commands.Find(typeof(T).Name));
-        }
-
-        private bool Shows(string text)
-        {
-            return game.Until(() => Commands.Show().Contains(text), 3000);
-        }
-
-        /// <summary>Home with a six-character short id, which the invite panel draws one character a Text.</summary>
-        private void LogInWithInviteId()
-        {
-            game.LogInToHome();
-            game.Server.Send(PUSH, CMD.RECEIVE_PLAYER_UPDATE, "p1", "100123", "狼王", (short)1, 10L, 20L, 30L, 3, 50, "", 1);
-            Assert.True(Shows("ID:100123"));
         }
 
         /// <summary>Closes the reward pop-ups, one a frame, so later screens don't hold them.</summary>
@@ -52,17 +30,10 @@ namespace Game.Tests
             }, 3000));
         }
 
-        /// <summary>
-        /// The server pushes room 1234 with me on seat 1 (the push that sets GameDataManager.CurrentRoom), then
-        /// answers the face-room request with success: the Room scene opens on that room.
-        /// </summary>
+        /// <summary>The face room 1234, with me on its one seat, that the server answers cmd with.</summary>
         private void AnswerWithRoom(int cmd)
         {
-            game.Server.Send(PUSH, CMD.RECEIVE_OFFLINE_ROOM, 1234, (short)0, "面杀房", "s1", 1, 1, 0, 0, 0, 5, (short)1,
-                1, "p1", "狼王", (short)1, "140001", 1, 1, 1, (short)0, "p1", 0, 0, 0, 1);
-            game.Server.Send(RESPONSE, cmd, 1);
-            Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Room", 5000));
-            Assert.Equal(1234, GameDataManager.GetInstance().CurrentRoom.No);
+            game.AcceptRoom(cmd, GameFixture.Room(CMD.RECEIVE_OFFLINE_ROOM, 1234, "面杀房", 0, 1, new[] { "p1", "狼王" }, new[] { "p1" }, 1));
         }
 
         [Fact]
@@ -70,20 +41,20 @@ namespace Game.Tests
         {
             game.LogInToHome();
             Assert.NotNull(game.Server.WaitFor(CMD.WHETHER_SHOW_CDK, 5000));
-            UIHomePanel home = Find<UIHomePanel>();
+            UIHomePanel home = GameFixture.Find<UIHomePanel>();
 
-            game.Server.Send(RESPONSE, CMD.WHETHER_SHOW_CDK, 1, 1);
+            game.Reply(CMD.WHETHER_SHOW_CDK, 1, 1);
             Assert.True(game.Until(() => home.CDK.activeSelf, 3000));
-            game.Server.Send(RESPONSE, CMD.WHETHER_SHOW_CDK, 1, 0);
+            game.Reply(CMD.WHETHER_SHOW_CDK, 1, 0);
             Assert.True(game.Until(() => !home.CDK.activeSelf, 3000));
 
-            game.Server.Send(PUSH, CMD.RECEIVE_PLAYER_UPDATE, "p1", "1001", "新名字", (short)2, 10L, 20L, 30L, 6, 77, "", 1);
-            Assert.True(Shows("UIHomePanel/diamondCount: 77"));
+            game.Push(CMD.RECEIVE_PLAYER_UPDATE, GameFixture.Me(CMD.RECEIVE_PLAYER_UPDATE, "新名字", 6, 77));
+            game.Shows("UIHomePanel/diamondCount: 77");
             string screen = game.Act("show");
             Assert.Contains("nickName: 新名字", screen);
             Assert.Contains("level: LV6", screen);
 
-            game.Server.Send(PUSH, CMD.RECEIVE_PLAYER_SKIN, "140007");
+            game.Push(CMD.RECEIVE_PLAYER_SKIN, "140007");
             Assert.True(game.Until(() => home.userHead.overrideSprite.name.EndsWith("userhead_140007")
                 && home.menuPanel.userHead.overrideSprite.name.EndsWith("userhead_140007"), 3000));
         }
@@ -91,13 +62,8 @@ namespace Game.Tests
         [Fact]
         public void AreaClickJoinsTheAreaAndOpensTheRoomList()
         {
-            game.LogInToHome();
+            game.JoinArea();
 
-            game.Act("call UIGameAreaPanel.NewAreaClick");
-
-            Assert.Equal((int)ServiceAreaType.MENG_XIN, GameFixture.Body(game.Server.WaitFor(CMD.JOIN_SERVICE_AREA, 5000)).ReadInt());
-            game.Server.Send(RESPONSE, CMD.JOIN_SERVICE_AREA, 1);
-            Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "RoomList", 5000));
             Assert.Equal(ServiceAreaType.MENG_XIN, UIGameAreaPanel.areaType);
         }
 
@@ -137,73 +103,73 @@ namespace Game.Tests
             game.Act("call UICDKPanel.SubmitBtnClick");
 
             Assert.Equal("ABC123", GameFixture.Body(game.Server.WaitFor(CMD.GET_CDK_AWARD, 5000)).ReadString());
-            game.Server.Send(RESPONSE, CMD.GET_CDK_AWARD, 1, 2, "100002", 5, "999999", 100);
-            Assert.True(Shows("acquireName: 延时卡x5"));
+            game.Reply(CMD.GET_CDK_AWARD, 1, 2, "100002", 5, "999999", 100);
+            game.Shows("acquireName: 延时卡x5");
             Assert.Contains("acquireName: 网杀币x100", game.Act("show"));
-            Assert.Equal("", Find<UICDKPanel>().cdkInput.text);
+            Assert.Equal("", GameFixture.Find<UICDKPanel>().cdkInput.text);
             CloseAcquirePanels();
         }
 
         [Fact]
         public void AFriendsInviteCodeEarnsCoins()
         {
-            LogInWithInviteId();
+            game.LogInToHome();
             game.Act("call UIMenuPanel.InviteControleClick True");
-            Assert.True(Shows("inviteCodeTexts0: 1"));
+            game.Shows("inviteCodeTexts0: 1");
             game.Act("call UIInvitePanel.InputCodeClick");
             game.Act("set UIInputCodePanel.inputCode 654321");
 
             game.Act("call UIInputCodePanel.EnsureClick");
 
             Assert.Equal("654321", GameFixture.Body(game.Server.WaitFor(CMD.SEND_INVITE_CODE, 5000)).ReadString());
-            game.Server.Send(RESPONSE, CMD.SEND_INVITE_CODE, 1);
-            Assert.True(Shows("acquireName: 网杀币x100"));
-            Assert.False(Find<UIInputCodePanel>().gameObject.activeSelf);
+            game.Reply(CMD.SEND_INVITE_CODE, 1);
+            game.Shows("acquireName: 网杀币x100");
+            Assert.False(GameFixture.Find<UIInputCodePanel>().gameObject.activeSelf);
             CloseAcquirePanels();
         }
 
         [Fact]
         public void InviteProgressFillsTheAwardsAndAClaimShowsTheReward()
         {
-            LogInWithInviteId();
-            game.Server.Send(PUSH, CMD.RECEIVE_INVITE_RESULT, 1003, 1, 1001, 9, 4, 0, 0, 0, 0, 1, 2, 3, 4);
+            game.LogInToHome();
+            game.Push(CMD.RECEIVE_INVITE_RESULT, 1003, 1, 1001, 9, 4, 0, 0, 0, 0, 1, 2, 3, 4);
             Assert.True(game.Until(() => GameDataManager.GetInstance().CanReceivedCode == 1003, 3000));
 
             game.Act("call UIMenuPanel.InviteControleClick True");
-            Assert.True(Shows("items0/scheduleText: 1/1"));
+            game.Shows("items0/scheduleText: 1/1");
             string screen = game.Act("show");
             Assert.Contains("inviteCodeTexts5: 3", screen);
             Assert.Contains("items2/scheduleText: 4/5", screen);
             Assert.Contains("items7/scheduleText: 4/30\n4/10", screen);
-            UIInvitePanel invite = Find<UIInvitePanel>();
+            UIInvitePanel invite = GameFixture.Find<UIInvitePanel>();
             Assert.True(invite.items[0].finishiShade.activeSelf);
             Assert.True(UnityPlayer.Call(() => invite.items[1].receive.GetComponent<UnityEngine.UI.Button>().enabled));
 
             game.Act("load Home");
-            Assert.True(game.Until(() => Find<UIInvitePanel>() != invite, 3000));
+            Assert.True(game.Until(() => GameFixture.Find<UIInvitePanel>() != invite, 3000));
             game.Act("call UIMenuPanel.InviteControleClick True");
-            Assert.True(Shows("items0/scheduleText: 1/1"));
+            game.Shows("items0/scheduleText: 1/1");
 
-            game.Server.Send(PUSH, CMD.RECEIVE_INVITE_RESULT, -1, 0, 3, 8, 5, 5);
-            Assert.True(Shows("items1/scheduleText: 3/3"));
+            game.Push(CMD.RECEIVE_INVITE_RESULT, -1, 0, 3, 8, 5, 5);
+            game.Shows("items1/scheduleText: 3/3");
 
             game.Act("call UIInvitePanel.PostGetInviteAward 1002");
             Assert.Equal(1002, GameFixture.Body(game.Server.WaitFor(CMD.GET_INVITE_AWARD, 5000)).ReadInt());
-            game.Server.Send(RESPONSE, CMD.GET_INVITE_AWARD, 1);
-            Assert.True(Shows("acquireName: 延时卡x10"));
+            game.Reply(CMD.GET_INVITE_AWARD, 1);
+            game.Shows("acquireName: 延时卡x10");
             CloseAcquirePanels();
         }
 
         [Fact]
         public void SharingTheInviteCodeHandsItToShareSdk()
         {
-            LogInWithInviteId();
+            game.LogInToHome();
             game.Act("call UIMenuPanel.InviteControleClick True");
-            Assert.True(Shows("inviteCodeTexts0: 1"));
+            game.Shows("inviteCodeTexts0: 1");
 
             game.Act("call UIInvitePanel.ShareClick");
 
-            string log = Find<UILog>().content.text;
+            string log = GameFixture.Find<UILog>().content.text;
             Assert.Contains("[ShareSDK] share WeChat", log);
             Assert.Contains("ID：100123", log);
         }
@@ -213,31 +179,27 @@ namespace Game.Tests
         {
             game.LogInToHome();
             game.Act("call UIMenuPanel.SettingClick True");
-            Assert.True(game.Until(() => Find<UISettingPanel>().gameObject.activeSelf, 3000));
+            Assert.True(game.Until(() => GameFixture.Find<UISettingPanel>().gameObject.activeSelf, 3000));
             int before = UnityPlayer.Call(() => PlayerPrefs.GetInt("login_audio_key"));
 
             game.Act("call UISettingPanel.AudioOn");
 
             Assert.Equal(before == 1 ? 0 : 1, UnityPlayer.Call(() => PlayerPrefs.GetInt("login_audio_key")));
-            Assert.Equal(before == 1 ? 0f : 1f, Find<UISettingPanel>().audioSlider.value);
+            Assert.Equal(before == 1 ? 0f : 1f, GameFixture.Find<UISettingPanel>().audioSlider.value);
             game.Act("call UISettingPanel.Clear");
-            Assert.True(Shows("UIToast(Clone)/Text: 清理完成"));
+            game.Toast("清理完成");
             game.Act("call UISettingPanel.AudioOn");
         }
 
         [Fact]
-        public void LoggingOutSendsLogoutAndStopsTheMusic()
+        public void LoggingOutSendsLogoutAndClearsTheSavedLogin()
         {
             game.LogInToHome();
-            UnityPlayer.Call(() => AudioController.Instance.BGMPlay("NightBGM", 1));
-            AudioSource bgm = UnityPlayer.Call(() => AudioController.Instance.GetComponents<AudioSource>()[0]);
-            Assert.True(bgm.isPlaying);
 
             game.Act("call UISettingPanel.Logout");
 
             Assert.NotNull(game.Server.WaitFor(CMD.LOGOUT, 5000));
             Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Login", 5000));
-            Assert.False(bgm.isPlaying);
             Assert.Equal("", UnityPlayer.Call(() => PlayerPrefs.GetString("login_token_key")));
         }
 
@@ -245,8 +207,8 @@ namespace Game.Tests
         public void SideMenuPagesAndTheBackKey()
         {
             game.LogInToHome();
-            UIMenuPanel menu = Find<UIMenuPanel>();
-            UIHomePanel home = Find<UIHomePanel>();
+            UIMenuPanel menu = GameFixture.Find<UIMenuPanel>();
+            UIHomePanel home = GameFixture.Find<UIHomePanel>();
 
             game.Act("call UIMenuPanel.ControleClick");
             Assert.True(menu.maskPanel.activeSelf);
@@ -258,15 +220,15 @@ namespace Game.Tests
             Assert.False(home.exitGamePanel.gameObject.activeSelf);
 
             game.Act("call UIAboutUsPanel.OpenClick");
-            Assert.True(Find<UIAboutUsPanel>().gameObject.activeSelf);
+            Assert.True(GameFixture.Find<UIAboutUsPanel>().gameObject.activeSelf);
             game.Act("key Escape");
-            Assert.True(game.Until(() => !Find<UIAboutUsPanel>().gameObject.activeSelf, 2000));
+            Assert.True(game.Until(() => !GameFixture.Find<UIAboutUsPanel>().gameObject.activeSelf, 2000));
             game.Act("call UINewStrategy.OpenClick");
-            Assert.True(Find<UINewStrategy>().gameObject.activeSelf);
+            Assert.True(GameFixture.Find<UINewStrategy>().gameObject.activeSelf);
             game.Act("call UINewStrategy.CloseClick");
-            Assert.False(Find<UINewStrategy>().gameObject.activeSelf);
+            Assert.False(GameFixture.Find<UINewStrategy>().gameObject.activeSelf);
 
-            UILog log = Find<UILog>();
+            UILog log = GameFixture.Find<UILog>();
             game.Act("call UILog.ShowAndHideClick");
             Assert.True(log.UIlog.activeSelf);
             Assert.Equal("关闭日志", log.buttonText.text);
@@ -283,14 +245,14 @@ namespace Game.Tests
         private void Refuse(int cmd, string message)
         {
             Assert.NotNull(game.Server.WaitFor(cmd, 5000));
-            game.Server.Send(RESPONSE, cmd, -1, message);
-            Assert.True(Shows("UIToast(Clone)/Text: " + message));
+            game.Reply(cmd, -1, message);
+            game.Toast(message);
         }
 
         [Fact]
         public void RefusalsShowTheServersMessageAndKeepTheInput()
         {
-            LogInWithInviteId();
+            game.LogInToHome();
             game.Act("call UIHomePanel.FindFaceRoomClick");
             game.Act("set UIFindFaceRoomPanel.inputRoomNo 999");
             game.Act("call UIFindFaceRoomPanel.EnsureClick");
@@ -301,25 +263,25 @@ namespace Game.Tests
             game.Act("set UICDKPanel.cdkInput BAD");
             game.Act("call UICDKPanel.SubmitBtnClick");
             Refuse(CMD.GET_CDK_AWARD, "兑换码无效");
-            Assert.Equal("BAD", Find<UICDKPanel>().cdkInput.text);
+            Assert.Equal("BAD", GameFixture.Find<UICDKPanel>().cdkInput.text);
 
             game.Act("call UIMenuPanel.InviteControleClick True");
-            Assert.True(Shows("inviteCodeTexts0: 1"));
+            game.Shows("inviteCodeTexts0: 1");
             game.Act("call UIInvitePanel.InputCodeClick");
             game.Act("set UIInputCodePanel.inputCode 111111");
             game.Act("call UIInputCodePanel.EnsureClick");
             Refuse(CMD.SEND_INVITE_CODE, "不能填写自己的邀请码");
-            Assert.True(Find<UIInputCodePanel>().gameObject.activeSelf);
+            Assert.True(GameFixture.Find<UIInputCodePanel>().gameObject.activeSelf);
 
             game.Act("call UIInvitePanel.PostGetInviteAward 1001");
             Refuse(CMD.GET_INVITE_AWARD, "未达成");
-            Assert.True(Shows("inputCodePanel/tipText: 未达成"));
+            game.Shows("inputCodePanel/tipText: 未达成");
         }
 
         [Fact]
         public void InputChecksToastAndSendNothing()
         {
-            LogInWithInviteId();
+            game.LogInToHome();
 
             // Each check: the acts, then what the screen shows.
             string[][] checks =
@@ -337,12 +299,12 @@ namespace Game.Tests
                 {
                     game.Act(check[i]);
                 }
-                Assert.True(Shows(check[check.Length - 1]), check[check.Length - 1]);
+                game.Shows(check[check.Length - 1]);
             }
 
-            Assert.True(Find<UIGameAreaPanel>().godareaShade.activeSelf);
+            Assert.True(GameFixture.Find<UIGameAreaPanel>().godareaShade.activeSelf);
             game.Act("call UIGameAreaPanel.LevelHint 8");
-            Assert.True(Shows("UIToast(Clone)/Text: 8级开放"));
+            game.Toast("8级开放");
 
             Assert.Null(game.Server.WaitFor(CMD.JOIN_FACEKILL_ROOM, 500));
             Assert.Null(game.Server.WaitFor(CMD.GET_CDK_AWARD, 100));

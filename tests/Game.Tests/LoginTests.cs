@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MELVANIA.Net;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -11,8 +12,6 @@ namespace Game.Tests
     [Collection("Game")]
     public class LoginTests
     {
-        private const short RESPONSE = (short)ProtocolType.SERVER_RESPONE;
-
         private readonly GameFixture game;
 
         public LoginTests(GameFixture game)
@@ -40,13 +39,14 @@ namespace Game.Tests
                 Commands.Run("load Login");
                 return Time.frameCount;
             });
+            game.Server.ClearFrames();
             Assert.True(game.Until(() => Time.frameCount > frame, 5000));
-            return UnityPlayer.Call(() => (UILoginPanel)Commands.Find("UILoginPanel"));
+            return GameFixture.Find<UILoginPanel>();
         }
 
         private void ReplyLoggedIn(int cmd)
         {
-            game.Server.Send(RESPONSE, cmd, 1, 1, "tok-2", 0, "p1", "1001", "狼王", (short)1, 10L, 20L, 30L, 3, 50, "", 6.0, 1, 2);
+            game.Reply(cmd, GameFixture.LoggedIn());
             Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Home", 5000));
         }
 
@@ -63,7 +63,7 @@ namespace Game.Tests
             game.Act("call UILoginPanel.SendVerificationClick");
 
             Assert.Equal("13812345678", GameFixture.Body(game.Server.WaitFor(CMD.VERIFICATION, 5000)).ReadString());
-            game.Server.Send(RESPONSE, CMD.VERIFICATION, 1);
+            game.Reply(CMD.VERIFICATION, 1);
             Assert.True(game.Until(() => Commands.Show().Contains("UILoginPanel/timeText: 重新发送("), 5000));
         }
 
@@ -129,9 +129,12 @@ namespace Game.Tests
             UILoginPanel panel = OpenLogin("login_token_key", "tok-5");
             game.Act("call UILoginPanel.StartLogin");
             Assert.NotNull(game.Server.WaitFor(CMD.LOGIN, 5000));
-            game.Server.Send(RESPONSE, CMD.LOGIN, 1, 2);
+            game.Reply(CMD.LOGIN, 1, 2);
             Assert.True(game.Until(() => panel.completionPanel.gameObject.activeSelf, 5000));
 
+            game.Act("call UICompletionPanel.YesBtnClick");
+            Assert.Contains("completionPanel/warnText: 请输入昵称...", game.Act("show"));
+            Assert.Null(game.Server.WaitFor(CMD.COMPLETION, 500));
             game.Act("set UICompletionPanel.userNickname 阿狼");
             game.Act("set UICompletionPanel.boySexTogger true");
             game.Act("call UICompletionPanel.YesBtnClick");
@@ -139,8 +142,13 @@ namespace Game.Tests
             ByteBuffer completion = GameFixture.Body(game.Server.WaitFor(CMD.COMPLETION, 5000));
             Assert.Equal(1, completion.ReadShort());
             Assert.Equal("阿狼", completion.ReadString());
-            game.Server.Send(RESPONSE, CMD.COMPLETION, 1, "p1", "1001", "阿狼", (short)1, 10L, 20L, 30L, 3, 50, "", 0.0, 1);
+            game.Reply(CMD.COMPLETION, 0);
+            game.Shows("completionPanel/warnText: emm...昵称已存在，请重新输入");
+            game.Act("call UICompletionPanel.YesBtnClick");
+            Assert.NotNull(game.Server.WaitFor(CMD.COMPLETION, 5000));
+            game.Reply(CMD.COMPLETION, new object[] { 1 }.Concat(GameFixture.Me(CMD.COMPLETION, "阿狼")).ToArray());
             Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Home", 5000));
+            game.Shows("menuPanel/nickName: 阿狼");
         }
 
         [Fact]
@@ -177,17 +185,17 @@ namespace Game.Tests
             OpenLogin("login_token_key", "tok-x");
             game.Act("set UILoginPanel.mobileField 12345");
             game.Act("call UILoginPanel.SendVerificationClick");
-            Assert.Contains("UIToast(Clone)/Text: 请输入正确的手机号", game.Act("show"));
+            game.Toast("请输入正确的手机号");
 
             game.Act("set UILoginPanel.mobileField 13812345678");
             game.Act("call UILoginPanel.EnterBtnClick");
-            Assert.Contains("UIToast(Clone)/Text: 请输入验证码！", game.Act("show"));
+            game.Toast("请输入验证码！");
             game.Act("set UILoginPanel.mobileField");
             game.Act("call UILoginPanel.EnterBtnClick");
-            Assert.Contains("UIToast(Clone)/Text: 请输入手机号", game.Act("show"));
+            game.Toast("请输入手机号");
 
             game.Act("call UILoginPanel.DoQQ");
-            Assert.Contains("UIToast(Clone)/Text: 登录失败", game.Act("show"));
+            game.Toast("登录失败");
             Assert.Null(Pref("login_token_key"));
 
             Assert.Null(game.Server.WaitFor(CMD.VERIFICATION, 500));
@@ -195,7 +203,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ExpiredLoginServerErrorAndTakenNickname()
+        public void ExpiredLoginAndServerError()
         {
             List<string> errors = new List<string>();
             Application.LogCallback onLog = (message, stack, type) =>
@@ -211,28 +219,15 @@ namespace Game.Tests
                 UILoginPanel panel = OpenLogin("login_token_key", "tok-7", "login_name_key", "狼王");
                 game.Act("call UILoginPanel.StartLogin");
                 Assert.NotNull(game.Server.WaitFor(CMD.LOGIN, 5000));
-                game.Server.Send(RESPONSE, CMD.LOGIN, -1, "服务器错误");
-                Assert.True(game.Until(() => Commands.Show().Contains("UIToast(Clone)/Text: 服务器错误"), 5000));
+                game.Reply(CMD.LOGIN, -1, "服务器错误");
+                game.Toast("服务器错误");
 
                 game.Act("call UILoginPanel.StartLogin");
                 Assert.NotNull(game.Server.WaitFor(CMD.LOGIN, 5000));
-                game.Server.Send(RESPONSE, CMD.LOGIN, 1, 3);
-                Assert.True(game.Until(() => Commands.Show().Contains("UIToast(Clone)/Text: 登录过期,请重新登录!"), 5000));
+                game.Reply(CMD.LOGIN, 1, 3);
+                game.Toast("登录过期,请重新登录!");
                 Assert.True(UnityPlayer.Call(() => panel.gameLogin.activeSelf && !panel.gameEnter.activeSelf));
                 Assert.Null(Pref("login_token_key"));
-
-                game.Act("call UILoginPanel.StartLogin");
-                Assert.NotNull(game.Server.WaitFor(CMD.LOGIN, 5000));
-                game.Server.Send(RESPONSE, CMD.LOGIN, 1, 2);
-                Assert.True(game.Until(() => panel.completionPanel.gameObject.activeSelf, 5000));
-                game.Act("call UICompletionPanel.YesBtnClick");
-                Assert.Contains("completionPanel/warnText: 请输入昵称...", game.Act("show"));
-                Assert.Null(game.Server.WaitFor(CMD.COMPLETION, 500));
-                game.Act("set UICompletionPanel.userNickname 狼王");
-                game.Act("call UICompletionPanel.YesBtnClick");
-                Assert.NotNull(game.Server.WaitFor(CMD.COMPLETION, 5000));
-                game.Server.Send(RESPONSE, CMD.COMPLETION, 0);
-                Assert.True(game.Until(() => Commands.Show().Contains("completionPanel/warnText: emm...昵称已存在，请重新输入"), 5000));
             }
             finally
             {

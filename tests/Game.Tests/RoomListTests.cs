@@ -1,4 +1,3 @@
-extern alias server;
 using System.Collections.Generic;
 using System.Linq;
 using MELVANIA.Net;
@@ -12,9 +11,6 @@ namespace Game.Tests
     [Collection("Game")]
     public class RoomListTests
     {
-        private const short RESPONSE = (short)ProtocolType.SERVER_RESPONE;
-        private const short PUSH = (short)ProtocolType.SERVER_PUSH;
-
         private static readonly object[] Newbie = Room(7, false, "新手房", 2, 1, 0, BattleStatus.UN_READY, RoomType.ROOM_TYPE_6);
 
         private readonly GameFixture game;
@@ -30,33 +26,17 @@ namespace Game.Tests
             return new object[] { no, (short)(pwd ? 1 : 0), name, "s1", 1, man, woman, watch, (int)status, (int)type, (short)0 };
         }
 
-        /// <summary>The full room of 1200, 1208 and 2110: me (p1) alone on seat 1 (2110 seats also carry a role).</summary>
-        private static object[] FullRoom(int cmd, int no, string name)
+        /// <summary>The room that the server answers cmd with: me (p1) alone on seat 1.</summary>
+        private static object[] MyRoom(int cmd, int no, string name)
         {
-            List<object> fields = new List<object>(Room(no, false, name, 1, 0, 0, BattleStatus.UN_READY, RoomType.ROOM_TYPE_6));
-            fields.AddRange(new object[] { 1, "p1", "狼王", (short)1, "", 1, 1, 1, (short)0, "p1" });
-            if (cmd == CMD.RECEIVE_OFFLINE_ROOM)
-            {
-                fields.Add(0);
-            }
-            fields.AddRange(new object[] { 0, 0, 1 });
-            return fields.ToArray();
+            return GameFixture.Room(cmd, no, name, 0, 0, new[] { "p1", "狼王" }, new[] { "p1" }, 1);
         }
 
-        /// <summary>Logs in, clicks the new players' area; the server pushes the rooms, then accepts the area.</summary>
+        /// <summary>Joins the area, whose room list the server pushes with the reply.</summary>
         private void EnterRoomList(params object[][] rooms)
         {
-            game.LogInToHome();
-            game.Act("call UIGameAreaPanel.NewAreaClick");
-            Assert.Equal(1, GameFixture.Body(game.Server.WaitFor(CMD.JOIN_SERVICE_AREA, 5000)).ReadInt());
-            List<object> list = new List<object> { rooms.Length };
-            foreach (object[] room in rooms)
-            {
-                list.AddRange(room);
-            }
-            game.Server.Send(PUSH, CMD.RECEIVE_ROOM_LIST, list.ToArray());
-            game.Server.Send(RESPONSE, CMD.JOIN_SERVICE_AREA, 1);
-            Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "RoomList" && RoomNumbers().Count > 0, 5000));
+            game.JoinArea(new object[] { rooms.Length }.Concat(rooms.SelectMany(r => r)).ToArray());
+            Assert.True(game.Until(() => RoomNumbers().Count > 0, 5000));
         }
 
         /// <summary>The room numbers the list shows, top to bottom.</summary>
@@ -66,40 +46,9 @@ namespace Game.Tests
                 .Select(l => l.Substring(l.IndexOf(": ") + 2)).ToList();
         }
 
-        private string Toast()
+        private static bool Active(string path)
         {
-            string line = game.Act("show").Split('\n').FirstOrDefault(l => l.Contains("UIToast(Clone)/Text: "));
-            return line == null ? null : line.Substring(line.IndexOf(": ") + 2);
-        }
-
-        private bool Active(string path)
-        {
-            return UnityPlayer.Call(() => GameObject.Find(path) != null);
-        }
-
-        /// <summary>The join replies (1201, 1204) carry no room: the room comes first, as the 2110 push.</summary>
-        private void AcceptJoin(int cmd, int no, string name)
-        {
-            game.Server.Send(PUSH, CMD.RECEIVE_OFFLINE_ROOM, FullRoom(CMD.RECEIVE_OFFLINE_ROOM, no, name));
-            game.Server.Send(RESPONSE, cmd, 1);
-            AssertInRoom(no);
-        }
-
-        /// <summary>The create and call-up replies (1200, 1208) carry the room.</summary>
-        private void AcceptWithRoom(int cmd, int no, string name)
-        {
-            List<object> reply = new List<object> { 1 };
-            reply.AddRange(FullRoom(cmd, no, name));
-            game.Server.Send(RESPONSE, cmd, reply.ToArray());
-            AssertInRoom(no);
-        }
-
-        /// <summary>The Room scene is loaded through the loading prefab, which is gone once it is there.</summary>
-        private void AssertInRoom(int no)
-        {
-            Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Room"
-                && !UnityPlayer.Roots.Any(r => r.name.Contains("UILoadingScene")), 5000));
-            Assert.Equal(no, UnityPlayer.Call(() => GameDataManager.GetInstance().CurrentRoom.No));
+            return GameFixture.Active(() => GameObject.Find(path));
         }
 
         [Fact]
@@ -112,15 +61,15 @@ namespace Game.Tests
             Assert.Contains("roomItem(Clone)/roomName: 新手房", screen);
             Assert.Contains("roomItem(Clone)/boyNum: 3", screen);
 
-            game.Server.Send(PUSH, CMD.RECEIVE_ROOM_ITEM, Room(9, false, "新来的", 5, 5, 0, BattleStatus.UN_READY, RoomType.ROOM_TYPE_9));
+            game.Push(CMD.RECEIVE_ROOM_ITEM, Room(9, false, "新来的", 5, 5, 0, BattleStatus.UN_READY, RoomType.ROOM_TYPE_9));
             Assert.True(game.Until(() => RoomNumbers().SequenceEqual(new[] { "009", "012", "007" }), 3000));
-            game.Server.Send(PUSH, CMD.RECEIVE_ROOM_ITEM, Room(7, false, "新手房", 6, 6, 0, BattleStatus.UN_READY, RoomType.ROOM_TYPE_6));
+            game.Push(CMD.RECEIVE_ROOM_ITEM, Room(7, false, "新手房", 6, 6, 0, BattleStatus.UN_READY, RoomType.ROOM_TYPE_6));
             Assert.True(game.Until(() => RoomNumbers().SequenceEqual(new[] { "007", "009", "012" }), 3000));
-            game.Server.Send(PUSH, CMD.RECEIVE_ROOM_DESTROY, 9);
+            game.Push(CMD.RECEIVE_ROOM_DESTROY, 9);
             Assert.True(game.Until(() => RoomNumbers().SequenceEqual(new[] { "007", "012" }), 3000));
-            game.Server.Send(PUSH, CMD.RECEIVE_ROOM_LIST, new object[] { 1 }.Concat(Room(5, false, "新列表", 1, 0, 0, BattleStatus.UN_READY, RoomType.ROOM_TYPE_6)).ToArray());
+            game.Push(CMD.RECEIVE_ROOM_LIST, new object[] { 1 }.Concat(Room(5, false, "新列表", 1, 0, 0, BattleStatus.UN_READY, RoomType.ROOM_TYPE_6)).ToArray());
             Assert.True(game.Until(() => RoomNumbers().SequenceEqual(new[] { "005" }), 3000));
-            game.Server.Send(PUSH, CMD.RECEIVE_ROOM_DESTROY, 5);
+            game.Push(CMD.RECEIVE_ROOM_DESTROY, 5);
             Assert.True(game.Until(() => RoomNumbers().Count == 0, 3000));
         }
 
@@ -168,7 +117,7 @@ namespace Game.Tests
             ByteBuffer join = GameFixture.Body(game.Server.WaitFor(CMD.JOIN_ROOM, 5000));
             Assert.Equal(12, join.ReadInt());
             Assert.Equal("1234", join.ReadString());
-            AcceptJoin(CMD.JOIN_ROOM, 12, "密码房");
+            game.AcceptRoom(CMD.JOIN_ROOM, MyRoom(CMD.RECEIVE_OFFLINE_ROOM, 12, "密码房"));
         }
 
         [Fact]
@@ -184,8 +133,8 @@ namespace Game.Tests
             Assert.Equal(7, join.ReadInt());
             Assert.Equal("", join.ReadString());
             Assert.False(Active("UIRoomListPanel/findRoomPanel"));
-            game.Server.Send(RESPONSE, CMD.JOIN_ROOM, -1, "房间已满");
-            Assert.True(game.Until(() => Toast() == "房间已满", 3000));
+            game.Reply(CMD.JOIN_ROOM, -1, "房间已满");
+            game.Toast("房间已满");
             Assert.Equal("RoomList", SceneManager.GetActiveScene().name);
         }
 
@@ -196,7 +145,7 @@ namespace Game.Tests
             game.Act("call UIRoomListPanel.FindRoomCkick");
 
             game.Act("call UIFindRoomPanel.EnsureClick");
-            Assert.Equal("请输入房间号", Toast());
+            game.Toast("请输入房间号");
             game.Act("set UIFindRoomPanel.inputRoomNo 12");
             game.Act("call UIFindRoomPanel.EnsureClick");
             Assert.True(Active("UIRoomListPanel/uiInputPasswordPanel"));
@@ -204,11 +153,11 @@ namespace Game.Tests
             Assert.False(Active("UIRoomListPanel/uiInputPasswordPanel"));
 
             // a number not in the list, here the last room once it is gone, is not found
-            game.Server.Send(PUSH, CMD.RECEIVE_ROOM_DESTROY, 12);
+            game.Push(CMD.RECEIVE_ROOM_DESTROY, 12);
             Assert.True(game.Until(() => RoomNumbers().Count == 0, 3000));
             game.Act("set UIFindRoomPanel.inputRoomNo 12");
             game.Act("call UIFindRoomPanel.EnsureClick");
-            Assert.Equal("未查询到该房间", Toast());
+            game.Toast("未查询到该房间");
             Assert.Null(game.Server.WaitFor(CMD.JOIN_ROOM, 500));
         }
 
@@ -221,7 +170,7 @@ namespace Game.Tests
             game.Act("call UIRoomListPanel.QuickJoinRoomClick");
 
             Assert.Equal(3, GameFixture.Body(game.Server.WaitFor(CMD.QUICK_JOIN_ROOM, 5000)).ReadInt());
-            AcceptJoin(CMD.QUICK_JOIN_ROOM, 8, "九人");
+            game.AcceptRoom(CMD.QUICK_JOIN_ROOM, MyRoom(CMD.RECEIVE_OFFLINE_ROOM, 8, "九人"));
         }
 
         [Fact]
@@ -233,8 +182,8 @@ namespace Game.Tests
             game.Act("call UIRoomListPanel.QuickJoinRoomClick");
 
             Assert.Equal(0, GameFixture.Body(game.Server.WaitFor(CMD.QUICK_JOIN_ROOM, 5000)).ReadInt());
-            game.Server.Send(RESPONSE, CMD.QUICK_JOIN_ROOM, -1, "暂无空闲房间");
-            Assert.True(game.Until(() => Toast() == "暂无空闲房间", 3000));
+            game.Reply(CMD.QUICK_JOIN_ROOM, -1, "暂无空闲房间");
+            game.Toast("暂无空闲房间");
             Assert.Equal("RoomList", SceneManager.GetActiveScene().name);
         }
 
@@ -256,7 +205,7 @@ namespace Game.Tests
             Assert.Equal("88", create.ReadString());
             Assert.Equal("我的房", create.ReadString());
             Assert.Equal((int)RoomType.ROOM_TYPE_6, create.ReadInt());
-            AcceptWithRoom(CMD.CREATE_ROOM, 21, "我的房");
+            game.AcceptRoom(CMD.CREATE_ROOM, MyRoom(CMD.CREATE_ROOM, 21, "我的房"));
         }
 
         [Fact]
@@ -284,7 +233,7 @@ namespace Game.Tests
             game.Act("call UIRoomListPanel.BackClick");
 
             Assert.NotNull(game.Server.WaitFor(CMD.EXIT_SERVICE_AREA, 5000));
-            game.Server.Send(RESPONSE, CMD.EXIT_SERVICE_AREA, 1);
+            game.Reply(CMD.EXIT_SERVICE_AREA, 1);
             Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Home", 5000));
             Assert.Null(UnityPlayer.Call(() => GameDataManager.GetInstance().RoomList));
         }
@@ -294,7 +243,7 @@ namespace Game.Tests
         {
             EnterRoomList(Newbie);
 
-            game.Server.Send(PUSH, CMD.RECEIVE_CALL_UP, "s1", 1, 7, (int)RoomType.ROOM_TYPE_6, "小白");
+            game.Push(CMD.RECEIVE_CALL_UP, "s1", 1, 7, (int)RoomType.ROOM_TYPE_6, "小白");
             Assert.True(game.Until(() => game.Act("show").Contains("Canvas/UICallUpPanel(Clone)/subTitle: 30s"), 3000));
             string screen = game.Act("show");
             Assert.Contains("玩家【小白】发布召集令\n快来007号房间一起玩吧", screen);
@@ -306,7 +255,7 @@ namespace Game.Tests
             ByteBuffer join = GameFixture.Body(game.Server.WaitFor(CMD.JOIN_CALL_UP_ROOM, 5000));
             Assert.Equal(1, join.ReadInt());
             Assert.Equal(7, join.ReadInt());
-            AcceptWithRoom(CMD.JOIN_CALL_UP_ROOM, 7, "新手房");
+            game.AcceptRoom(CMD.JOIN_CALL_UP_ROOM, MyRoom(CMD.JOIN_CALL_UP_ROOM, 7, "新手房"));
         }
 
         [Fact]
@@ -314,9 +263,9 @@ namespace Game.Tests
         {
             EnterRoomList(Newbie);
 
-            game.Server.Send(PUSH, CMD.RECEIVE_CALL_UP, "s2", 2, 8, (int)RoomType.ROOM_TYPE_6, "小白");
-            game.Server.Send(PUSH, CMD.RECEIVE_CALL_UP, "s1", 1, 9, (int)RoomType.ROOM_TYPE_6, "");
-            game.Server.Send(PUSH, CMD.RECEIVE_ROOM_ITEM, Room(9, false, "新来的", 5, 5, 0, BattleStatus.UN_READY, RoomType.ROOM_TYPE_9));
+            game.Push(CMD.RECEIVE_CALL_UP, "s2", 2, 8, (int)RoomType.ROOM_TYPE_6, "小白");
+            game.Push(CMD.RECEIVE_CALL_UP, "s1", 1, 9, (int)RoomType.ROOM_TYPE_6, "");
+            game.Push(CMD.RECEIVE_ROOM_ITEM, Room(9, false, "新来的", 5, 5, 0, BattleStatus.UN_READY, RoomType.ROOM_TYPE_9));
             Assert.True(game.Until(() => RoomNumbers().Count == 2, 3000));
 
             Assert.DoesNotContain("UICallUpPanel", game.Act("show"));

@@ -1,8 +1,6 @@
-extern alias server;
 using System.Linq;
 using gcloud_voice;
 using MELVANIA.Net;
-using server::GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -26,14 +24,9 @@ namespace Game.Tests
             return image.overrideSprite == null ? "" : image.overrideSprite.name;
         }
 
-        private static T Find<T>() where T : Object
-        {
-            return Object.FindObjectOfType<T>();
-        }
-
         private static UISeatItem SeatItem(int no)
         {
-            return Find<UISeatPanel>().GetComponentsInChildren<UISeatItem>()[no - 1];
+            return GameFixture.Find<UISeatPanel>().GetComponentsInChildren<UISeatItem>()[no - 1];
         }
 
         /// <summary>The texts of the shown lines whose path contains key, in screen order.</summary>
@@ -42,46 +35,19 @@ namespace Game.Tests
             return game.Act("show").Split('\n').Where(l => l.Contains(key + ": ")).Select(l => l.Substring(l.IndexOf(key + ": ") + key.Length + 2)).ToArray();
         }
 
-        private void Toast(string text)
-        {
-            Assert.True(game.Until(() => game.Act("show").Contains("UIToast(Clone)/Text: " + text), 3000), text);
-        }
-
-        private void Push(int cmd, params object[] fields)
-        {
-            game.Server.Send((short)ProtocolType.SERVER_PUSH, cmd, fields);
-        }
-
-        private void Reply(int cmd, params object[] fields)
-        {
-            game.Server.Send((short)ProtocolType.SERVER_RESPONE, cmd, fields);
-        }
-
         /// <summary>
         /// Logs in, joins the new-player area and creates a room; the 1200 reply (JOBS.md Example B) seats me (p1) at 1,
         /// 小红 (p2) at 2 and 小明 (p3) at 3, with 观众 (p4) watching. The room's status and pattern are given.
         /// </summary>
         private void EnterRoom(int status = 0, short pattern = 0, int mySeat = 1)
         {
-            game.LogInToHome();
-            game.Act("call UIGameAreaPanel.NewAreaClick");
-            Assert.NotNull(game.Server.WaitFor(CMD.JOIN_SERVICE_AREA, 5000));
-            Reply(CMD.JOIN_SERVICE_AREA, 1);
-            Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "RoomList", 5000));
-            game.Act("call UIRoomListPanel.ClickCreateRoom");
-            game.Act("call UIRoomListPanel.EnsureCreateRoom");
-            Assert.NotNull(game.Server.WaitFor(CMD.CREATE_ROOM, 5000));
-            var fields = new System.Collections.Generic.List<object> { 1, 12, (short)0, "房间", "s1", 1, 2, 1, 1, status, 5, pattern,
-                4, "p1", "狼王", (short)1, "", "p2", "小红", (short)0, "", "p3", "小明", (short)1, "", "p4", "观众", (short)1, "", 12 };
-            string[] seated = { "p1", "p2", "p3" };
+            string[] seats = new string[12];
             for (int no = 1; no <= 12; no++)
             {
-                string id = mySeat == no ? "p1" : no > 1 && no <= 3 ? seated[no - 1] : "";
-                fields.AddRange(new object[] { no, id == "" ? 0 : 1, (short)0, id });
+                seats[no - 1] = mySeat == no ? "p1" : no == 2 ? "p2" : no == 3 ? "p3" : "";
             }
-            fields.AddRange(new object[] { 0, 0, mySeat });
-            Reply(CMD.CREATE_ROOM, fields.ToArray());
-            Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Room", 5000));
+            game.CreateRoom(GameFixture.Room(CMD.CREATE_ROOM, 12, "房间", status, pattern,
+                new[] { "p1", "狼王", "p2", "小红", "p3", "小明", "p4", "观众" }, seats, mySeat));
         }
 
         [Fact]
@@ -101,13 +67,13 @@ namespace Game.Tests
 
             game.Act("call UIRoomBattlePanel.ReadyClick");
             Assert.Empty(game.Server.WaitFor(CMD.READY_STATUS, 5000).Body);
-            Reply(CMD.READY_STATUS, 1, (short)1);
-            Assert.True(game.Until(() => Sprite(Find<UIActionPanel>().readyButtonGo.GetComponent<Image>()) == "cancelReady", 3000));
+            game.Reply(CMD.READY_STATUS, 1, (short)1);
+            Assert.True(game.Until(() => Sprite(GameFixture.Find<UIActionPanel>().readyButtonGo.GetComponent<Image>()) == "cancelReady", 3000));
 
             game.Act("call UIRoomBattlePanel.ReadyClick");
             Assert.NotNull(game.Server.WaitFor(CMD.READY_STATUS, 5000));
-            Reply(CMD.READY_STATUS, 1, (short)0);
-            Assert.True(game.Until(() => Sprite(Find<UIActionPanel>().readyButtonGo.GetComponent<Image>()) == "ready", 3000));
+            game.Reply(CMD.READY_STATUS, 1, (short)0);
+            Assert.True(game.Until(() => Sprite(GameFixture.Find<UIActionPanel>().readyButtonGo.GetComponent<Image>()) == "ready", 3000));
         }
 
         [Fact]
@@ -117,11 +83,11 @@ namespace Game.Tests
 
             game.Act("call UIRoomBattlePanel.SitSetUpBtnClick");
             Assert.Empty(game.Server.WaitFor(CMD.SEAT_SIT_STATUS, 5000).Body);
-            Reply(CMD.SEAT_SIT_STATUS, 1);
-            Push(CMD.RECEIVE_SEAT_UPDATE, 1, 0, (short)0, "");
-            Push(CMD.RECEIVE_JOIN_ROOM, "p5", "新人", (short)0, "");
-            Push(CMD.RECEIVE_EXIT_ROOM, "p3", "小明", (short)1, "");
-            Push(CMD.RECEIVE_SEAT_UPDATE, 4, 1, (short)1, "p5");
+            game.Reply(CMD.SEAT_SIT_STATUS, 1);
+            game.Push(CMD.RECEIVE_SEAT_UPDATE, 1, 0, (short)0, "");
+            game.Push(CMD.RECEIVE_JOIN_ROOM, "p5", "新人", (short)0, "");
+            game.Push(CMD.RECEIVE_EXIT_ROOM, "p3", "小明", (short)1, "");
+            game.Push(CMD.RECEIVE_SEAT_UPDATE, 4, 1, (short)1, "p5");
             game.Act("call UIRoomBattlePanel.WatchBtnClick");
 
             Assert.True(game.Until(() => SeatItem(4).nameText.text == "新人", 3000));
@@ -136,8 +102,8 @@ namespace Game.Tests
             EnterRoom();
             game.Act("call UIRoomBattlePanel.ReadyClick");
             Assert.NotNull(game.Server.WaitFor(CMD.READY_STATUS, 5000));
-            Reply(CMD.READY_STATUS, 1, (short)1);
-            Push(CMD.RECEIVE_ROOM_STATUS, 2, 0);
+            game.Reply(CMD.READY_STATUS, 1, (short)1);
+            game.Push(CMD.RECEIVE_ROOM_STATUS, 2, 0);
             Assert.NotNull(game.Server.WaitFor(CMD.HOLD_DOWN_SPEAK, 5000));
 
             game.Act("call UIRoomOperatePanel.BackBtnClick");
@@ -147,21 +113,21 @@ namespace Game.Tests
             Assert.Null(game.Server.WaitFor(CMD.EXIT_ROOM, 300));
             game.Act("call UIExitRoomHintPanel.YesClick");
             Assert.Empty(game.Server.WaitFor(CMD.EXIT_ROOM, 5000).Body);
-            Reply(CMD.EXIT_ROOM, 1);
+            game.Reply(CMD.EXIT_ROOM, 1);
             Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "RoomList", 5000));
             Assert.Equal(0, GCloudVoice.GetEngine().GetSpeakerState());
 
             EnterRoom(pattern: 1);
             game.Act("call UIRoomOperatePanel.BackBtnClick");
             Assert.NotNull(game.Server.WaitFor(CMD.EXIT_ROOM, 5000));
-            Reply(CMD.EXIT_ROOM, 1);
+            game.Reply(CMD.EXIT_ROOM, 1);
             Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Home", 5000));
         }
 
         /// <summary>The server's player update (2002): I now have that many coins.</summary>
         private void SetCoins(int coins)
         {
-            Push(CMD.RECEIVE_PLAYER_UPDATE, "p1", "1001", "狼王", (short)1, 10L, 20L, 30L, 3, coins, "", 1);
+            game.Push(CMD.RECEIVE_PLAYER_UPDATE, GameFixture.Me(CMD.RECEIVE_PLAYER_UPDATE, coins: coins));
             Assert.True(game.Until(() => GameDataManager.GetInstance().CurrentPlayer.DiamondCount == coins, 3000));
         }
 
@@ -173,10 +139,10 @@ namespace Game.Tests
             game.Act("call UIActionPanel.CallUpClick");
             game.Act("call UIConfirmPayPanel.EnsureClick");
             Assert.Empty(game.Server.WaitFor(CMD.CALL_UP, 5000).Body);
-            Reply(CMD.CALL_UP, 1);
+            game.Reply(CMD.CALL_UP, 1);
 
-            Toast("使用召集令成功");
-            Assert.False(UnityPlayer.Call(() => Find<UIActionPanel>().confirmPayPanel.gameObject.activeSelf));
+            game.Toast("使用召集令成功");
+            Assert.False(UnityPlayer.Call(() => GameFixture.Find<UIActionPanel>().confirmPayPanel.gameObject.activeSelf));
         }
 
         [Fact]
@@ -188,14 +154,14 @@ namespace Game.Tests
             // refused by the server: its message, and the panel stays open
             game.Act("call UIConfirmPayPanel.EnsureClick");
             Assert.NotNull(game.Server.WaitFor(CMD.CALL_UP, 5000));
-            Reply(CMD.CALL_UP, -1, "召集令冷却中");
-            Toast("召集令冷却中");
-            Assert.True(UnityPlayer.Call(() => Find<UIActionPanel>().confirmPayPanel.gameObject.activeSelf));
+            game.Reply(CMD.CALL_UP, -1, "召集令冷却中");
+            game.Toast("召集令冷却中");
+            Assert.True(UnityPlayer.Call(() => GameFixture.Find<UIActionPanel>().confirmPayPanel.gameObject.activeSelf));
 
             // fewer than 50 coins: a toast and no request
             SetCoins(49);
             game.Act("call UIConfirmPayPanel.EnsureClick");
-            Toast("网杀币不足");
+            game.Toast("网杀币不足");
             Assert.Null(game.Server.WaitFor(CMD.CALL_UP, 500));
             game.Act("call UIConfirmPayPanel.CancelClick");
         }
@@ -205,9 +171,9 @@ namespace Game.Tests
         {
             UnityPlayer.Call(() => SeatItem(2).ItemClick());
             Assert.Empty(game.Server.WaitFor(CMD.OPEN_STORE, 5000).Body);
-            Reply(CMD.OPEN_STORE, 1, 3, "11", "120105", "爱心", 2, 1, 1, 2, 2, "12", "120204", "祝福", 2, 1, 1, 10, 10,
+            game.Reply(CMD.OPEN_STORE, 1, 3, "11", "120105", "爱心", 2, 1, 1, 2, 2, "12", "120204", "祝福", 2, 1, 1, 10, 10,
                 "13", "100001", "预言镜", 1, 1, 1, 20, 20);
-            Assert.True(game.Until(() => Find<UIGiveGiftPanel>().content.childCount == 2, 3000));
+            Assert.True(game.Until(() => GameFixture.Find<UIGiveGiftPanel>().content.childCount == 2, 3000));
         }
 
         [Fact]
@@ -226,8 +192,8 @@ namespace Game.Tests
             Assert.Equal("p2", give.ReadString());
             Assert.Equal(11, give.ReadInt());
             Assert.Equal(3, give.ReadInt());
-            Reply(CMD.DO_GIVE_PROP, 1);
-            Push(CMD.RECEIVE_GIVE_GIFT, "p1", "p2", "120105", 3);
+            game.Reply(CMD.DO_GIVE_PROP, 1);
+            game.Push(CMD.RECEIVE_GIVE_GIFT, "p1", "p2", "120105", 3);
 
             Assert.True(game.Until(() => game.Act("show").Contains("giftCountItem(Clone)/gift: 送了[爱心]"), 3000));
             string screen = game.Act("show");
@@ -237,7 +203,7 @@ namespace Game.Tests
             Vector3 seat2 = UnityPlayer.Call(() => SeatItem(2).transform.localPosition);
             Assert.True(game.Until(() =>
             {
-                UGUISpriteAnimation anim = Find<UISeatPanel>().GetComponentInChildren<UGUISpriteAnimation>();
+                UGUISpriteAnimation anim = GameFixture.Find<UISeatPanel>().GetComponentInChildren<UGUISpriteAnimation>();
                 return anim != null && anim.IsPlaying && anim.transform.localPosition == seat2
                     && anim.GetComponent<Image>().sprite.name.StartsWith("gift_120105_");
             }, 3000));
@@ -253,7 +219,7 @@ namespace Game.Tests
 
             // no gift picked
             game.Act("call UIGiveGiftPanel.GiveClick");
-            Toast("请选择你要送的礼物");
+            game.Toast("请选择你要送的礼物");
 
             // a count that is not a number does nothing
             game.Act("call UIGiftItem.OnValueChange True");
@@ -263,8 +229,8 @@ namespace Game.Tests
             // too few coins for 30 x 2: the pay panel and a toast
             game.Act("set UIGiveGiftPanel.giftNum 30");
             game.Act("call UIGiveGiftPanel.GiveClick");
-            Toast("网杀币不足，请充值");
-            Assert.True(UnityPlayer.Call(() => Find<UIPayPanel>().isActiveAndEnabled));
+            game.Toast("网杀币不足，请充值");
+            Assert.True(UnityPlayer.Call(() => GameFixture.Find<UIPayPanel>().isActiveAndEnabled));
             game.Act("call UIPayPanel.CloseClick");
             Assert.Null(game.Server.WaitFor(CMD.DO_GIVE_PROP, 500));
             game.Act("call UIGiveGiftPanel.CloseClick");
@@ -275,7 +241,7 @@ namespace Game.Tests
             game.Act("call UIGiftItem.OnValueChange True");
             game.Act("set UIGiveGiftPanel.giftNum 1");
             game.Act("call UIGiveGiftPanel.GiveClick");
-            Toast("观战玩家暂不支持赠送礼物");
+            game.Toast("观战玩家暂不支持赠送礼物");
             Assert.Null(game.Server.WaitFor(CMD.DO_GIVE_PROP, 500));
             game.Act("call UIGiveGiftPanel.CloseClick");
         }
@@ -287,18 +253,18 @@ namespace Game.Tests
 
             game.Act("call UIRoomOperatePanel.MicSortBtnClick");
             Assert.Empty(game.Server.WaitFor(CMD.RECEIVE_SORT_MIC, 5000).Body);
-            Reply(CMD.RECEIVE_SORT_MIC, 1);
-            Assert.True(game.Until(() => !Find<UIRoomOperatePanel>().sortMicBtn.interactable, 3000));
+            game.Reply(CMD.RECEIVE_SORT_MIC, 1);
+            Assert.True(game.Until(() => !GameFixture.Find<UIRoomOperatePanel>().sortMicBtn.interactable, 3000));
             game.Act("call UIRoomOperatePanel.MicCompeteBtnClick");
             Assert.Empty(game.Server.WaitFor(CMD.RECEIVE_MIC_COMPETE, 5000).Body);
-            Reply(CMD.RECEIVE_MIC_COMPETE, 1);
+            game.Reply(CMD.RECEIVE_MIC_COMPETE, 1);
             game.Act("call UIRoomOperatePanel.MicBanBtnClick");
             Assert.Empty(game.Server.WaitFor(CMD.RECEIVE_MIC_BAN, 5000).Body);
-            Reply(CMD.RECEIVE_MIC_BAN, 1);
+            game.Reply(CMD.RECEIVE_MIC_BAN, 1);
 
             // the mic order: 小红 (seat 2) speaks for 60 s, then me
             game.Act("call UIRoomOperatePanel.MicOrderNumerBtnClick");
-            Push(CMD.RECEIVE_MIC_ORDERNUMER, 2, "p2", 60, "p1", 60, 1, "p2", 60, 0);
+            game.Push(CMD.RECEIVE_MIC_ORDERNUMER, 2, "p2", 60, "p1", 60, 1, "p2", 60, 0);
             Assert.True(game.Until(() => SeatItem(2).speakSeatBoxImage.activeSelf, 3000));
             Assert.Equal(new[] { "2", "1" }, Texts("micOrderHeads/playerHeadItem(Clone)/playerNo"));
             Assert.NotEmpty(Texts("topPanel/totalCountdown"));
@@ -306,9 +272,9 @@ namespace Game.Tests
             game.Act("call UIMicOrder.CloseClick");
 
             // the server opens, then closes my mic and speaker
-            Push(CMD.RECEIVE_MIC_STATUS, 1);
+            game.Push(CMD.RECEIVE_MIC_STATUS, 1);
             Assert.True(game.Until(() => GCloudVoice.GetEngine().GetMicState() == 1 && GCloudVoice.GetEngine().GetSpeakerState() == 1, 3000));
-            Push(CMD.RECEIVE_MIC_STATUS, 0);
+            game.Push(CMD.RECEIVE_MIC_STATUS, 0);
             Assert.True(game.Until(() => GCloudVoice.GetEngine().GetMicState() == 0 && GCloudVoice.GetEngine().GetSpeakerState() == 0, 3000));
         }
 
@@ -318,21 +284,21 @@ namespace Game.Tests
             EnterRoom();
 
             // the whole room muted
-            Push(CMD.RECEIVE_MIC_ORDERNUMER, 1, "p2", 60, 1, "p2", 60, 1);
-            Toast("全场禁麦");
+            game.Push(CMD.RECEIVE_MIC_ORDERNUMER, 1, "p2", 60, 1, "p2", 60, 1);
+            game.Toast("全场禁麦");
 
             // while I hold the mic I may not stand up
-            Push(CMD.RECEIVE_MIC_ORDERNUMER, 1, "p1", 60, 1, "p1", 60, 0);
+            game.Push(CMD.RECEIVE_MIC_ORDERNUMER, 1, "p1", 60, 1, "p1", 60, 0);
             Assert.True(game.Until(() => SeatItem(1).speakSeatBoxImage.activeSelf, 3000));
             game.Act("call UIRoomBattlePanel.SitSetUpBtnClick");
-            Toast("当前正在发言，请结束发言后操作");
+            game.Toast("当前正在发言，请结束发言后操作");
             Assert.Null(game.Server.WaitFor(CMD.SEAT_SIT_STATUS, 300));
 
             // competing for the mic needs 30 coins
             SetCoins(29);
             game.Act("call UIRoomOperatePanel.MicCompeteBtnClick");
-            Toast("网杀币不足，请充值");
-            Assert.True(UnityPlayer.Call(() => Find<UIPayPanel>().isActiveAndEnabled));
+            game.Toast("网杀币不足，请充值");
+            Assert.True(UnityPlayer.Call(() => GameFixture.Find<UIPayPanel>().isActiveAndEnabled));
             game.Act("call UIPayPanel.CloseClick");
             Assert.Null(game.Server.WaitFor(CMD.RECEIVE_MIC_COMPETE, 300));
         }
@@ -345,13 +311,13 @@ namespace Game.Tests
             game.Act("call UIRoomOperatePanel.MicBtnDown");
             Assert.Equal(1, GameFixture.Body(game.Server.WaitFor(CMD.HOLD_DOWN_SPEAK, 5000)).ReadShort());
             Assert.Equal(1, UnityPlayer.Call(() => GCloudVoice.GetEngine().GetMicState()));
-            Push(CMD.RECEIVE_HOLD_MIC_STATUS, 1, (short)1);
+            game.Push(CMD.RECEIVE_HOLD_MIC_STATUS, 1, (short)1);
             Assert.True(game.Until(() => SeatItem(1).SeatData.IsHoldDownSpeak && SeatItem(1).speakSeatBoxImage.activeSelf, 3000));
 
             game.Act("call UIRoomOperatePanel.MicBtnUp");
             Assert.Equal(0, GameFixture.Body(game.Server.WaitFor(CMD.HOLD_DOWN_SPEAK, 5000)).ReadShort());
             Assert.Equal(0, UnityPlayer.Call(() => GCloudVoice.GetEngine().GetMicState()));
-            Push(CMD.RECEIVE_HOLD_MIC_STATUS, 1, (short)0);
+            game.Push(CMD.RECEIVE_HOLD_MIC_STATUS, 1, (short)0);
             Assert.True(game.Until(() => !SeatItem(1).speakSeatBoxImage.activeSelf, 3000));
         }
 
@@ -368,16 +334,16 @@ namespace Game.Tests
             Assert.Equal(2, chat.ReadInt());
             Assert.Equal("p1", chat.ReadString());
             Assert.Equal("大家好", chat.ReadString());
-            Reply(CMD.SEND_MESSSAGE, 1);
-            Assert.True(game.Until(() => Find<UISidePanel>().input.text == "", 3000));
+            game.Reply(CMD.SEND_MESSSAGE, 1);
+            Assert.True(game.Until(() => GameFixture.Find<UISidePanel>().input.text == "", 3000));
 
-            Push(CMD.RECEIVE_CHAT_MESSAGE, 2, 1, "p2", "小红", (short)0, "", 1765700000000L, "我是好人");
+            game.Push(CMD.RECEIVE_CHAT_MESSAGE, 2, 1, "p2", "小红", (short)0, "", 1765700000000L, "我是好人");
             Assert.True(game.Until(() => game.Act("show").Contains("chatMessageItem(Clone)/contentText: 我是好人"), 3000));
             string screen = game.Act("show");
             Assert.Contains("chatMessageItem(Clone)/nameText: 小红", screen);
             Assert.Contains("seatPanel/UIChatItem(Clone)/content: 我是好人", screen);
             Vector3 seat2 = UnityPlayer.Call(() => SeatItem(2).transform.localPosition);
-            Assert.Equal(seat2, UnityPlayer.Call(() => Find<UIChatItem>().transform.localPosition));
+            Assert.Equal(seat2, UnityPlayer.Call(() => GameFixture.Find<UIChatItem>().transform.localPosition));
         }
 
         [Fact]
@@ -391,11 +357,11 @@ namespace Game.Tests
             Assert.DoesNotContain("treeItem(Clone)", game.Act("show"));
 
             game.Act("call UIRoomOperatePanel.SettingBtnClick");
-            Assert.True(game.Until(() => Find<UIRoomSettingPanel>().isActiveAndEnabled, 3000));
+            Assert.True(game.Until(() => GameFixture.Find<UIRoomSettingPanel>().isActiveAndEnabled, 3000));
             int sound = UnityPlayer.Call(() => PlayerPrefs.GetInt("login_audio_key"));
             game.Act("call UIRoomSettingPanel.AudioOn");
             Assert.Equal(1 - sound, UnityPlayer.Call(() => PlayerPrefs.GetInt("login_audio_key")));
-            Assert.Equal(sound == 0 ? "slideBtnOn" : "slideBtnOff", UnityPlayer.Call(() => Sprite(Find<UIRoomSettingPanel>().audioHandle)));
+            Assert.Equal(sound == 0 ? "slideBtnOn" : "slideBtnOff", UnityPlayer.Call(() => Sprite(GameFixture.Find<UIRoomSettingPanel>().audioHandle)));
             game.Act("call UIRoomSettingPanel.AudioOn");
             int music = UnityPlayer.Call(() => PlayerPrefs.GetInt("login_BGM_key"));
             game.Act("call UIRoomSettingPanel.MusicOn");
@@ -406,12 +372,12 @@ namespace Game.Tests
             Assert.Equal(music, UnityPlayer.Call(() => PlayerPrefs.GetInt("login_BGM_key")));
 
             game.Act("call UIRoomSettingPanel.CloseGameRulePanel");
-            Assert.False(UnityPlayer.Call(() => Find<UIRoomSettingPanel>().gameRulePanel.activeSelf));
+            Assert.False(UnityPlayer.Call(() => GameFixture.Find<UIRoomSettingPanel>().gameRulePanel.activeSelf));
             game.Act("call UIRoomSettingPanel.CloseClicl");
-            Assert.False(UnityPlayer.Call(() => Find<UIRoomOperateTopPanel>().settingPanel.gameObject.activeSelf));
+            Assert.False(UnityPlayer.Call(() => GameFixture.Find<UIRoomOperateTopPanel>().settingPanel.gameObject.activeSelf));
 
             game.Act("call UIRoomOperateTopPanel.InvateFriendPanelShow");
-            Toast("敬请期待");
+            game.Toast("敬请期待");
         }
     }
 }

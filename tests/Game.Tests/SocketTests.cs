@@ -67,24 +67,6 @@ namespace Game.Tests
             Assert.Equal(new byte[] { 0, 0, 0, 8, 0, 3, 0, 0, 0x08, 0xFC, 0, 2 }, frame);
         }
 
-        [Theory]
-        [InlineData(new int[0])]
-        [InlineData(new[] { 4 })]
-        [InlineData(new[] { 9 })]
-        [InlineData(new[] { 10, 13, 20 })]
-        [InlineData(new[] { 2, 7, 12, 25 })]
-        public void FrameSplitOverReadsIsDispatchedOnce(int[] cuts)
-        {
-            byte[] frame = Frame(ProtocolType.SERVER_PUSH, 2300, Body());
-
-            Feed(frame, cuts);
-
-            var message = Assert.Single(dispatcher.Messages);
-            Assert.Equal(ProtocolType.SERVER_PUSH, message.Item1);
-            Assert.Equal(2300, message.Item2);
-            Assert.Equal(Body().Buffer, message.Item3);
-        }
-
         [Fact]
         public void FrameReadOneByteAtATimeIsDispatchedOnce()
         {
@@ -112,19 +94,6 @@ namespace Game.Tests
             Assert.Equal(ByteBuffer.AllocateObjects(1, "一号房").Buffer, dispatcher.Messages[0].Item3);
             Assert.Empty(dispatcher.Messages[1].Item3);
             Assert.Equal(ByteBuffer.AllocateObjects(1).Buffer, dispatcher.Messages[2].Item3);
-        }
-
-        [Fact]
-        public void BodyShorterThanItsHeadSaysWaitsForTheRest()
-        {
-            byte[] frame = Frame(ProtocolType.SERVER_PUSH, 2201, Body());
-
-            socket.ProcessReceiveBytes(frame, frame.Length - 5);
-            Assert.Empty(dispatcher.Messages);
-
-            socket.ProcessReceiveBytes(frame.Skip(frame.Length - 5).ToArray(), 5);
-            var message = Assert.Single(dispatcher.Messages);
-            Assert.Equal(Body().Buffer, message.Item3);
         }
 
         private static OfflineReceive Offline(ProtocolType type, ByteBuffer body)

@@ -1,14 +1,11 @@
-extern alias server;
-using System.Text;
 using MELVANIA.Net;
-using server::GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The boot path (job S1), the connection's upkeep, and the back key.</summary>
+    /// <summary>The connection's upkeep after the boot (job S1, which the fixture waits for), and the back key.</summary>
     [Collection("Game")]
     public class StartTests
     {
@@ -20,9 +17,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BootReachesLoginOverLoopbackAndSendsHeartbeats()
+        public void ConnectionSendsHeartbeats()
         {
-            Assert.StartsWith("scene Login", game.BootScreen);
+            game.Server.ClearFrames();
             Assert.NotNull(game.Server.WaitFor(CMD.HEART_BEAT, 10000));
         }
 

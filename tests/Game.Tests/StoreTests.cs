@@ -1,7 +1,5 @@
-extern alias server;
 using System.Linq;
 using MELVANIA.Net;
-using server::GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -28,19 +26,20 @@ namespace Game.Tests
             game.LogInToHome();
             game.Act("load Store");
             Assert.NotNull(game.Server.WaitFor(CMD.OPEN_STORE, 5000));
-            game.Server.Send((short)ProtocolType.SERVER_RESPONE, CMD.OPEN_STORE, 1, 3,
+            game.Reply(CMD.OPEN_STORE, 1, 3,
                 "s1", "100001", "预言镜", 1, 1, 1, 20, 20,
                 "s2", "120105", "爱心", 2, 1, 1, 2, 2,
                 "s3", "140007", "预言家女皮肤", 4, 2, 1, 188, 188);
             Assert.True(game.Until(() => game.Act("show").Contains("propNameText: 预言家女皮肤"), 5000));
         }
 
-        /// <summary>Pushes the bag (2003) and waits until the game holds it.</summary>
+        /// <summary>Pushes the bag (2003), item id and count pairs, and waits until the game holds just these.</summary>
         private void PushBag(params object[] items)
         {
-            UnityPlayer.Call(() => GameDataManager.GetInstance().PackageList = null);
-            game.Server.Send((short)ProtocolType.SERVER_PUSH, CMD.RECEIVE_PLAYER_PACKAGE, new object[] { items.Length / 2 }.Concat(items).ToArray());
-            Assert.True(game.Until(() => GameDataManager.GetInstance().PackageList != null, 5000));
+            game.Push(CMD.RECEIVE_PLAYER_PACKAGE, new object[] { items.Length / 2 }.Concat(items).ToArray());
+            string bag = string.Join(" ", items);
+            Assert.True(game.Until(() => GameDataManager.GetInstance().PackageList != null
+                && string.Join(" ", GameDataManager.GetInstance().PackageList.Select(p => p.ItemId + " " + p.ItemCount)) == bag, 5000));
         }
 
         private static readonly object[] Me = { "p1", "140001", "狼王", (short)1, 10L, 20L, 30L, 3 };
@@ -59,7 +58,7 @@ namespace Game.Tests
             int count = withMe ? 5 : 2;
             object[] fields = new object[] { 1, count }.Concat(rows.Take(count).SelectMany(r => r))
                 .Concat(new object[] { 5L }).Concat(Me).ToArray();
-            game.Server.Send((short)ProtocolType.SERVER_RESPONE, CMD.RECEIVE_RANKING, fields);
+            game.Reply(CMD.RECEIVE_RANKING, fields);
         }
 
         /// <summary>Loads the Ranking scene and answers its charm request (1601) with the board of five.</summary>
@@ -114,12 +113,11 @@ namespace Game.Tests
             ByteBuffer buy = GameFixture.Body(game.Server.WaitFor(CMD.STORE_BUY_PROP, 5000));
             Assert.Equal("s1", buy.ReadString());
             Assert.Equal(1, buy.ReadInt());
-            game.Server.Send((short)ProtocolType.SERVER_RESPONE, CMD.STORE_BUY_PROP, 1);
-            game.Server.Send((short)ProtocolType.SERVER_PUSH, CMD.RECEIVE_PLAYER_PACKAGE, 1, "100001", 1);
-            game.Server.Send((short)ProtocolType.SERVER_PUSH, CMD.RECEIVE_PLAYER_UPDATE, "p1", "1001", "狼王", (short)1,
-                10L, 20L, 30L, 3, 30, "", 1);
+            game.Reply(CMD.STORE_BUY_PROP, 1);
+            game.Push(CMD.RECEIVE_PLAYER_PACKAGE, 1, "100001", 1);
+            game.Push(CMD.RECEIVE_PLAYER_UPDATE, GameFixture.Me(CMD.RECEIVE_PLAYER_UPDATE, coins: 30));
             Assert.True(game.Until(() => game.Act("show").Contains("diamondCount: 30"), 5000));
-            Assert.Contains("Text: 购买成功", game.Act("show"));
+            game.Toast("购买成功");
             Assert.Equal("100001", UnityPlayer.Call(() => GameDataManager.GetInstance().PackageList[0].ItemId));
             Assert.DoesNotContain("buyPanel/", game.Act("show"));
         }
@@ -137,9 +135,9 @@ namespace Game.Tests
             ByteBuffer use = GameFixture.Body(game.Server.WaitFor(CMD.PACKAGE_USE_PROP, 5000));
             Assert.Equal("140007", use.ReadString());
             Assert.Equal(1, use.ReadInt());
-            Assert.True(UnityPlayer.Call(() => ((UIPropItem)Commands.Find("UIPropItem")).buttonMask.gameObject.activeSelf));
-            game.Server.Send((short)ProtocolType.SERVER_RESPONE, CMD.PACKAGE_USE_PROP, 1);
-            game.Server.Send((short)ProtocolType.SERVER_PUSH, CMD.RECEIVE_PLAYER_SKIN, "140007");
+            Assert.True(UnityPlayer.Call(() => GameFixture.Find<UIPropItem>().buttonMask.gameObject.activeSelf));
+            game.Reply(CMD.PACKAGE_USE_PROP, 1);
+            game.Push(CMD.RECEIVE_PLAYER_SKIN, "140007");
             Assert.True(game.Until(() => GameDataManager.GetInstance().CurrentPlayer.ChoiceSkinId == "140007", 5000));
 
             game.Act("call UIStorePanel.BackClick");
@@ -152,7 +150,7 @@ namespace Game.Tests
             OpenStore();
             game.Act("call UIPropItem.BuyClick");
             game.Act("call UIBuyPanel.EnsureClick");
-            Assert.Contains("Text: 钻石余额不足,请充值", game.Act("show"));
+            game.Toast("钻石余额不足,请充值");
             Assert.Null(game.Server.WaitFor(CMD.STORE_BUY_PROP, 500));
 
             PushBag("100001", 2);
@@ -160,7 +158,7 @@ namespace Game.Tests
             game.Act("call UIStoreMiddlePanel.ChangeCurrentTwoNav prop");
             Assert.Contains("buttonText: 使用", game.Act("show"));
             game.Act("call UIPropItem.BuyClick");
-            Assert.Contains("Text: 仅限房间内使用", game.Act("show"));
+            game.Toast("仅限房间内使用");
             Assert.Null(game.Server.WaitFor(CMD.PACKAGE_USE_PROP, 500));
         }
 
@@ -207,11 +205,10 @@ namespace Game.Tests
         {
             game.LogInToHome();
             game.Act("load NewStrategy");
-            ByteBuffer guide;
-            do
-            {
-                guide = GameFixture.Body(game.Server.WaitFor(CMD.GUIDE, 5000));
-            } while (guide.ReadInt() != (int)GuideType.NEW);
+            // Home has marked its own guide done first
+            Assert.Equal((int)GuideType.HOME, GameFixture.Body(game.Server.WaitFor(CMD.GUIDE, 5000)).ReadInt());
+            ByteBuffer guide = GameFixture.Body(game.Server.WaitFor(CMD.GUIDE, 5000));
+            Assert.Equal((int)GuideType.NEW, guide.ReadInt());
             Assert.Equal((int)BootVersion.VERSION_FIRST, guide.ReadInt());
 
             string[] pages = { "roleIntroductionContent", "gameFlowContent", "gameTermsContent", "standarContent" };
@@ -219,7 +216,7 @@ namespace Game.Tests
             for (int i = 0; i < pages.Length; i++)
             {
                 RectTransform page = UnityPlayer.Call(() => (RectTransform)typeof(UINewStrategyPanel).GetField(pages[i])
-                    .GetValue(Commands.Find("UINewStrategyPanel")));
+                    .GetValue(GameFixture.Find<UINewStrategyPanel>()));
                 UnityPlayer.Call(() => page.offsetMax = new Vector2(5, -300));
                 game.Act("call UINewStrategyPanel." + recovers[i]);
                 Assert.Equal(new Vector2(5, 0), UnityPlayer.Call(() => page.offsetMax));
@@ -246,7 +243,7 @@ namespace Game.Tests
         {
             game.Act("load MainScene");
             Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "MainScene", 5000));
-            System.Func<string> log = () => UnityPlayer.Call(() => ((MainScene)Commands.Find("MainScene")).text.text);
+            System.Func<string> log = () => UnityPlayer.Call(() => GameFixture.Find<MainScene>().text.text);
 
             game.Act("call MainScene.JoinRoom");
             Assert.True(game.Until(() => log().Contains("加入语音房间10成功"), 5000));

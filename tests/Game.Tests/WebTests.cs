@@ -62,15 +62,6 @@ namespace Game.Tests
             return "{\"code\":1,\"message\":\"\",\"content\":[" + string.Join(",", items) + "]}";
         }
 
-        private void Shows(params string[] parts)
-        {
-            string screen = game.Act("show");
-            foreach (string part in parts)
-            {
-                Assert.Contains(part, screen);
-            }
-        }
-
         private int Count(string part)
         {
             return Regex.Matches(game.Act("show"), Regex.Escape(part)).Count;
@@ -81,10 +72,10 @@ namespace Game.Tests
         {
             OpenMyProfile();
 
-            Shows("UserInfoPanel(Clone)/nickNameText: 狼王", "UserInfoPanel(Clone)/levelText: LV3", "ability/charmNum: 10",
+            game.Shows("UserInfoPanel(Clone)/nickNameText: 狼王", "UserInfoPanel(Clone)/levelText: LV3", "ability/charmNum: 10",
                 "ability/wealthNum: 20", "ability/abilityNum: 5", "ability/synthesizeNum: 35", "ability/userFansName0: 小白",
                 "ability/integral0: 88");
-            UIPerformancePanel performance = (UIPerformancePanel)UnityPlayer.Call(() => Commands.Find("UIPerformancePanel"));
+            UIPerformancePanel performance = GameFixture.Find<UIPerformancePanel>();
             Assert.Equal("60%", performance.winrateText.text);
             Assert.Equal("10%", performance.runAwayText.text);
             Assert.Equal("胜 12负 8", performance.recordText.text);
@@ -115,7 +106,7 @@ namespace Game.Tests
             game.Act("click Canvas/UserInfoPanel(Clone)/preformance/listview/RecordItem(Clone)");
 
             Assert.True(game.Until(() => game.Act("show").Contains("replayTip(Clone): 号查验了"), 5000), game.Act("show"));
-            Shows("UIReplayPanel(Clone)/roomNo: 001", "UIReplayPanel(Clone)/userNameText: 预言家", "RePlaySeatItem(Clone)/nameText: 小白",
+            game.Shows("UIReplayPanel(Clone)/roomNo: 001", "UIReplayPanel(Clone)/userNameText: 预言家", "RePlaySeatItem(Clone)/nameText: 小白",
                 "replayTip(Clone): ②狼人(放逐)", "replayLinkItem(Clone)/content: 第1天");
         }
 
@@ -131,7 +122,7 @@ namespace Game.Tests
             game.Act("call UIAbilityPanel.OpenGiftInfoPanel");
 
             Assert.True(game.Until(() => Count("GiftItem(Clone)/giftNumText") == 12, 5000), game.Act("show"));
-            Shows("GiftItem(Clone)/nickNameText: 小白12", "GiftItem(Clone)/giftNameText: 玫瑰", "GiftItem(Clone)/giftNumText: x12");
+            game.Shows("GiftItem(Clone)/nickNameText: 小白12", "GiftItem(Clone)/giftNameText: 玫瑰", "GiftItem(Clone)/giftNumText: x12");
 
             // a second opening starts again from page 0 with an empty list
             game.Server.SetHttp("//player/gift/detail?accountId=p1&pageIndex=1&pageSize=10", Page(gifts[10]));
@@ -143,10 +134,10 @@ namespace Game.Tests
         [Fact]
         public void PayAsksTheWebForAnOrderAndTheServersPushShowsSuccess()
         {
-            game.LogInToHome();
-            game.Server.SetHttp("/pay/wxpay?accountId=p1&money=30", "{\"code\":1,\"content\":\"order-30\",\"message\":\"\"}");
             // a player who has not paid yet sees the first-pay button
-            UnityPlayer.Call(() => ((UIHomePanel)Commands.Find("UIHomePanel")).firstPayBtn.SetActive(true));
+            game.LogInToHome(paid: 0);
+            Assert.True(UnityPlayer.Call(() => GameFixture.Find<UIHomePanel>().firstPayBtn.activeSelf));
+            game.Server.SetHttp("/pay/wxpay?accountId=p1&money=30", "{\"code\":1,\"content\":\"order-30\",\"message\":\"\"}");
 
             game.Act("call UIHomePanel.PayClick");
             game.Act("call UIPayPanel.PayClick 1");
@@ -156,10 +147,10 @@ namespace Game.Tests
 
             Assert.True(game.Until(() => Requested("/pay/wxpay?accountId=p1&money=30 HTTP/1.1 -> 200"), 5000));
             Assert.DoesNotContain("UIPaySuccessPanel", game.Act("show"));
-            game.Server.Send((short)ProtocolType.SERVER_PUSH, CMD.PAY_MESSAGE, 300, "order-30", "CNY", 30.0, "wxpay");
+            game.Push(CMD.PAY_MESSAGE, 300, "order-30", "CNY", 30.0, "wxpay");
 
             Assert.True(game.Until(() => game.Act("show").Contains("UIPaySuccessPanel(Clone)/coinCount: 恭喜您获得网杀币x300"), 5000));
-            Assert.False(UnityPlayer.Call(() => ((UIHomePanel)Commands.Find("UIHomePanel")).firstPayBtn.activeSelf));
+            Assert.False(UnityPlayer.Call(() => GameFixture.Find<UIHomePanel>().firstPayBtn.activeSelf));
             game.Act("call UIPayPanel.CloseClick");
         }
 
@@ -170,17 +161,17 @@ namespace Game.Tests
             game.Server.SetHttp("/pay/wxpay?accountId=p1&money=6", "{\"code\":0,\"content\":\"\",\"message\":\"订单创建失败\"}");
 
             game.Act("call UIMenuPanel.OpenUserInfo p404");
-            Assert.True(game.Until(() => game.Act("show").Contains("UIToast(Clone)/Text: 加载失败"), 5000), game.Act("show"));
+            game.Toast("加载失败");
 
             game.Act("call UIHomePanel.PayClick");
             game.Act("call UIPayPanel.PayClick 0");
             game.Act("call UIChoicePayPanel.OnChangeValue 1");
             game.Act("call UIChoicePayPanel.EnsureClick");
-            Assert.True(game.Until(() => game.Act("show").Contains("UIToast(Clone)/Text: 支付失败 : 订单创建失败"), 5000), game.Act("show"));
+            game.Toast("支付失败 : 订单创建失败");
 
             game.Act("call UIPayPanel.PayClick 5");
             game.Act("call UIChoicePayPanel.EnsureClick");
-            Assert.True(game.Until(() => game.Act("show").Contains("UIToast(Clone)/Text: 支付失败 : 请求失败"), 5000), game.Act("show"));
+            game.Toast("支付失败 : 请求失败");
             game.Act("call UIPayPanel.CloseClick");
         }
     }
