@@ -51,6 +51,7 @@ public class AD : MonoBehaviour
             if (isConnect)
             {
                 Invoke("OKBtn", 1.5f);
+                yield break;
             }
             if (time == 0)
             {

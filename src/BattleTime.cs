@@ -41,10 +41,9 @@ public class BattleTime {
                 return "Images/Room/Top/night_00";
             }
             else {
-                // A single digit is appended after "_0", so a day of 10 or more yields a path with
-                // an extra digit.
-                string timeStrPer = night == 0 ? "Images/Room/Top/day_0" : "Images/Room/Top/night_0";
-                return timeStrPer + day;
+                // The day takes two digits, e.g. day 12 by day gives ".../day_12".
+                string timeStrPer = night == 0 ? "Images/Room/Top/day_" : "Images/Room/Top/night_";
+                return timeStrPer + day.ToString("00");
             } 
         }
 	}

@@ -27,6 +27,7 @@ public class GameApplication : MonoBehaviour {
     {
         if (initialize)
         {
+            Destroy(gameObject);
             return;
         }
 
@@ -219,6 +220,10 @@ public class GameApplication : MonoBehaviour {
 
     void OnDestroy()
     {
+        if (instance != this)
+        {
+            return;
+        }
         PlayerPrefs.Save();
 
         GameTimer.Stop();

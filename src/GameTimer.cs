@@ -11,31 +11,34 @@ public class GameTimer
 
     public static void Execute(string key, int countDown, Action<int> action)
     {
-        StopTimerByKey(key);
-        System.Timers.Timer timer = new System.Timers.Timer(1000);
-        timers.Add(key, timer);
-        timer.Elapsed += (object s, ElapsedEventArgs e) =>
+        lock (timerLock)
         {
-            OnTick(key, ref countDown, action);
-        };
-        timer.Start();
+            StopTimerByKey(key);
+            System.Timers.Timer timer = new System.Timers.Timer(1000);
+            timers.Add(key, timer);
+            timer.Elapsed += (object s, ElapsedEventArgs e) =>
+            {
+                OnTick(key, timer, ref countDown, action);
+            };
+            timer.Start();
+        }
         Thread.CurrentThread.IsBackground = false;
           
     }
 
-    private static void OnTick(string key, ref int countdown, Action<int> action)
+    private static void OnTick(string key, System.Timers.Timer timer, ref int countdown, Action<int> action)
     {
         
         Thread.Sleep(1);
         lock (timerLock)
         {
             countdown--;
-            if (action != null && !IsStop(key))
+            if (action != null && !IsStop(key, timer))
             {
                 action(countdown);
             }
 
-            if (countdown <= 0)
+            if (countdown <= 0 && !IsStop(key, timer))
             {
                 StopTimerByKey(key);
             }
@@ -44,31 +47,40 @@ public class GameTimer
 
     public static void Stop()
     {
-        foreach (System.Timers.Timer timer in timers.Values)
+        lock (timerLock)
         {
-            if (timer != null && timer.Enabled)
+            foreach (System.Timers.Timer timer in timers.Values)
             {
-                timer.Stop();
+                if (timer != null && timer.Enabled)
+                {
+                    timer.Stop();
+                }
             }
+            timers.Clear();
         }
-        timers.Clear();
     }
 
     public static void StopTimerByKey(string key)
     {
-        if (timers != null && timers.ContainsKey(key))
+        lock (timerLock)
         {
-            System.Timers.Timer timer = timers[key];
-            if (timer != null && timer.Enabled)
+            if (timers != null && timers.ContainsKey(key))
             {
-                timer.Stop();
+                System.Timers.Timer timer = timers[key];
+                if (timer != null && timer.Enabled)
+                {
+                    timer.Stop();
+                }
+                timers.Remove(key);
             }
-            timers.Remove(key);
         }
     }
 
-    private static bool IsStop(string key)
+    /// <summary>
+    /// A tick of a timer that was stopped, or replaced under the same key, counts as stopped.
+    /// </summary>
+    private static bool IsStop(string key, System.Timers.Timer timer)
     {
-        return timers == null || !timers.ContainsKey(key);
+        return timers == null || !timers.ContainsKey(key) || timers[key] != timer;
     }
 }

@@ -111,14 +111,15 @@ public class GiftController
             animations = new List<UGUISpriteAnimation>();
         }
 
-        // The first idle animation is reused; entries that are null or still playing are skipped.
+        // The first idle animation is reused; entries that are null, still playing or still shown (a
+        // gift icon on its way) are skipped.
         if (animations.Count > 0)
         {
             int count = animations.Count;
             for (int i = 0; i < count; i++)
             {
                 UGUISpriteAnimation animation = animations[i];
-                if (animation != null && !animation.IsPlaying)
+                if (animation != null && !animation.IsPlaying && !animation.gameObject.activeSelf)
                 {
                     animation.transform.localPosition = v3;
                     animation.transform.localScale = Vector3.one;

@@ -75,6 +75,7 @@ public class MainScene : MonoBehaviour
 
     void OnDestroy()
     {
+        RealTimeVoiceManager.GetInstance().LogEvent -= LogEventhah;
         RealTimeVoiceManager.GetInstance().QuitRoom(15000);
     }
 }

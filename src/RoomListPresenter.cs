@@ -70,6 +70,12 @@ public class RoomListPresenter : BasePresenter
     /// <param name="pwd">房间密码</param>
     public void PostJoinRoom(int roomNo, string pwd = "")
     {
+        // One join at a time: the 1201 reply re-enables it.
+        if (!canClickRoomItem)
+        {
+            return;
+        }
+        canClickRoomItem = false;
         RoomInRequest request = new RoomInRequest(roomNo, pwd);
         MELVANIA.Net.SocketManager.GetInstance().Send("common_server_logic", 1201, request);
     }

@@ -194,6 +194,8 @@ namespace Game.Tests
             Assert.Equal(3, give.ReadInt());
             game.Reply(CMD.DO_GIVE_PROP, 1);
             game.Push(CMD.RECEIVE_GIVE_GIFT, "p1", "p2", "120105", 3);
+            // a second gift while the first icon is still on its way gets an icon of its own
+            game.Push(CMD.RECEIVE_GIVE_GIFT, "p2", "p1", "120105", 1);
 
             Assert.True(game.Until(() => game.Act("show").Contains("giftCountItem(Clone)/gift: 送了[爱心]"), 3000));
             string screen = game.Act("show");
@@ -207,6 +209,7 @@ namespace Game.Tests
                 return anim != null && anim.IsPlaying && anim.transform.localPosition == seat2
                     && anim.GetComponent<Image>().sprite.name.StartsWith("gift_120105_");
             }, 3000));
+            Assert.Equal(2, UnityPlayer.Call(() => GameFixture.Find<UISeatPanel>().GetComponentsInChildren<UGUISpriteAnimation>().Length));
             game.Act("call UIGiveGiftPanel.CloseClick");
         }
 

@@ -1,7 +1,11 @@
+extern alias server;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using MELVANIA.Event;
 using MELVANIA.Net;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -94,6 +98,55 @@ namespace Game.Tests
             Assert.Equal(ByteBuffer.AllocateObjects(1, "一号房").Buffer, dispatcher.Messages[0].Item3);
             Assert.Empty(dispatcher.Messages[1].Item3);
             Assert.Equal(ByteBuffer.AllocateObjects(1).Buffer, dispatcher.Messages[2].Item3);
+        }
+
+        [Fact]
+        public void ConnectingAgainAfterDisconnectReceives()
+        {
+            server::GameServer.Server server = new server::GameServer.Server(0, 0);
+            server.Start();
+            socket.Init("127.0.0.1", server.Port);
+            socket.Connect();
+            socket.Disconnect();
+            socket.Connect();
+
+            for (int i = 0; i < 50 && dispatcher.Messages.Count == 0; i++)
+            {
+                server.Send(GameFixture.PUSH, CMD.HEART_BEAT);
+                Thread.Sleep(100);
+            }
+            socket.Disconnect();
+            server.Stop();
+            Assert.NotEmpty(dispatcher.Messages);
+        }
+
+        /// <summary>Takes one posted text, then leaves the bus.</summary>
+        public class OneTimeSubscriber
+        {
+            public readonly List<string> Got = new List<string>();
+
+            [Subscribe(-7)]
+            public void Receive(string text)
+            {
+                Got.Add(text);
+                EventBus.GetDefault().UnRegister(this);
+            }
+        }
+
+        [Fact]
+        public void ASubscriberLeavingDuringDeliveryLetsTheOthersHaveIt()
+        {
+            OneTimeSubscriber first = new OneTimeSubscriber();
+            OneTimeSubscriber second = new OneTimeSubscriber();
+            UnityPlayer.Call(() =>
+            {
+                EventBus.GetDefault().Register(first);
+                EventBus.GetDefault().Register(second);
+                EventBus.GetDefault().Post(-7, "一");
+                EventBus.GetDefault().Post(-7, "二");
+            });
+            Assert.Equal(new[] { "一" }, first.Got);
+            Assert.Equal(new[] { "一" }, second.Got);
         }
 
         private static OfflineReceive Offline(ProtocolType type, ByteBuffer body)

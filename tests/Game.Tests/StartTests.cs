@@ -1,3 +1,4 @@
+using System.Linq;
 using MELVANIA.Net;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -40,6 +41,11 @@ namespace Game.Tests
         [Fact]
         public void EscapeClosesTheCurrentPanel()
         {
+            // the splash scene loaded again: its copy of the application goes, and the timers stay
+            int ticks = 0;
+            GameTimer.Execute("StartTests", 10, time => ticks++);
+            game.Act("load Splash");
+            Assert.Single(UnityPlayer.Call(() => UnityPlayer.Roots.Where(r => r.name == "GameApplication").ToList()));
             game.Act("load Login");
             Assert.True(game.Until(() => SceneManager.GetActiveScene().name == "Login", 5000));
             game.Act("call UserAgreementPanel.OpenClick");
@@ -48,6 +54,9 @@ namespace Game.Tests
             game.Act("key Escape");
 
             Assert.True(game.Until(() => GameObject.Find("UserAgreementPanel") == null, 2000));
+            int before = ticks;
+            Assert.True(game.Until(() => ticks > before, 3000), "the timer stopped");
+            GameTimer.StopTimerByKey("StartTests");
         }
     }
 }

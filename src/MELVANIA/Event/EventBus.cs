@@ -132,11 +132,11 @@ namespace MELVANIA.Event {
 			Type eventType = eventObject.GetType ();
 			List<Subscription> list = null;
 			if (subscriptionsByEventType.ContainsKey (eventType)) {
-				list = subscriptionsByEventType[eventType];
+				// A copy, so a handler that registers or unregisters during delivery does not
+				// change the list under this loop.
+				list = new List<Subscription> (subscriptionsByEventType[eventType]);
 			}
 			if (list != null && list.Count > 0) {
-				// Size is read once, so a handler that registers or unregisters during delivery
-				// changes the list under this loop.
 				int size = list.Count;
 				for (int i = 0; i < size; i++) {
 					Subscription subscription = list[i];

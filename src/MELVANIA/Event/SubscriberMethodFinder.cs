@@ -26,8 +26,8 @@ namespace MELVANIA.Event {
 					subscriberMethods = methodCache[key];
 				}
 			}
-			// The cache lookup and the add are locked separately, so two threads scanning the same
-			// new type can both reach Add, and the second Add throws on the duplicate key.
+			// The cache lookup and the store are locked separately, so two threads may scan the same
+			// new type; the second stores the same methods again.
 			if (subscriberMethods != null) {
 				return subscriberMethods;
 			}
@@ -63,7 +63,7 @@ namespace MELVANIA.Event {
 				throw new Exception ("订阅失败 : " + key);
 			}
 			lock (this) {
-				methodCache.Add (key, subscriberMethods);
+				methodCache[key] = subscriberMethods;
 			}
 			return subscriberMethods;
 		}

@@ -55,8 +55,6 @@ namespace MELVANIA.Net {
                 list.Enqueue(callback);
                 downloadDict.Add(url, list);
                 if (CheckLocalCache(url)) {
-                    // If the host is inactive no coroutine starts, yet the URL stays in
-                    // downloadDict, so later calls for it only queue and are never answered.
                     if (context.isActiveAndEnabled) {
                         context.StartCoroutine(LoadLocalImage(BuildFullPath(url, path), url));
                     }
@@ -64,6 +62,11 @@ namespace MELVANIA.Net {
                     if (context.isActiveAndEnabled) {
                         context.StartCoroutine(LoadNetImage(url));
                     }
+                }
+                // If the host is inactive no coroutine starts: the queue gets the placeholder, as
+                // on a failed load, so a later call for the URL tries again.
+                if (!context.isActiveAndEnabled) {
+                    Callback(url, placeholder);
                 }
             }
         }

@@ -93,6 +93,7 @@ namespace MELVANIA.Net {
             // The connect thread loops until Disconnect. The receive thread waits on receiveEvent
             // until the first connection is up.
             isInitiative = false;
+            keepAlive = true;
             this.connectThread = new Thread(DoConnect);
             this.connectThread.IsBackground = true;
             this.connectThread.Priority = System.Threading.ThreadPriority.Highest;
@@ -167,6 +168,9 @@ namespace MELVANIA.Net {
                     receiveEvent.Set();
                     connectEvent.WaitOne();
                 } catch (Exception e) {
+                    if (isInitiative) {
+                        return;
+                    }
                     if (e is SocketException) {
                         SocketException s = e as SocketException;
                         StateChanged(SocketState.ERROR, s.ErrorCode, s.Message + "\n" + s.StackTrace);
@@ -231,10 +235,10 @@ namespace MELVANIA.Net {
 								socketPackage.ProcessReceiveBytes(bufferBytes,length);
 							} else
 							{
-								// Leaving the loop ends the receive thread; no new one is started
-								// afterwards.
+								// A connect is already under way: wait for its new stream.
 								if (isConnecting) {
-									break;
+									receiveEvent.WaitOne();
+									continue;
 								}
 								StateChanged (SocketState.DISCONNECTED);
 								ReConnect ("receive length <= 0");
@@ -244,7 +248,8 @@ namespace MELVANIA.Net {
                         }
                     } else {
                         if (isConnecting) {
-							break;
+							receiveEvent.WaitOne();
+							continue;
 						}
 						StateChanged (SocketState.DISCONNECTED);
 						ReConnect ("offline or netstream is null");
