@@ -19,7 +19,8 @@ public class UIDeadPanel : MonoBehaviour {
         SetDeadPlayer(list);     
         ChangeTip(list,night,status);
         // Auto-hide after 3 seconds. OKClick hides earlier but leaves this Invoke pending, so Hide
-        // still runs later and clears the list.
+        // still runs later and clears the list, unless a new Show cancels it first.
+        CancelInvoke("Hide");
         Invoke("Hide", 3);
     }
 

@@ -59,8 +59,9 @@ public class UIGameResultPanel : MonoBehaviour
         roleType.overrideSprite = ResourcesUitls.GetInstance().LoadSprite("Images/Room/Battle/result_" + result.RoleType);
         // 玩家等级
         level.text = "LV." + result.Level;
-        // Closes after 10 seconds even if the player never taps close. CloseClick also resets the
-        // bar for the next showing.
+        // Closes after 10 seconds even if the player never taps close; an earlier pending close is
+        // cancelled first. CloseClick also resets the bar for the next showing.
+        CancelInvoke("CloseClick");
         Invoke("CloseClick",10f);
     }
 

@@ -22,8 +22,9 @@ public class UIMyRolePanel : MonoBehaviour {
     public void Show(Role role)
     {
         SetRoleName(role);
-        // A second Show within five seconds leaves two Hide calls pending, and the first one still
-        // fires on the original schedule.
+        // A second Show within five seconds cancels the pending Hide, so the new card gets its own
+        // five seconds.
+        CancelInvoke("Hide");
         Invoke("Hide", 5f);
     }
 

@@ -23,7 +23,8 @@ public class UIRobIdentityPanel : MonoBehaviour
     {
         UpdateIdentityList(identityList);
         // Hide runs after ten seconds even if Hide was already called, and it destroys whatever
-        // cards are there at that moment.
+        // cards are there at that moment; a new Show cancels the earlier pending one.
+        CancelInvoke("Hide");
         Invoke("Hide", 10);
     }
     /// <summary>

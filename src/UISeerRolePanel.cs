@@ -12,8 +12,9 @@ public class UISeerRolePanel : MonoBehaviour {
     public void ShowPanel(Seat seat, BattleCamp camp)
     {
         SetRole(seat, camp);
-        // Each call schedules its own hide, so a second show inside five seconds is closed by the
-        // earlier timer.
+        // Each call cancels the pending hide and schedules its own, so a second show inside five
+        // seconds stays up for its full five seconds.
+        CancelInvoke("HidePanel");
         Invoke("HidePanel", 5f);
     }
 

@@ -327,6 +327,12 @@ namespace Game.Tests
                 game.Push(CMD.RECEIVE_BATTLE_DEAD_LIST, c.Skip(1).ToArray());
                 game.Shows("deadPanel/tip: " + c[0] + "\n");
             }
+            // a result two seconds after the last one still shows its own three seconds
+            System.Threading.Thread.Sleep(2000);
+            game.Push(CMD.RECEIVE_BATTLE_DEAD_LIST, 0, 1, 0);
+            game.Shows("deadPanel/tip: 昨夜是平安夜\n");
+            System.Threading.Thread.Sleep(1500);
+            Assert.True(GameFixture.Active(() => Room().deadPanel.gameObject));
         }
 
         [Fact]
