@@ -12,6 +12,7 @@ public class UIChatMessageItem : MonoBehaviour {
 		headImage.overrideSprite = ResourcesUitls.GetInstance().LoadSprite(path);
 		nameText.text = message.NickName;
 		contentText.text = message.Content;
+		SetText(message.Content);
 		short sex = message.Sex;
 		string path1 = string.Empty;
 		// Sex 0 shows the female icon; any other value shows male.
