@@ -20,8 +20,9 @@ public class UIGiftCountItem : MonoBehaviour
         gift.text = string.Format("送了[{0}]", giftName);
         icon.overrideSprite = ResourcesUitls.GetInstance().LoadSprite("Images/Store/Icon/icon_" + id);
         this.count.text = "x" + count;
-        // Each SetItem schedules its own Hide. A pooled item reused within three seconds still has
-        // the earlier Hide pending, which will fire early.
+        // Each SetItem cancels the pending Hide and schedules its own, so a pooled item reused
+        // within three seconds still stays up for three seconds.
+        CancelInvoke("Hide");
         Invoke("Hide", 3f);
     }
 

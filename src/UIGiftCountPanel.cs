@@ -39,11 +39,15 @@ public class UIGiftCountPanel : MonoBehaviour
     //host送给object id count个
     public void SetGiftCountPanel(Player from, Player to, string id, int count)
     {
+        // An id missing from the table has no name to show, so no notice is taken from the pool.
+        PropInfo info = GetPropInfo(id);
+        if (info == null)
+        {
+            return;
+        }
         UIGiftCountItem item = GetItem();
         if (item != null)
         {
-            PropInfo info = GetPropInfo(id);
-            // info is null for an id missing from the table, and that would throw here.
             item.SetItem(from, to, id, info.Name, count);
             string message = from.NickName + "送给" + to.NickName+info.Name+"x"+count;
             sidePanel.SetGiftMessage(message);
