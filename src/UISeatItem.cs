@@ -123,7 +123,8 @@ public class UISeatItem : MonoBehaviour
         UpdateSeatStatus(seat);
         UpdateRole(seat);
         // Order matters: UpdateSeatSpeakBoxBg runs after UpdateSeatStatus and rewrites
-        // darkShadeImage, so speaking state decides the dark shade.
+        // darkShadeImage, so speaking state decides the dark shade, except that a silent online
+        // player keeps the unready shade.
         UpdateSeatByDoAction(seat);
         UpdateSeatSpeakBoxBg(seat);
         UpdateKillers(seat);
@@ -345,9 +346,13 @@ public class UISeatItem : MonoBehaviour
             }
             else
             {
-                // Stopping speech resets every timer field, so the next turn starts from zero.
+                // Stopping speech resets every timer field, so the next turn starts from zero. An
+                // online player keeps the dark shade that UpdateSeatStatus gave an unready seat.
                 speakSeatBoxImage.SetActive(false);
-                darkShadeImage.gameObject.SetActive(false);
+                if (seat.CurrentPlayer == null || seat.Status != SeatStatus.ON_LINE)
+                {
+                    darkShadeImage.gameObject.SetActive(false);
+                }
                 currentTotalTime = 0;
                 currentUsedTime = 0;
                 startTime = false;
@@ -523,6 +528,7 @@ public class UISeatItem : MonoBehaviour
             if (player != null)
             {
                 addImage.gameObject.SetActive(false);
+                numBox.SetActive(true);
                 nameText.text = player.NickName;
                 nameText.color = textBrightColor;//设置有人，颜色显示
                 string skinId = player.ChoiceSkinId;
