@@ -17,12 +17,13 @@ public class UICommonActionPanel : MonoBehaviour {
 
 	private CommonActionModel model;
 	/// <summary>
-	/// -1 until a button is clicked; 0 records left and 1 records right for HideBtns.
+	/// -1 until a button of the current model is clicked; 0 records left and 1 records right for HideBtns.
 	/// </summary>
 	private int clickCache=-1;
 
 	public void UpdateUI(CommonActionModel model) {
 		this.model=model;
+		clickCache=-1;
 		// A null model clears every image and text so no previous prompt lingers.
 		if (model!=null) {
 			ResourcesUIUtils.SetSprite(bgImage,ResourcesUitls.GetInstance().LoadSprite(model.BgPath));
