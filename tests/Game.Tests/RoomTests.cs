@@ -208,6 +208,14 @@ namespace Game.Tests
                     && anim.GetComponent<Image>().sprite.name.StartsWith("gift_120105_");
             }, 3000));
             game.Act("call UIGiveGiftPanel.CloseClick");
+
+            // past four notices the oldest goes to the pool; one reused from it two seconds later keeps its three seconds
+            for (int n = 4; n <= 8; n++) game.Push(CMD.RECEIVE_GIVE_GIFT, "p1", "p2", "120105", n);
+            System.Threading.Thread.Sleep(2000);
+            game.Push(CMD.RECEIVE_GIVE_GIFT, "p1", "p2", "120105", 9);
+            game.Shows("giftCountItem(Clone)/count: x9");
+            System.Threading.Thread.Sleep(1500);
+            Assert.Contains("giftCountItem(Clone)/count: x9", game.Act("show"));
         }
 
         [Fact]
@@ -344,6 +352,11 @@ namespace Game.Tests
             Assert.Contains("seatPanel/UIChatItem(Clone)/content: 我是好人", screen);
             Vector3 seat2 = UnityPlayer.Call(() => SeatItem(2).transform.localPosition);
             Assert.Equal(seat2, UnityPlayer.Call(() => GameFixture.Find<UIChatItem>().transform.localPosition));
+
+            // a long message wraps at a fixed width
+            game.Push(CMD.RECEIVE_CHAT_MESSAGE, 2, 1, "p2", "小红", (short)0, "", 1765700000000L, "我是预言家昨晚查验了五号是狼人");
+            Assert.True(game.Until(() => GameFixture.Find<UISidePanel>().content.GetComponentsInChildren<UIChatMessageItem>()
+                .Any(i => i.contentText.text.StartsWith("我是预言家") && i.contentText.GetComponent<RectTransform>().sizeDelta.x == 364), 3000));
         }
 
         [Fact]
