@@ -41,8 +41,7 @@ public class UICDKPanel : UIMenuMovePanel
   
     public void SubmitBtnClick()
     {
-        // This reads the displayed text component rather than InputField.text.
-        string cdk = cdkInput.textComponent.text;
+        string cdk = cdkInput.text;
 
         if (string.IsNullOrEmpty(cdk))
         {

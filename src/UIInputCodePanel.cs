@@ -18,7 +18,7 @@ public class UIInputCodePanel : MonoBehaviour, IBaseExit
     
     public void EnsureClick()
     {
-        string numString = inputCode.textComponent.text;
+        string numString = inputCode.text;
         if (string.IsNullOrEmpty(numString))
         {
             tipText.gameObject.SetActive(true);

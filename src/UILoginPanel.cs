@@ -150,8 +150,7 @@ public class UILoginPanel : MonoBehaviour, ILoginView
 
     public void SendVerificationClick()
     {
-        // Reads the displayed text component, not InputField.text.
-        string cole = mobileField.textComponent.text;
+        string cole = mobileField.text;
         if (loginPresenter.IsHandset(cole))
         {
             loginPresenter.SendVerification(cole);
@@ -181,13 +180,13 @@ public class UILoginPanel : MonoBehaviour, ILoginView
     }
     public void EnterBtnClick()
     {
-        string mobile = mobileField.textComponent.text;
+        string mobile = mobileField.text;
         if (string.IsNullOrEmpty(mobile))
         {
             UIAssistCanvasControl.ShowToast("请输入手机号", ToastStyle.DEFAULT);
             return;
         }
-        string code = verificationFiele.textComponent.text;
+        string code = verificationFiele.text;
         if (string.IsNullOrEmpty(code))
         {
             UIAssistCanvasControl.ShowToast("请输入验证码！", ToastStyle.DEFAULT);
@@ -195,7 +194,7 @@ public class UILoginPanel : MonoBehaviour, ILoginView
         }
         else
         {
-            string placeTel = mobileField.textComponent.text;
+            string placeTel = mobileField.text;
             loginPresenter.MobileLogin(placeTel, code);
         }
     }
