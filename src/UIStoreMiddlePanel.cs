@@ -118,8 +118,10 @@ public class UIStoreMiddlePanel : MonoBehaviour
 			for (int i = 0, count = storePropList.Count; i < count; i++) {
 				string id = storePropList [i].ItemId;
 				PropInfo piinfo = GetPropInfo (id);
-				storePropList [i].Des  =piinfo.Des ;
-				storePropList [i].RoleType = piinfo.Role ;
+				if (piinfo != null) {
+					storePropList [i].Des  =piinfo.Des ;
+					storePropList [i].RoleType = piinfo.Role ;
+				}
 				storePropList [i].Icon = "Images/Store/Icon/icon_" + storePropList [i].ItemId;
 				if (storePropList [i].Type == PropType.NORMAL_PROP||storePropList [i].Type == PropType.GIFT) {
 					propInStore.Add (storePropList [i]);
@@ -139,6 +141,9 @@ public class UIStoreMiddlePanel : MonoBehaviour
 			for (int i = 0, count = packagePropList.Count; i < count; i++) {
 				//背包中的道具信息在道具配置表中找到
 				PropInfo pinfo = GetPropInfo (packagePropList [i].ItemId);
+				if (pinfo == null) {
+					continue;
+				}
 				//得到的表中的背包中的道具信息赋属性值
 				//  道具基类里面的属性值  
 				pinfo.ItemCount = packagePropList [i].ItemCount;
@@ -204,6 +209,7 @@ public class UIStoreMiddlePanel : MonoBehaviour
 		List<StoreProp> storeList = new List<StoreProp> ();
 		if (currentPriNav == PrimaryNavType.BAG) {
 			poster.SetActive (false);//默认添加皮肤有海报	
+			skinNav.SetActive (true);
 			view.gameObject.SetActive (true);
 			if (currentTwoStageNav == TwoStageNavType.PROP) {
 				view.sizeDelta = new Vector2 (view.sizeDelta.x, viewHeigh_1);	
@@ -216,6 +222,7 @@ public class UIStoreMiddlePanel : MonoBehaviour
 
 		} else if (currentPriNav == PrimaryNavType.STORE) {
 			poster.SetActive (false);
+			skinNav.SetActive (true);
 			view.gameObject.SetActive (true);
 			if (currentTwoStageNav == TwoStageNavType.PROP) {
 				storeList = propInStore;
@@ -368,8 +375,8 @@ public class UIStoreMiddlePanel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Linear search by id. Returns null for an unknown id, and the callers above dereference the
-	/// result without checking.
+	/// Linear search by id. Returns null for an unknown id: the store keeps that item without a
+	/// description, and the bag leaves it out.
 	/// </summary>
 	public PropInfo GetPropInfo (string id)
 	{

@@ -96,8 +96,15 @@ namespace Game.Tests
             Assert.Contains("propNameText: 爱心", props);
             Assert.DoesNotContain("预言家女皮肤", props);
 
+            // an item that the item table lacks is listed all the same
+            game.Reply(CMD.OPEN_STORE, 1, 1, "s9", "100999", "新道具", 1, 1, 1, 5, 5);
+            game.Shows("propNameText: 新道具");
+
             game.Act("call UIStoreMiddlePanel.ConvertClickTip True");
             Assert.Contains("Text: 敬请期待", game.Act("show"));
+            game.Act("call UIStoreMiddlePanel.ChangeCurrentPriNav convert");
+            game.Act("call UIStoreMiddlePanel.ChangeCurrentPriNav bag");
+            Assert.True(UnityPlayer.Call(() => GameFixture.Find<UIStoreMiddlePanel>().skinNav.activeSelf));
         }
 
         [Fact]
@@ -126,7 +133,7 @@ namespace Game.Tests
         public void WearingABagSkinSends1501AndThePushSetsTheSkinThenBackGoesHome()
         {
             OpenStore();
-            PushBag("100001", 1, "140007", 1);
+            PushBag("100999", 1, "100001", 1, "140007", 1);
             game.Act("call UIStoreMiddlePanel.ChangeCurrentPriNav bag");
             Assert.Contains("buttonText: 穿戴", game.Act("show"));
 
