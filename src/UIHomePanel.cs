@@ -31,13 +31,14 @@ public class UIHomePanel : MonoBehaviour, IBaseExit
         SetupPanel();
         //-------------打点---------------
         GuideUtils.GeTCompleteBoot(GuideType.HOME, 5);
-        // HideFirstPay runs on every ServerCore result and is never removed in OnDestroy.
+        // HideFirstPay runs on every ServerCore result until OnDestroy removes it.
         ServerCore.OnResult += this.HideFirstPay;
     }
 
     void OnDestroy()
     {
         EventBus.GetDefault().UnRegister(this);
+        ServerCore.OnResult -= this.HideFirstPay;
         GameBackControl.ClearPanel();
     }
 

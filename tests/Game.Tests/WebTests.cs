@@ -152,6 +152,10 @@ namespace Game.Tests
             Assert.True(game.Until(() => game.Act("show").Contains("UIPaySuccessPanel(Clone)/coinCount: 恭喜您获得网杀币x300"), 5000));
             Assert.False(UnityPlayer.Call(() => GameFixture.Find<UIHomePanel>().firstPayBtn.activeSelf));
             game.Act("call UIPayPanel.CloseClick");
+
+            // leaving Home lets go of its first-pay handler
+            game.Act("load Achievement");
+            Assert.Null(UnityPlayer.Call(() => ServerCore.OnResult));
         }
 
         [Fact]
