@@ -195,12 +195,12 @@ public class UIInvitePanel : UIMenuMovePanel
     /// <param name="schedules">当前进度</param>
     public void SetAwardItems(int canReceivedCode,List<int> alreadyReceivedCodes,  List<int> schedules)
     {
-        // -1 means nothing can be claimed. Otherwise items below the claimable one are marked: for
-        // 1004, maxCode is 4 and items 0 to 2 are marked.
+        // -1 means nothing can be claimed. Otherwise items up to the claimable one are marked: for
+        // 1004, maxCode is 4 and items 0 to 3 are marked.
         if (canReceivedCode!=-1)
         {
             int maxCode= canReceivedCode-1000;
-            for (int i = 1; i < maxCode; i++)
+            for (int i = 1; i <= maxCode; i++)
             {
                 UIAwardItem item = items[i-1];
                 item.SetItem(InviteType.CAN_RECEIVE);

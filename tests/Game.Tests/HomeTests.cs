@@ -132,18 +132,20 @@ namespace Game.Tests
         public void InviteProgressFillsTheAwardsAndAClaimShowsTheReward()
         {
             game.LogInToHome();
-            game.Push(CMD.RECEIVE_INVITE_RESULT, 1003, 1, 1001, 9, 4, 0, 0, 0, 0, 1, 2, 3, 4);
+            game.Push(CMD.RECEIVE_INVITE_RESULT, 1003, 1, 1001, 9, 5, 0, 0, 0, 0, 1, 2, 3, 4);
             Assert.True(game.Until(() => GameDataManager.GetInstance().CanReceivedCode == 1003, 3000));
 
             game.Act("call UIMenuPanel.InviteControleClick True");
             game.Shows("items0/scheduleText: 1/1");
             string screen = game.Act("show");
             Assert.Contains("inviteCodeTexts5: 3", screen);
-            Assert.Contains("items2/scheduleText: 4/5", screen);
-            Assert.Contains("items7/scheduleText: 4/30\n4/10", screen);
+            Assert.Contains("items2/scheduleText: 5/5", screen);
+            Assert.Contains("items7/scheduleText: 5/30\n4/10", screen);
             UIInvitePanel invite = GameFixture.Find<UIInvitePanel>();
             Assert.True(invite.items[0].finishiShade.activeSelf);
             Assert.True(UnityPlayer.Call(() => invite.items[1].receive.GetComponent<UnityEngine.UI.Button>().enabled));
+            // the claimable code's own reward, 1003, can be claimed
+            Assert.Equal("get", UnityPlayer.Call(() => invite.items[2].receive.GetComponent<UnityEngine.UI.Image>().overrideSprite.name));
 
             game.Act("load Home");
             Assert.True(game.Until(() => GameFixture.Find<UIInvitePanel>() != invite, 3000));
