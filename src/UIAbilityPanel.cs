@@ -159,10 +159,14 @@ public class UIAbilityPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call instantiates new items under contentTransform without removing earlier ones.
+    /// Each call replaces the items under contentTransform with new ones.
     /// </summary>
     public void UserGiftUpdata(List<UserGift> content)
     {
+        for (int i = contentTransform.childCount - 1; i >= 0; i--)
+        {
+            Destroy(contentTransform.GetChild(i).gameObject);
+        }
         if (content.Count == 0)
             return;
         List<UserGift> list = content;
@@ -198,7 +202,9 @@ public class UIAbilityPanel : MonoBehaviour
             Button button = fansUserHerd[i].transform.parent.GetComponent<Button>();
             string id = list[i].fromPlayer.accountId;
             // The id is copied into a local so that each listener captures its own account id and
-            // not the loop's last one.
+            // not the loop's last one. Old listeners are removed first so that a later update does
+            // not stack click handlers.
+            button.onClick.RemoveAllListeners();
             button.onClick.AddListener(delegate {
                 OpenFansInfoClick(id);
             });

@@ -79,6 +79,16 @@ namespace Game.Tests
             Assert.Equal("60%", performance.winrateText.text);
             Assert.Equal("10%", performance.runAwayText.text);
             Assert.Equal("胜 12负 8", performance.recordText.text);
+
+            // a second update of the same panel: one row per gift, and a fan click opens that fan only
+            game.Server.SetHttp("//player/fans?accountId=p1", Page("{\"fromPlayer\":{\"accountId\":\"p3\",\"nickName\":\"小黑\"},\"integral\":\"9\"}"));
+            game.Server.SetHttp("//player/gift?accountId=p1", Page("{\"totalNum\":\"6\",\"_id\":\"100002\"}"));
+            game.Act("call UIUserInfoPanel.GetUserInfo p1");
+            game.Shows("ability/userFansName0: 小黑", "giftNumText: x6");
+            Assert.Equal(0, Count("giftNumText: x5"));
+            game.Act("click Canvas/UserInfoPanel(Clone)/ability");
+            Assert.True(game.Until(() => Requested("info?accountId=p3"), 3000));
+            Assert.False(game.Until(() => Requested("info?accountId=p2"), 500));
         }
 
         [Fact]
