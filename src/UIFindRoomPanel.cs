@@ -25,10 +25,10 @@ public class UIFindRoomPanel : MonoBehaviour,IBaseExit
     /// </summary>
     public void EnsureClick()
     {
-        if(inputRoomNo.text != string.Empty)
+        // Empty or non-digit text, or a value outside the int range, asks for a room number.
+        int roomNo;
+        if(int.TryParse(inputRoomNo.text, out roomNo))
         {
-            // int.Parse throws on non-digit text or on a value outside the int range.
-            int roomNo = int.Parse(inputRoomNo.text);
             if(null != OnEnsureClick)
             {
                 OnEnsureClick(roomNo);
