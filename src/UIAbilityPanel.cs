@@ -237,7 +237,7 @@ public class UIAbilityPanel : MonoBehaviour
 
         prefabRect.SetParent(canvasRect);
         prefabRect.localPosition = Vector2.zero;
-        prefabRect.localScale = Vector2.one;
+        prefabRect.localScale = Vector3.one;
         // Stretches the panel to fill the canvas that it is parented to.
         prefabRect.sizeDelta = canvasRect.sizeDelta;
 

@@ -96,7 +96,7 @@ public class UIGiveGiftPanel : MonoBehaviour,IBaseExit {
         // 赋值 赠送礼物窗口的位置
         rectTrans.SetParent(parentTrans);
         rectTrans.localPosition = Vector2.zero;
-        rectTrans.localScale = Vector2.one;
+        rectTrans.localScale = Vector3.one;
         // Sizes the user info panel to fill parentTrans exactly, with its pivot at that area's
         // local origin.
         rectTrans.sizeDelta = parentTrans.sizeDelta;

@@ -185,7 +185,7 @@ public class UIMenuPanel : MonoBehaviour, IBaseExit
         RectTransform transform = GameObject.Find("Canvas").GetComponent<RectTransform>();
         userInfoRect.SetParent(transform);
         userInfoRect.localPosition = Vector2.zero;
-        userInfoRect.localScale = Vector2.one;
+        userInfoRect.localScale = Vector3.one;
         userInfoRect.sizeDelta = transform.sizeDelta;
 
         UIUserInfoPanel panel = userInfoRect.GetComponent<UIUserInfoPanel>();

@@ -93,7 +93,7 @@ public class UIPerformancePanel : MonoBehaviour {
         RectTransform userInfoRect = userInfoPanelNew.GetComponent<RectTransform>();
         userInfoRect.SetParent(userInfoPanel);
         userInfoRect.localPosition = Vector2.zero;
-        userInfoRect.localScale = Vector2.one;
+        userInfoRect.localScale = Vector3.one;
         userInfoRect.sizeDelta = userInfoPanel.sizeDelta;
         UIRePlayerPanel panel = userInfoRect.GetComponent<UIRePlayerPanel>();
         panel.RePlayUpdata(record,idCache);

@@ -122,7 +122,7 @@ public class UIRankingInfoPanel : MonoBehaviour
         RectTransform rabkRootRoom = GameObject.Find("Canvas").GetComponent<RectTransform>();
         rkRect.SetParent(rabkRootRoom);
         rkRect.localPosition = Vector2.zero;
-        rkRect.localScale = Vector2.one;
+        rkRect.localScale = Vector3.one;
         rkRect.sizeDelta = rabkRootRoom.sizeDelta;
         UIUserInfoPanel userInfoPanel = rkRect.GetComponent<UIUserInfoPanel>();
         userInfoPanel.GetUserInfo(id);

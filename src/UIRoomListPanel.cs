@@ -255,7 +255,7 @@ public class UIRoomListPanel : MonoBehaviour, IRoomListView, IBaseExit, IBaseVie
         callUpPanel = GameObject.Instantiate(ResourcesUitls.GetInstance().LoadGameObject("Prefab/RoomList/UICallUpPanel"));
         callUpPanel.transform.SetParent(canvas);
         callUpPanel.transform.localPosition = Vector2.one;        
-        callUpPanel.transform.localScale = Vector2.one;
+        callUpPanel.transform.localScale = Vector3.one;
 
         UICallUpPanel panel = callUpPanel.GetComponent<UICallUpPanel>();
         if(panel != null)
