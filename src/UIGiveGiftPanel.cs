@@ -67,8 +67,11 @@ public class UIGiveGiftPanel : MonoBehaviour,IBaseExit {
     [Subscribe(1504)]
     public void ReceiveOpenStore(StoreMessageReceive receive)
     {
-        // The reply handler rebuilds nothing and adds items to content, so every 1504 reply
-        // appends another full set of toggles.
+        // Every 1504 reply replaces the toggles in content with a new set.
+        for (int i = content.childCount - 1; i >= 0; i--)
+        {
+            Destroy(content.GetChild(i).gameObject);
+        }
         storePropList = receive.StorePropList;
         SetGiftItem();
     }
@@ -112,6 +115,10 @@ public class UIGiveGiftPanel : MonoBehaviour,IBaseExit {
             {
                 // 基础数据
                 PropInfo info = GetPropInfo(storePropList[i].ItemId);                
+                if (info == null)
+                {
+                    continue;
+                }
                 // 折扣 
                 info.ShopId = int.Parse(storePropList[i].ShopId);
                 // 折扣价
@@ -172,11 +179,11 @@ public class UIGiveGiftPanel : MonoBehaviour,IBaseExit {
     // 赠送
     public void GiveClick()
     {
-        // Non-numeric input does nothing and shows no message. int.Parse can still throw on
-        // numeric text too large for int, and zero or negative counts are passed on unchecked.
-        if (StringUtils.IsNumeric(giftNum.text))
+        // Non-numeric input, numeric text too large for int, and zero or negative counts do
+        // nothing and show no message.
+        int num;
+        if (StringUtils.IsNumeric(giftNum.text) && int.TryParse(giftNum.text, out num) && num > 0)
         {
-            int num = int.Parse(giftNum.text);
             if (OnGiveClick != null)
             {
                 // 没选
