@@ -82,10 +82,10 @@ public class UIRankingInfoPanel : MonoBehaviour
             }
             tempList[i].No = i + 1;
             // The first three go to rankTopThree rather than the list view, so rankTopThree needs
-            // at least three entries; a list with fewer than three leaves the unused slots showing
-            // old data.
+            // at least three entries; a list with fewer than three hides the unused slots below.
             if (i < 3)
             {
+                rankTopThree[i].gameObject.SetActive(true);
                 rankTopThree[i].UpdateInfo(tempList[i], GetNum(tempList[i]));
                 // 改变每一个前三名的点击事件
                 Button btn = rankTopThree[i].GetComponent<Button>();
@@ -106,6 +106,10 @@ public class UIRankingInfoPanel : MonoBehaviour
                 // the top three.
                 viewRankingList.Add(tempList[i]);
             }
+        }
+        for (int i = tempListCount; i < rankTopThree.Length; i++)
+        {
+            rankTopThree[i].gameObject.SetActive(false);
         }
     }
 
