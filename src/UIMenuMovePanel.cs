@@ -26,7 +26,9 @@ public class UIMenuMovePanel : MonoBehaviour ,IBaseExit{
         }
         else
         {
-            // Activated before the tween so the panel is visible while it slides in.
+            // Activated before the tween so the panel is visible while it slides in; a deactivation
+            // still pending from a close within the last 0.3 s is cancelled.
+            CancelInvoke("SetActiveGameObject");
             gameObject.SetActive(true);
             GameBackControl.setCurrentPanelInteface(this);
 

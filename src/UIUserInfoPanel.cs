@@ -62,11 +62,12 @@ public class UIUserInfoPanel : MonoBehaviour, IBaseExit
 
     /// <summary>
     /// The overlay also hides itself after 3 seconds, so a response that never arrives cannot leave
-    /// it stuck on screen.
+    /// it stuck on screen; the hide of an earlier request is cancelled first.
     /// </summary>
     public void ShowLoading()
     {
         UIAssistCanvasControl.ShowLoading(LoadingStyle.LOADING);
+        CancelInvoke("HideLoading");
         Invoke("HideLoading", 3);
     }
 
