@@ -64,7 +64,7 @@ namespace MELVANIA.Net {
                 if (_protocol.Body != null && _protocol.Body.Length > 0) {
                     allBuffer.WriteBytes(_protocol.Body.Buffer);
                 }
-                if(_protocol.CommandId != 99) {
+                if(_protocol.CommandId != CMD.HEART_BEAT) {
                     Log("发送:" + _protocol.CommandId);
                 }
                 return allBuffer.Buffer;
