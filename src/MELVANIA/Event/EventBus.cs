@@ -55,7 +55,6 @@ namespace MELVANIA.Event {
 		/// type returns true.
 		/// </summary>
 		public bool IsRegister (Type type) {
-			int size = typesBySubscriber.Keys.Count;
 			foreach (object obj in typesBySubscriber.Keys) {
 				Type register = obj.GetType ();
 				if (type.FullName.Equals (register.FullName)) {
