@@ -45,7 +45,7 @@ namespace MELVANIA.Event {
 				int size = subscriberMethods.Count;
 				for (int i = 0; i < size; i++) {
 					SubscriberMethod subscriberMethod = subscriberMethods[i];
-					Subscriber (subscriber, subscriberMethod);
+					Subscribe (subscriber, subscriberMethod);
 				}
 			}
 		}
@@ -68,7 +68,7 @@ namespace MELVANIA.Event {
 		/// Adds the subscription under its event type and records the event type against the
 		/// subscriber so UnRegister can find it.
 		/// </summary>
-		private void Subscriber (object subscriber, SubscriberMethod subscriberMethod) {
+		private void Subscribe (object subscriber, SubscriberMethod subscriberMethod) {
 			Type eventType = subscriberMethod.EventType;
 			Subscription newSubscription = new Subscription (subscriber, subscriberMethod);
 			List<Subscription> subscriptions = null;
