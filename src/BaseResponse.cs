@@ -116,29 +116,29 @@ public abstract class BaseResponse
         // here or there.
         switch (p.CommandId)
         {
-            // Command 1002 is ignored, and DispatchMessage logs it as unhandled.
-            case 1002:
+            // LOGOUT is ignored, and DispatchMessage logs it as unhandled.
+            case CMD.LOGOUT:
                 return null;
             case CMD.RECEIVE_OFF_LINE:
                 return new OfflineReceive(p);
             case CMD.READY_STATUS:
                 return new ReadyStatusReceive(p);
             // These ids share CommonResponse because they carry only the code and message.
-            case 1201:
-            case 1202:
-            case 1204:
-            case 1205:
-            case 1206:
-            case 1003:
-            case 1501:
-            case 1503:
-            case 1505:
-            case 1508:
-            case 1710:
-            case 1711:
-            case 1101:
-            case 1102:
-            case 1301:
+            case CMD.JOIN_ROOM:
+            case CMD.EXIT_ROOM:
+            case CMD.QUICK_JOIN_ROOM:
+            case CMD.CREAT_FACEKILL_ROOM:
+            case CMD.JOIN_FACEKILL_ROOM:
+            case CMD.VERIFICATION:
+            case CMD.PACKAGE_USE_PROP:
+            case CMD.DO_IDENTITY_ROB:
+            case CMD.STORE_BUY_PROP:
+            case CMD.CALL_UP:
+            case CMD.SEND_INVITE_CODE:
+            case CMD.GET_INVITE_AWARD:
+            case CMD.JOIN_SERVICE_AREA:
+            case CMD.EXIT_SERVICE_AREA:
+            case CMD.SEAT_SIT_STATUS:
                 return new CommonResponse(p);
             case CMD.PAY_MESSAGE:
                 return new PayReceive(p);

@@ -19,18 +19,18 @@ public class Battle
                 }
             // Code-and-message-only commands for battle, handled like those in
             // BaseResponse.Factory.
-            case 1311:
-            case 1312:
-            case 1313:
-            case 1314:
-            case 1315:
-            case 1502:
-            // 1503 is also in BaseResponse.Factory, so that case always wins and this one is not
+            case CMD.DO_STOP_SPEAK:
+            case CMD.RECEIVE_SORT_MIC:
+            case CMD.RECEIVE_MIC_COMPETE:
+            case CMD.RECEIVE_MIC_BAN:
+            case CMD.HOLD_DOWN_SPEAK:
+            case CMD.DO_GIVE_PROP:
+            // DO_IDENTITY_ROB is also in BaseResponse.Factory, so that case always wins and this one is not
             // reached from there.
-            case 1503:
-            case 1506:
-            case 1507:
-            case 1350:
+            case CMD.DO_IDENTITY_ROB:
+            case CMD.USE_TIME_CARD:
+            case CMD.USE_SHOW_CARD:
+            case CMD.SEND_MESSSAGE:
                 return new CommonResponse(p);
             case CMD.RECEIVE_ROOM_STATUS:
                 {
