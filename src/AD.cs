@@ -63,7 +63,7 @@ public class AD : MonoBehaviour
     /// <summary>
     /// Event 10003 sets the flag that the Start check and the timer read.
     /// </summary>
-    [Subscribe(10003)]
+    [Subscribe(CMD.ACTION_LOGIN_SUC)]
     public void ReceiveSocketSuc(string str)
     {
         isConnect = true;
@@ -84,7 +84,7 @@ public class AD : MonoBehaviour
 
     public void OKBtn()
     {
-        SceneManager.LoadScene(1);
+        SceneManager.LoadScene(SceneConstant.LOGIN_PAGE);
     }
 
     private void LoadBg()
