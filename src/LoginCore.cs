@@ -17,7 +17,7 @@ public class LoginCore:MonoBehaviour
 
     public static void SDKIn(LoginType type)
     {
-        PlayerPrefs.SetInt("login_type_key", (int)type);
+        PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_TYPE_KEY, (int)type);
         PlayerPrefs.Save();
         scene = LOGIN;
         SDK.Login((int)type);
@@ -32,13 +32,13 @@ public class LoginCore:MonoBehaviour
     public static void In(int scene = LOGIN)
     {
         LoginCore.scene = scene;
-        string token = PlayerPrefs.GetString("login_token_key");
+        string token = PlayerPrefs.GetString(GameConstant.PrefsKey.LOGIN_TOKEN_KEY);
         TokenIn(token);
     }
 
     public static void Out()
     {
-        LoginType type = (LoginType)PlayerPrefs.GetInt("login_type_key");
+        LoginType type = (LoginType)PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_TYPE_KEY);
         GameApplication.Instance.Logout(Convert(type));
         PlayerPrefs.DeleteAll();
     }

@@ -22,14 +22,14 @@ public class LoginPresenter : BasePresenter
     /// </summary>
     public void WeChatLogin()
     {
-        PlayerPrefs.SetInt("login_type_key", (int)LoginType.WEIXIN);
+        PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_TYPE_KEY, (int)LoginType.WEIXIN);
         PlayerPrefs.Save();
         GameApplication.Instance.Login(PlatformType.WeChat);
     }
 
     public void QQLogin()
     {
-        PlayerPrefs.SetInt("login_type_key", (int)LoginType.QQ);
+        PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_TYPE_KEY, (int)LoginType.QQ);
         PlayerPrefs.Save();
         GameApplication.Instance.Login(PlatformType.QQ);
     }
@@ -37,7 +37,7 @@ public class LoginPresenter : BasePresenter
     public void MobileLogin(string tel, string cole)
     {
         view.ShowLoading();
-        PlayerPrefs.SetInt("login_type_key", (int)LoginType.MOBILE);
+        PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_TYPE_KEY, (int)LoginType.MOBILE);
         PlayerPrefs.Save();
         LoginCore.MobileIn(LoginType.MOBILE, tel, cole);
     }
@@ -46,7 +46,7 @@ public class LoginPresenter : BasePresenter
     {
         // When no type has been saved, GetInt returns 0, and every type except WEIXIN falls
         // through to token login.
-        LoginType type = (LoginType)PlayerPrefs.GetInt("login_type_key");
+        LoginType type = (LoginType)PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_TYPE_KEY);
         if (type == LoginType.WEIXIN)
         {
             // 走微信登录流程
@@ -62,7 +62,7 @@ public class LoginPresenter : BasePresenter
     {
         view.ShowLoading();
         // 如果有token 则尝试登录
-        string token = PlayerPrefs.GetString("login_token_key");
+        string token = PlayerPrefs.GetString(GameConstant.PrefsKey.LOGIN_TOKEN_KEY);
         LoginCore.TokenIn(token);
     }
 
@@ -125,9 +125,9 @@ public class LoginPresenter : BasePresenter
     // 判断token
     public void JudgeToken()
     {
-        if (PlayerPrefs.HasKey("login_type_key"))
+        if (PlayerPrefs.HasKey(GameConstant.PrefsKey.LOGIN_TYPE_KEY))
         {
-            LoginType type = (LoginType)PlayerPrefs.GetInt("login_type_key");
+            LoginType type = (LoginType)PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_TYPE_KEY);
             if (type == LoginType.WEIXIN)
             {
                 bool isValid = LoginCore.IsAuthValid(type);
@@ -174,7 +174,7 @@ public class LoginPresenter : BasePresenter
     /// </summary>
     public void Logout()
     {
-        LoginType type = (LoginType)PlayerPrefs.GetInt("login_type_key");
+        LoginType type = (LoginType)PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_TYPE_KEY);
         if (type == LoginType.WEIXIN || type == LoginType.QQ)
         {
             if (Application.platform == RuntimePlatform.IPhonePlayer)
@@ -202,6 +202,6 @@ public class LoginPresenter : BasePresenter
 
     public bool HasToken()
     {
-        return PlayerPrefs.HasKey("login_token_key");
+        return PlayerPrefs.HasKey(GameConstant.PrefsKey.LOGIN_TOKEN_KEY);
     }
 }
