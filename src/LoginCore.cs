@@ -3,7 +3,7 @@ using UnityEngine;
 public class LoginCore:MonoBehaviour
 {
     const int LOGIN = 1;
-    private static int scene = 1;
+    private static int scene = LOGIN;
 
     public static bool IsAuthValid(LoginType type)
     {
@@ -23,10 +23,10 @@ public class LoginCore:MonoBehaviour
         SDK.Login((int)type);
     }
 
-    public static void MobileIn(LoginType type, string p2, string p3)
+    public static void MobileIn(LoginType type, string tel, string code)
     {
         scene = LOGIN;
-        Send((int)type, p2, p3);
+        Send((int)type, tel, code);
     }
 
     public static void In(int scene = LOGIN)
@@ -43,14 +43,14 @@ public class LoginCore:MonoBehaviour
         PlayerPrefs.DeleteAll();
     }
 
-    public static void Send(int p1, string p2, string p3 = null)
+    public static void Send(int loginType, string userId, string code = null)
     {
         string devId = SystemInfo.deviceUniqueIdentifier;
-        LoginRequest request = new LoginRequest(p1, p2, p3, devId, scene);
+        LoginRequest request = new LoginRequest(loginType, userId, code, devId, scene);
         ServerCore.Send(CMD.LOGIN, request, true);
 
         DCAccountType dcType = DCAccountType.Registered;
-        switch (p1)
+        switch (loginType)
         {
             case (int)LoginType.WEIXIN:
                 dcType = DCAccountType.WeiXin;
