@@ -66,9 +66,9 @@ public class LoginPresenter : BasePresenter
         LoginCore.TokenIn(token);
     }
 
-    public void SendVerification(string cole)
+    public void SendVerification(string tel)
     {
-        ServerCore.Send(CMD.VERIFICATION, ByteBuffer.AllocateObjects(cole));
+        ServerCore.Send(CMD.VERIFICATION, ByteBuffer.AllocateObjects(tel));
     }
 
     public void CompletionInfo(short sex, string nickname)
@@ -97,7 +97,7 @@ public class LoginPresenter : BasePresenter
             DCAccount.setLevel(player.Level);
             view.SwitchMainScene();
         }
-        else if ((int)response.Code == 0)
+        else if (response.Code == CodeType.ALERT)
         {
             view.EnterNickName();
         }
