@@ -39,8 +39,8 @@ public class BattleLog
         type = buffer.ReadInt();
         gameTime = buffer.ReadLong();
         title = buffer.ReadString();
-        int num = buffer.ReadInt();
-        for (int i = 0; i < num; i++)
+        int seatCount = buffer.ReadInt();
+        for (int i = 0; i < seatCount; i++)
         {
             noList.Add(buffer.ReadInt());
         }

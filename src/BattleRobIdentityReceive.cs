@@ -31,8 +31,8 @@ public class BattleRobIdentityReceive : BaseReceive
       // Each RobIdentity reads its own fields in order, so the count must match what the server
       // wrote.
       identityList = new List<RobIdentity>();
-      int num = buffer.ReadInt();
-      for (int i = 0; i < num; i++)
+      int identityCount = buffer.ReadInt();
+      for (int i = 0; i < identityCount; i++)
       {
         RobIdentity robIdentity = new RobIdentity(buffer);
         identityList.Add(robIdentity);

@@ -31,9 +31,9 @@ public class BuddyListReceive : BaseReceive
 
       // The count drives each BuddyList read; every entry consumes its own fields from the shared
       // buffer.
-      int listBattleSize = buffer.ReadInt();
+      int buddyCount = buffer.ReadInt();
       buddyList = new List<BuddyList>();
-      for (int i = 0; i < listBattleSize; i++){
+      for (int i = 0; i < buddyCount; i++){
 
         BuddyList buddy = new BuddyList(buffer);
         buddyList.Add(buddy);

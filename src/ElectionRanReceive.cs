@@ -45,13 +45,13 @@ public class ElectionRanReceive : BaseReceive
     {
         allList = new List<int>();
         puthandList = new List<int>();
-        int num = buffer.ReadInt();
-        for (int i = 0; i < num; i++)
+        int allCount = buffer.ReadInt();
+        for (int i = 0; i < allCount; i++)
         {
             allList.Add(buffer.ReadInt());
         }
-        int num1 = buffer.ReadInt();
-        for (int i = 0; i < num1; i++)
+        int puthandCount = buffer.ReadInt();
+        for (int i = 0; i < puthandCount; i++)
         {
             puthandList.Add(buffer.ReadInt());
         }

@@ -24,9 +24,9 @@ public class GuideReceive : BaseReceive
     }
     public override void Convert(ByteBuffer buffer)
     {
-      int listAISize = buffer.ReadInt();
+      int guideCount = buffer.ReadInt();
       guideListReceive = new List<int>();
-      for (int i = 0; i < listAISize; i++) {
+      for (int i = 0; i < guideCount; i++) {
         guideListReceive.Add(buffer.ReadInt());
       }
 
