@@ -114,19 +114,19 @@ public class AudioController : MonoBehaviour
 
     /// <summary>
     /// 语音排队依次播放: 座位号语音, 然后 clipNames, clip 在最后;
-    /// flag 为 true 时 clip 放在座位号前面(如 "PlayerDieNo" 之后读出死亡的座位号).
+    /// clipFirst 为 true 时 clip 放在座位号前面(如 "PlayerDieNo" 之后读出死亡的座位号).
     /// </summary>
     /// <param name="seatNos">座位号.</param>
     /// <param name="clipNames">语音名.</param>
     /// <param name="clip">单条语音名.</param>
-    /// <param name="flag">clip 是否先于座位号播放.</param>
-    public void AddAudioQueue(List<int> seatNos, List<string> clipNames, string clip = null, bool flag = false)
+    /// <param name="clipFirst">clip 是否先于座位号播放.</param>
+    public void AddAudioQueue(List<int> seatNos, List<string> clipNames, string clip = null, bool clipFirst = false)
     {
         if (!IsSoundOn())
         {
             return;
         }
-        if (clip != null && flag)
+        if (clip != null && clipFirst)
         {
             audioQueue.Enqueue(clip);
         }
@@ -144,7 +144,7 @@ public class AudioController : MonoBehaviour
                 audioQueue.Enqueue(clipNames[i]);
             }
         }
-        if (clip != null && !flag)
+        if (clip != null && !clipFirst)
         {
             audioQueue.Enqueue(clip);
         }
