@@ -136,23 +136,19 @@ public class BattleCore : IBattleCore
     [Subscribe(CMD.RECEIVE_BATTLE_TIME_CHANGE)]
     public void ReceiveBattleTimeUpdate(BattleTimeReceive response)
     {
-        BattleTime time = response.Time;
-        handler.OnGameTimeChanged(time);
+        handler.OnGameTimeChanged(response.Time);
     }
 
     [Subscribe(CMD.RECEIVE_ROLE_MESSEGE_CHANGE)]
     public void ReceiveRoleMessegeChange(RoleMessegeChangeReceive receive)
     {
-        var isShow = receive.IsShow;
-        var roleList = receive.RoleList;
-        handler.OnSeatRoleChange(isShow, roleList);
+        handler.OnSeatRoleChange(receive.IsShow, receive.RoleList);
     }
 
     [Subscribe(CMD.RECEIVE_BATTLE_DEAD_LIST)]
     public void ReceiveBattleDeadList(DeadReceive receive)
     {
-        List<int> deadList = receive.DeadList;
-        handler.OnDeadList(deadList, receive.Night,receive.RoleStatus);
+        handler.OnDeadList(receive.DeadList, receive.Night,receive.RoleStatus);
     }
 
     [Subscribe(CMD.RECEIVE_BATTLE_EXILE_RAN_LIST)]
