@@ -3,7 +3,7 @@ using UnityEngine;
 public class LoginCore:MonoBehaviour
 {
     const int LOGIN = 1;
-    private static int scene = 1;
+    private static int scene = LOGIN;
 
     public static bool IsAuthValid(LoginType type)
     {
@@ -17,40 +17,40 @@ public class LoginCore:MonoBehaviour
 
     public static void SDKIn(LoginType type)
     {
-        PlayerPrefs.SetInt("login_type_key", (int)type);
+        PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_TYPE_KEY, (int)type);
         PlayerPrefs.Save();
         scene = LOGIN;
         SDK.Login((int)type);
     }
 
-    public static void MobileIn(LoginType type, string p2, string p3)
+    public static void MobileIn(LoginType type, string tel, string code)
     {
         scene = LOGIN;
-        Send((int)type, p2, p3);
+        Send((int)type, tel, code);
     }
 
     public static void In(int scene = LOGIN)
     {
         LoginCore.scene = scene;
-        string token = PlayerPrefs.GetString("login_token_key");
+        string token = PlayerPrefs.GetString(GameConstant.PrefsKey.LOGIN_TOKEN_KEY);
         TokenIn(token);
     }
 
     public static void Out()
     {
-        LoginType type = (LoginType)PlayerPrefs.GetInt("login_type_key");
+        LoginType type = (LoginType)PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_TYPE_KEY);
         GameApplication.Instance.Logout(Convert(type));
         PlayerPrefs.DeleteAll();
     }
 
-    public static void Send(int p1, string p2, string p3 = null)
+    public static void Send(int loginType, string userId, string code = null)
     {
         string devId = SystemInfo.deviceUniqueIdentifier;
-        LoginRequest request = new LoginRequest(p1, p2, p3, devId, scene);
+        LoginRequest request = new LoginRequest(loginType, userId, code, devId, scene);
         ServerCore.Send(CMD.LOGIN, request, true);
 
         DCAccountType dcType = DCAccountType.Registered;
-        switch (p1)
+        switch (loginType)
         {
             case (int)LoginType.WEIXIN:
                 dcType = DCAccountType.WeiXin;
