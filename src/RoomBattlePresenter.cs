@@ -492,7 +492,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// <summary>
     /// 执麦顺序变化
     /// </summary>
-    [Subscribe(2202)]
+    [Subscribe(CMD.RECEIVE_MIC_ORDERNUMER)]
     public void MicOrderNumber(MicOrderNumberReceive receive)
     {
         var ban = receive.Ban;
@@ -561,7 +561,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// <summary>
     /// 打开排序麦弹窗
     /// </summary>
-    [Subscribe(1508)]
+    [Subscribe(CMD.CALL_UP)]
     public void CallUpBack(CommonResponse response)
     {
         if (response.Code == CodeType.SUCCESS)
@@ -577,7 +577,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// <summary>
     /// 调麦发送
     /// </summary>
-    [Subscribe(1312)]
+    [Subscribe(CMD.RECEIVE_SORT_MIC)]
     public void SortMic(CommonResponse response)
     {
         if (response.Code == CodeType.SUCCESS)
@@ -589,7 +589,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// <summary>
     /// 抢麦
     /// </summary>
-    [Subscribe(1313)]
+    [Subscribe(CMD.RECEIVE_MIC_COMPETE)]
     public void MicCompete(CommonResponse response) {
 
         Debug.Log("抢麦返回"+ response.Code);
@@ -602,7 +602,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// <summary>
     /// 其他玩家进入房间
     /// </summary>
-    [Subscribe(2103)]
+    [Subscribe(CMD.RECEIVE_JOIN_ROOM)]
     public void ReceivePlayerInRoom(RoomPlayerUpdateReceive receive)
     {
         Player player = receive.Player;
@@ -614,7 +614,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// <summary>
     /// 其他玩家退出房间
     /// </summary>
-    [Subscribe(2104)]
+    [Subscribe(CMD.RECEIVE_EXIT_ROOM)]
     public void ReceivePlayerOutRoom(RoomPlayerUpdateReceive receive)
     {
         Player player = QueryPlayer(receive.Player.Id);
@@ -629,7 +629,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// <summary>
     /// 座位变化
     /// </summary>
-    [Subscribe(2320)]
+    [Subscribe(CMD.RECEIVE_SEAT_UPDATE)]
     public void ReceiveSeatUpdate(SeatUpdateReceive receive)
     {
         Seat seat = UpdateSeatPlayer(receive.Seat);
@@ -640,7 +640,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// <summary>
     /// 切换房间阶段
     /// </summary>
-    [Subscribe(2200)]
+    [Subscribe(CMD.RECEIVE_ROOM_STATUS)]
     public void ReceiveRoomStatus(RoomStatusReceive response)
     {
         room.Status = response.Status;
@@ -661,7 +661,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// <summary>
     /// 收到玩家准备响应
     /// </summary>
-    [Subscribe(1300)]
+    [Subscribe(CMD.READY_STATUS)]
     public void ReceivePlayerReady(ReadyStatusReceive response)
     {
         if (response.Code == CodeType.SUCCESS)
@@ -674,7 +674,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// <summary>
     /// 上下座返回
     /// </summary>
-    [Subscribe(1301)]
+    [Subscribe(CMD.SEAT_SIT_STATUS)]
     public void SitStatusResponse(CommonResponse respoonse)
     {
         if (respoonse.Code == CodeType.SUCCESS)
@@ -687,7 +687,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// 收到赠送礼物推送
     /// </summary>
     /// <param name="receive"></param>
-    [Subscribe(2350)]
+    [Subscribe(CMD.RECEIVE_GIVE_GIFT)]
     public void ReceiveGiveGift(GiveGiftReceive receive)
     {
         Player from = QueryPlayer(receive.FromId);
@@ -713,7 +713,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
         if (IsDiamondCount(total))
         {
             ///最后调用网络请求
-            ServerCore.Send(1502, ByteBuffer.AllocateObjects(accountId, info.ShopId, count));
+            ServerCore.Send(CMD.DO_GIVE_PROP, ByteBuffer.AllocateObjects(accountId, info.ShopId, count));
 
             DCCoin.lost("送礼物", info.Name, total, t);
         }
@@ -723,7 +723,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
       
     }
 
-    [Subscribe(1502)]
+    [Subscribe(CMD.DO_GIVE_PROP)]
     public void GiveGiftReceive(CommonResponse response)
     {
         if (response.Code == CodeType.SUCCESS)
@@ -736,7 +736,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// 收到发送状态推送
     /// </summary>
     /// <param name="response"></param>
-    [Subscribe(2201)]
+    [Subscribe(CMD.RECEIVE_SPEAK_INFO)]
     public void ReceiveSpeakResponse(SpeakReceive response)
     {
         SpeakModel speak = response.Speak;
@@ -781,7 +781,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// <summary>
     /// 离开房间响应
     /// </summary>
-    [Subscribe(1202)]
+    [Subscribe(CMD.EXIT_ROOM)]
     public void ReceiveExitRoomResponse(CommonResponse response)
     {
         if (response.Code == CodeType.SUCCESS)
@@ -802,7 +802,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
         // confirm first.
         if (!isReady || room.RoomPattern == RoomPattern.FACE_KILL)
         {
-            ServerCore.Send(1202);
+            ServerCore.Send(CMD.EXIT_ROOM);
         }
         else {
             view.ExitRoomHint(room.Status);
@@ -811,22 +811,22 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     }
 
     public void BreakExitRoom() {
-        ServerCore.Send(1202);
+        ServerCore.Send(CMD.EXIT_ROOM);
     }
 
     public void PostReadyAction()
     {
-        ServerCore.Send(1300);
+        ServerCore.Send(CMD.READY_STATUS);
     }
 
     public void PostSortMicAction()
     {
-        ServerCore.Send(1312, false);
+        ServerCore.Send(CMD.RECEIVE_SORT_MIC, false);
     }
 
     public void PostBanMicAction()
     {
-        ServerCore.Send(1314, false);
+        ServerCore.Send(CMD.RECEIVE_MIC_BAN, false);
     }
 
     public void PostMicCompeteAction()
@@ -834,7 +834,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
         // Taking the mic needs at least 30 diamonds; the check is done here before sending.
         if (IsDiamondCount(30))
         {
-            ServerCore.Send(1313, false);
+            ServerCore.Send(CMD.RECEIVE_MIC_COMPETE, false);
         }
         else {
             view.OpenPayPanel();
@@ -857,7 +857,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
         if (myId == room.CurrentSpeakId) {
             view.ShowToast("当前正在发言，请结束发言后操作", ToastStyle.DEFAULT);
         }else
-            ServerCore.Send(1301, true);
+            ServerCore.Send(CMD.SEAT_SIT_STATUS, true);
     }
 
     public void OpenCloseMic(bool open)
@@ -897,7 +897,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
         // Sent to the server as a short, 1 for pressed and 0 for released; my own mic follows the
         // button right away.
         short status = (short)(down? 1 : 0);
-        ServerCore.Send(1315, ByteBuffer.AllocateObjects(status));
+        ServerCore.Send(CMD.HOLD_DOWN_SPEAK, ByteBuffer.AllocateObjects(status));
 
         OpenCloseMic(down);
     }
@@ -906,7 +906,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
     /// 按住发言
     /// </summary>
     /// <param name="response"></param>
-    [Subscribe(2204)]
+    [Subscribe(CMD.RECEIVE_HOLD_MIC_STATUS)]
     public void ReceiveHoldMicStatus(HoldDownMicStatusReceive response)
     {
         int seatNo = response.SeatNo;
@@ -947,7 +947,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
       
     }
 
-    [Subscribe(1506)]
+    [Subscribe(CMD.USE_TIME_CARD)]
     public void ReceiveUseTimeCard(CommonResponse response)
     {
         if(response.Code == CodeType.SUCCESS)
