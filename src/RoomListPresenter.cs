@@ -31,19 +31,19 @@ public class RoomListPresenter : BasePresenter
     /// </summary>
     public void PostExitArea()
     {
-        ServerCore.Send(1102, true);
+        ServerCore.Send(CMD.EXIT_SERVICE_AREA, true);
     }
 
     /// <summary>
     /// 响应离开游戏
     /// </summary>
-    [Event.Subscribe(1102)]
+    [Event.Subscribe(CMD.EXIT_SERVICE_AREA)]
     public void ReceiveExitResponse(CommonResponse response)
     {
         view.ExitArea();
     }
 
-    [Event.Subscribe(2100)]
+    [Event.Subscribe(CMD.RECEIVE_ROOM_LIST)]
     public void ReciveRoomList(RoomListReceive response)
     {
         UpdateListByDropValue(dropValue);
@@ -52,7 +52,7 @@ public class RoomListPresenter : BasePresenter
     /// <summary>
     /// 房间回复
     /// </summary>
-    [Event.Subscribe(1201)]
+    [Event.Subscribe(CMD.JOIN_ROOM)]
     public void InRoomRecive(CommonResponse response)
     {
         if (response.Code == CodeType.SUCCESS)
@@ -77,7 +77,7 @@ public class RoomListPresenter : BasePresenter
         }
         canClickRoomItem = false;
         RoomInRequest request = new RoomInRequest(roomNo, pwd);
-        MELVANIA.Net.SocketManager.GetInstance().Send("common_server_logic", 1201, request);
+        MELVANIA.Net.SocketManager.GetInstance().Send(SocketConstant.GAME_SERVER, CMD.JOIN_ROOM, request);
     }
 
     /// <summary>
@@ -85,13 +85,13 @@ public class RoomListPresenter : BasePresenter
     /// </summary>
     public void PostQuickJoinRoom(int type)
     {
-        ServerCore.Send(1204, MELVANIA.Net.ByteBuffer.AllocateObjects(type), true);
+        ServerCore.Send(CMD.QUICK_JOIN_ROOM, MELVANIA.Net.ByteBuffer.AllocateObjects(type), true);
     }
 
     /// <summary>
     /// 快速进入房间响应
     /// </summary>
-    [Event.Subscribe(1204)]
+    [Event.Subscribe(CMD.QUICK_JOIN_ROOM)]
     public void QuickJoinRoomRecive(CommonResponse response)
     {
         if (response.Code == CodeType.SUCCESS)
@@ -109,10 +109,10 @@ public class RoomListPresenter : BasePresenter
     /// </summary>
     public void PostCreateRoom(RoomCreateRequest request)
     {
-        MELVANIA.Net.SocketManager.GetInstance().Send("common_server_logic", 1200, request);
+        MELVANIA.Net.SocketManager.GetInstance().Send(SocketConstant.GAME_SERVER, CMD.CREATE_ROOM, request);
     }
 
-    [Event.Subscribe(1200)]
+    [Event.Subscribe(CMD.CREATE_ROOM)]
     public void ReceiveCreateRoomResponse(RoomOpreateResponse response)
     {
         if (response.Code == CodeType.SUCCESS)
@@ -125,7 +125,7 @@ public class RoomListPresenter : BasePresenter
     /// <summary>
     /// 收到新的房间信息
     /// </summary>
-    [Event.Subscribe(2101)]
+    [Event.Subscribe(CMD.RECEIVE_ROOM_ITEM)]
     public void ReceiveRoomItem(RoomOpreateResponse response)
     {
         // Added and removed rooms both rebuild the list from the shared data with the current
@@ -136,7 +136,7 @@ public class RoomListPresenter : BasePresenter
     /// <summary>
     /// 收到解散房间通知
     /// </summary>
-    [Event.Subscribe(2102)]
+    [Event.Subscribe(CMD.RECEIVE_ROOM_DESTROY)]
     public void ReceiveRoomDestroy(RoomOpreateResponse response)
     {
         UpdateListByDropValue(dropValue);
@@ -145,7 +145,7 @@ public class RoomListPresenter : BasePresenter
     /// <summary>
     /// 收到系统广播召集令
     /// </summary>
-    [Event.Subscribe(2108)]
+    [Event.Subscribe(CMD.RECEIVE_CALL_UP)]
     public void CallUpReceive(CallUpReceive receive)
     {
         string ServiceId = receive.ServiceId;
@@ -159,7 +159,7 @@ public class RoomListPresenter : BasePresenter
     /// <summary>
     /// 召集令进入房间响应
     /// </summary>
-    [Event.Subscribe(1208)]
+    [Event.Subscribe(CMD.JOIN_CALL_UP_ROOM)]
     public void JoinCallUpRoom(RoomOpreateResponse response)
     {
         if (response.Code == CodeType.SUCCESS)

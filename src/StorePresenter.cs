@@ -36,7 +36,7 @@ public class StorePresenter : BasePresenter
 		view.UpdatePackage (list);
 	}
 
-	[Subscribe (2003)]
+	[Subscribe (CMD.RECEIVE_PLAYER_PACKAGE)]
 	public void ReceivePlayerBag (PlayerPackageReceive receive)
 	{
 		OnUpdatePackage ();
@@ -45,10 +45,10 @@ public class StorePresenter : BasePresenter
 
 	public void PostOpenStore ()
 	{
-		ServerCore.Send (1504, true);
+		ServerCore.Send (CMD.OPEN_STORE, true);
 	}
 
-	[Subscribe (1504)]
+	[Subscribe (CMD.OPEN_STORE)]
 	public void ReceiveOpenStore (StoreMessageReceive receive)
 	{
 		view.UpdateStore (receive.StorePropList);
@@ -62,14 +62,14 @@ public class StorePresenter : BasePresenter
 	private void StoreBuyProp (string id, int count, StoreProp info)
 	{
 		ByteBuffer buffer = ByteBuffer.AllocateObjects (id, count);
-		ServerCore.Send (1505, buffer, true);
+		ServerCore.Send (CMD.STORE_BUY_PROP, buffer, true);
 		long price = info.Price * count;//	实际花的钱
 		long left = GameDataManager.GetInstance ().CurrentPlayer.DiamondCount - price;
 		DCItem.buy (id, info.Name, count, price, "网杀币", "商城");
 		DCCoin.lost ("商城购买", info.Name, price, left);
 	}
 
-	[Subscribe (1505)]
+	[Subscribe (CMD.STORE_BUY_PROP)]
 	public void ReceiveBuyProp (CommonResponse response)
 	{
 		if (response.Code == CodeType.SUCCESS) {
@@ -77,7 +77,7 @@ public class StorePresenter : BasePresenter
 		}
 	}
 
-	[Subscribe (2004)]
+	[Subscribe (CMD.RECEIVE_PLAYER_SKIN)]
 	public void ReceivePlayerSkin (PlayerSkinReceive receive)
 	{
 	}
@@ -86,11 +86,11 @@ public class StorePresenter : BasePresenter
 	public void PostPackageUseProp (string id, int count)
 	{
 		ByteBuffer buffer = ByteBuffer.AllocateObjects (id, count);
-		ServerCore.Send (1501, buffer, true);
+		ServerCore.Send (CMD.PACKAGE_USE_PROP, buffer, true);
 
 	}
 
-	[Subscribe (1501)]
+	[Subscribe (CMD.PACKAGE_USE_PROP)]
 	public void ReceivePackageUseProp (CommonResponse response)
 	{
 	}
@@ -98,7 +98,7 @@ public class StorePresenter : BasePresenter
 	/**
 	 * 	玩家信息改变需要更新玩家显示信息
 	 **/
-	[Subscribe (2002)]
+	[Subscribe (CMD.RECEIVE_PLAYER_UPDATE)]
 	public void ReceivePlayerUpdate (LoginResponse response)
 	{
 		Player player = response.Player;
