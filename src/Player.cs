@@ -36,7 +36,7 @@ public class Player {
     public Player(ByteBuffer buffer,int cmd) {
        // For 1000, the profile fields follow only when loginStatus is 1; any other value leaves
        // the token and the guide list null.
-       if (cmd == 1000) {
+       if (cmd == CMD.LOGIN) {
             loginStatus = buffer.ReadInt();
             if (loginStatus == 1) {
                 token = buffer.ReadString();
@@ -61,7 +61,7 @@ public class Player {
                 scene = buffer.ReadInt();
             }
         }
-        else if (cmd == 1001) {
+        else if (cmd == CMD.COMPLETION) {
             id = buffer.ReadString();
             shortId = buffer.ReadString();
             nickName = buffer.ReadString();
@@ -75,13 +75,13 @@ public class Player {
             payAmount = buffer.ReadDouble();
             status = buffer.ReadInt();
         }
-        else if (cmd == 2103 || cmd == 2104 || cmd == 1201 || cmd == 1200 || cmd == 2110 || cmd == 1208) {
+        else if (cmd == CMD.RECEIVE_JOIN_ROOM || cmd == CMD.RECEIVE_EXIT_ROOM || cmd == CMD.JOIN_ROOM || cmd == CMD.CREATE_ROOM || cmd == CMD.RECEIVE_OFFLINE_ROOM || cmd == CMD.JOIN_CALL_UP_ROOM) {
             id = buffer.ReadString();
             nickName = buffer.ReadString();
             sex = (SexType)buffer.ReadShort();
             choiceSkinId = buffer.ReadString();
         }
-        else if (cmd == 2002) {
+        else if (cmd == CMD.RECEIVE_PLAYER_UPDATE) {
             id = buffer.ReadString();
             shortId = buffer.ReadString();
             nickName = buffer.ReadString();

@@ -54,7 +54,7 @@ public class Room {
 	public Room (ByteBuffer buffer, int cmd) {
 		// The command id selects the layout: 2100 and 2101 carry only the summary, and both
 		// dictionaries stay null.
-		if (cmd == 2100 || cmd == 2101) {
+		if (cmd == CMD.RECEIVE_ROOM_LIST || cmd == CMD.RECEIVE_ROOM_ITEM) {
 			No = buffer.ReadInt();
 			NeedPwd = BoolUtils.Short2Bool(buffer.ReadShort());
 			Name = buffer.ReadString();
@@ -66,7 +66,7 @@ public class Room {
 			Status = (BattleStatus)buffer.ReadInt();
 			Type = (RoomType)buffer.ReadInt();
 			roomType = (RoomPattern)buffer.ReadShort();
-		} else if (cmd == 1200 || cmd == 2110 || cmd == 1208) {
+		} else if (cmd == CMD.CREATE_ROOM || cmd == CMD.RECEIVE_OFFLINE_ROOM || cmd == CMD.JOIN_CALL_UP_ROOM) {
 			playerDict = new Dictionary<string, Player>();
 			seatDict = new Dictionary<int, Seat>();
 			No = buffer.ReadInt();
@@ -103,7 +103,7 @@ public class Room {
 			currentTime.Day = buffer.ReadInt();
 			currentTime.Night = buffer.ReadInt();
 			MySeatNo = buffer.ReadInt ();
-		} else if (cmd == 2102) {
+		} else if (cmd == CMD.RECEIVE_ROOM_DESTROY) {
 			No = buffer.ReadInt ();
 		}
 	}

@@ -54,14 +54,14 @@ public class Seat {
     /// The command id picks the layout; an unlisted cmd leaves the seat empty.
     /// </summary>
     public Seat(ByteBuffer buffer, int cmd) {
-        if (cmd == 2320 || cmd == 1201 || cmd == 1200 || cmd == 1208) {
+        if (cmd == CMD.RECEIVE_SEAT_UPDATE || cmd == CMD.JOIN_ROOM || cmd == CMD.CREATE_ROOM || cmd == CMD.JOIN_CALL_UP_ROOM) {
             No = buffer.ReadInt();
             Status = (SeatStatus)buffer.ReadInt();
             // The ready flag is sent as a short and converted through BoolUtils.
             Ready = BoolUtils.Short2Bool(buffer.ReadShort());
             CurrentPlayerId = buffer.ReadString();
         }
-        else if (cmd == 2321) {
+        else if (cmd == CMD.RECEIVE_ROLE_MESSEGE_CHANGE) {
             No = buffer.ReadInt();
             RoleType type = (RoleType)buffer.ReadInt();
             // For 2321, a null role from the factory makes the following status write throw, so
@@ -72,7 +72,7 @@ public class Seat {
             role.DieDay = buffer.ReadInt();
             role.DieNight = buffer.ReadInt();
         }
-        else if (cmd == 2110) {
+        else if (cmd == CMD.RECEIVE_OFFLINE_ROOM) {
             No = buffer.ReadInt();
             Status = (SeatStatus)buffer.ReadInt();
             Ready = BoolUtils.Short2Bool(buffer.ReadShort());
