@@ -149,7 +149,7 @@ public class ServerCore : MonoBehaviour, IDispatcher
                     break;
                 case SocketState.CONNECTED:
                     isConnect = true;
-                    EventBus.GetDefault().Post(10003,"socket连接成功");
+                    EventBus.GetDefault().Post(CMD.ACTION_LOGIN_SUC,"socket连接成功");
                     ReLogin();
                     break;
                 case SocketState.ERROR:
@@ -328,7 +328,7 @@ public class ServerCore : MonoBehaviour, IDispatcher
                 SocketManager.GetInstance()
                          .Send(SocketConstant.GAME_SERVER, CMD.HEART_BEAT);
             }
-            Thread.Sleep(3000);
+            Thread.Sleep(GameConstant.Server.HEART_BEAT_REPEAT_TIME);
         }
     }
 
