@@ -3,8 +3,6 @@ using UnityEngine;
 
 public class MessageHandler
 {
-    private const int ROLE_MESSAGE_CHANGE_RESPONSE = 2321;
-
     public static void Handler(int cmdId, BaseResponse response)
     {
         // login response
@@ -74,7 +72,7 @@ public class MessageHandler
                 GameDataManager.GetInstance().Schedules = result.Schedules;
             }
         }
-        else if (cmdId == ROLE_MESSAGE_CHANGE_RESPONSE)
+        else if (cmdId == CMD.RECEIVE_ROLE_MESSEGE_CHANGE)
         {
             RoleMessegeChangeReceive receive = response as RoleMessegeChangeReceive;
             if (receive != null)
@@ -100,20 +98,20 @@ public class MessageHandler
 
                 if (string.IsNullOrEmpty(userName))
                 {
-                    PlayerPrefs.SetString("login_name_key", string.Empty);
+                    PlayerPrefs.SetString(GameConstant.PrefsKey.LOGIN_NAME_KEY, string.Empty);
                 }
                 else
                 {
-                    PlayerPrefs.SetString("login_name_key", userName);
+                    PlayerPrefs.SetString(GameConstant.PrefsKey.LOGIN_NAME_KEY, userName);
                 }
 
                 if (string.IsNullOrEmpty(userToken))
                 {
-                    PlayerPrefs.SetString("login_token_key", string.Empty);
+                    PlayerPrefs.SetString(GameConstant.PrefsKey.LOGIN_TOKEN_KEY, string.Empty);
                 }
                 else
                 {
-                    PlayerPrefs.SetString("login_token_key", userToken);
+                    PlayerPrefs.SetString(GameConstant.PrefsKey.LOGIN_TOKEN_KEY, userToken);
                 }
                 PlayerPrefs.Save();
             }
