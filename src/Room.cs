@@ -41,7 +41,7 @@ public class Room {
 	//倒计时
 	private int countDownTime;
 	//房间玩法
-	private RoomPattern roomType;
+	private RoomPattern roomPattern;
 	//当前时间
 	private BattleTime currentTime;
 	//当前座位号
@@ -65,7 +65,7 @@ public class Room {
 			WatchCount = buffer.ReadInt();
 			Status = (BattleStatus)buffer.ReadInt();
 			Type = (RoomType)buffer.ReadInt();
-			roomType = (RoomPattern)buffer.ReadShort();
+			roomPattern = (RoomPattern)buffer.ReadShort();
 		} else if (cmd == CMD.CREATE_ROOM || cmd == CMD.RECEIVE_OFFLINE_ROOM || cmd == CMD.JOIN_CALL_UP_ROOM) {
 			playerDict = new Dictionary<string, Player>();
 			seatDict = new Dictionary<int, Seat>();
@@ -79,7 +79,7 @@ public class Room {
 			WatchCount = buffer.ReadInt();
 			Status = (BattleStatus)buffer.ReadInt();
 			Type = (RoomType)buffer.ReadInt();
-			roomType = (RoomPattern)buffer.ReadShort();
+			roomPattern = (RoomPattern)buffer.ReadShort();
 			int playerCount = buffer.ReadInt ();
 			for (int i = 0; i < playerCount; i++) {
 				Player p = new Player (buffer,cmd);
@@ -304,11 +304,11 @@ public class Room {
 
 	public RoomPattern RoomPattern {
 		get {
-			return roomType;
+			return roomPattern;
 		}
 
 		set {
-			roomType = value;
+			roomPattern = value;
 		}
 	}
 
