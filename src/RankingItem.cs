@@ -22,17 +22,17 @@ public class RankingItem : UIListViewItem
     /// <summary>
     /// 更新排行榜条目
     /// </summary>
-    /// <param name="rankingList">排行数据</param>
-    private void SetRanking(Ranking rankingList)
+    /// <param name="ranking">排行数据</param>
+    private void SetRanking(Ranking ranking)
     {
-        noText.text = rankingList.No.ToString();
-        string path = ChoiseSkin.ChageSkinPath(rankingList.ChoiseSkinId, SkinType.USER_HEAD);
+        noText.text = ranking.No.ToString();
+        string path = ChoiseSkin.ChageSkinPath(ranking.ChoiseSkinId, SkinType.USER_HEAD);
         UIManager.ChangeImage(userHeadImg, path);
         // Sex is cast to SexType, and its lowercase name picks the icon path.
-        SexType sexType = (SexType)rankingList.Sex;
+        SexType sexType = (SexType)ranking.Sex;
         ChangeSexImg(sexType);
-        nickName.text = rankingList.NickName;
-        numText.text = GetNum(rankingList).ToString();
+        nickName.text = ranking.NickName;
+        numText.text = GetNum(ranking).ToString();
     }
 
     private void ChangeSexImg(SexType sexType)
@@ -44,20 +44,20 @@ public class RankingItem : UIListViewItem
     /// <summary>
     /// Returns the stat for this board type; any other type shows 0.
     /// </summary>
-    private long GetNum(Ranking rankingList)
+    private long GetNum(Ranking ranking)
     {
         long num = 0;
-        if (rankingList.RankingType == RankingType.CHARM)
+        if (ranking.RankingType == RankingType.CHARM)
         {
-            num = rankingList.Charm;
+            num = ranking.Charm;
         }
-        else if (rankingList.RankingType == RankingType.COMPOSITE)
+        else if (ranking.RankingType == RankingType.COMPOSITE)
         {
-            num = rankingList.Composite;
+            num = ranking.Composite;
         }
-        else if (rankingList.RankingType == RankingType.WEALTH)
+        else if (ranking.RankingType == RankingType.WEALTH)
         {
-            num = rankingList.Wealth;
+            num = ranking.Wealth;
         }
         return num;
     }
