@@ -1290,8 +1290,6 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
         Debug.Log("节点:" + node.NodeAction.GetDescription(true));
 
         //是否关闭所有界面
-        BattleNode ba = node;
-
         Seat mySeat = GetSeatByNo(room.MySeatNo);
 
         // At night only civilians, hunters, fools, dead players and spectators or players with no
@@ -1575,8 +1573,7 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
                 fromSeat = GetSeatByNo(kv.Key);
             } else
             {
-                Seat s = new Seat(kv.Key);
-                fromSeat = s;
+                fromSeat = new Seat(kv.Key);
             }
             List<Seat> listTo = new List<Seat>();
             List<int> li = kv.Value;

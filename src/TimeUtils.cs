@@ -7,8 +7,7 @@ public class TimeUtils{
     public static DateTime GetTime(long timeStamp)
     {
         DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-        DateTime toNow = dtStart.AddMilliseconds(timeStamp);
-        return toNow;
+        return dtStart.AddMilliseconds(timeStamp);
     }
 
    
