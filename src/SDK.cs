@@ -45,7 +45,7 @@ public class SDK : MonoBehaviour
     public void InitBugly()
     {
         BuglyAgent.ConfigDebugMode(false); 
-        BuglyAgent.InitWithAppId("YOUR_BUGLY_APP_ID");
+        BuglyAgent.InitWithAppId(SDK.Bugly.APP_ID);
         BuglyAgent.EnableExceptionHandler();
         BuglyAgent.RegisterLogCallback(OnLogHandler);
     }
