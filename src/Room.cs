@@ -41,7 +41,7 @@ public class Room {
 	//倒计时
 	private int countDownTime;
 	//房间玩法
-	private RoomPattern roomType;
+	private RoomPattern roomPattern;
 	//当前时间
 	private BattleTime currentTime;
 	//当前座位号
@@ -54,7 +54,7 @@ public class Room {
 	public Room (ByteBuffer buffer, int cmd) {
 		// The command id selects the layout: 2100 and 2101 carry only the summary, and both
 		// dictionaries stay null.
-		if (cmd == 2100 || cmd == 2101) {
+		if (cmd == CMD.RECEIVE_ROOM_LIST || cmd == CMD.RECEIVE_ROOM_ITEM) {
 			No = buffer.ReadInt();
 			NeedPwd = BoolUtils.Short2Bool(buffer.ReadShort());
 			Name = buffer.ReadString();
@@ -65,8 +65,8 @@ public class Room {
 			WatchCount = buffer.ReadInt();
 			Status = (BattleStatus)buffer.ReadInt();
 			Type = (RoomType)buffer.ReadInt();
-			roomType = (RoomPattern)buffer.ReadShort();
-		} else if (cmd == 1200 || cmd == 2110 || cmd == 1208) {
+			roomPattern = (RoomPattern)buffer.ReadShort();
+		} else if (cmd == CMD.CREATE_ROOM || cmd == CMD.RECEIVE_OFFLINE_ROOM || cmd == CMD.JOIN_CALL_UP_ROOM) {
 			playerDict = new Dictionary<string, Player>();
 			seatDict = new Dictionary<int, Seat>();
 			No = buffer.ReadInt();
@@ -79,7 +79,7 @@ public class Room {
 			WatchCount = buffer.ReadInt();
 			Status = (BattleStatus)buffer.ReadInt();
 			Type = (RoomType)buffer.ReadInt();
-			roomType = (RoomPattern)buffer.ReadShort();
+			roomPattern = (RoomPattern)buffer.ReadShort();
 			int playerCount = buffer.ReadInt ();
 			for (int i = 0; i < playerCount; i++) {
 				Player p = new Player (buffer,cmd);
@@ -103,7 +103,7 @@ public class Room {
 			currentTime.Day = buffer.ReadInt();
 			currentTime.Night = buffer.ReadInt();
 			MySeatNo = buffer.ReadInt ();
-		} else if (cmd == 2102) {
+		} else if (cmd == CMD.RECEIVE_ROOM_DESTROY) {
 			No = buffer.ReadInt ();
 		}
 	}
@@ -304,11 +304,11 @@ public class Room {
 
 	public RoomPattern RoomPattern {
 		get {
-			return roomType;
+			return roomPattern;
 		}
 
 		set {
-			roomType = value;
+			roomPattern = value;
 		}
 	}
 
