@@ -49,11 +49,11 @@ public class UICDKPanel : UIMenuMovePanel
         }
         else
         {
-            ServerCore.Send(1712, ByteBuffer.AllocateObjects(cdk), true);
+            ServerCore.Send(CMD.GET_CDK_AWARD, ByteBuffer.AllocateObjects(cdk), true);
         }
     }
 
-    [Subscribe(1712)]
+    [Subscribe(CMD.GET_CDK_AWARD)]
     public void ReceiveCDKCode(CDKReceive response)
     {
         if (response.Code == CodeType.SUCCESS)

@@ -36,7 +36,7 @@ public class UICallUpPanel : MonoBehaviour, IBaseExit
         // -1 means no invitation has been loaded, so nothing is sent.
         if (serviceLevel != -1 && roomNo != -1)
         {
-            ServerCore.Send(1208,
+            ServerCore.Send(CMD.JOIN_CALL_UP_ROOM,
             ByteBuffer.AllocateObjects(serviceLevel,
                 roomNo),true);
         }

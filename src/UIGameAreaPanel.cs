@@ -35,7 +35,7 @@ public class UIGameAreaPanel : MonoBehaviour
         EventBus.GetDefault().UnRegister(this);
     }
 
-    [Subscribe(1101)]
+    [Subscribe(CMD.JOIN_SERVICE_AREA)]
     public void ReceiveInResponse(CommonResponse response)
     {
         if (response.Code == CodeType.SUCCESS)
@@ -55,7 +55,7 @@ public class UIGameAreaPanel : MonoBehaviour
         areaInt = (int)area;
         // A repeated click before the reply overwrites areaInt, so the last request sent decides
         // the area.
-        ServerCore.Send(1101, ByteBuffer.AllocateInt(areaInt), true);
+        ServerCore.Send(CMD.JOIN_SERVICE_AREA, ByteBuffer.AllocateInt(areaInt), true);
     }
 
     public void NewAreaClick()
@@ -80,7 +80,7 @@ public class UIGameAreaPanel : MonoBehaviour
 
     #region 事件处理
 
-    [Subscribe(2002)]
+    [Subscribe(CMD.RECEIVE_PLAYER_UPDATE)]
     public void ReceivePlayerUpdate(LoginResponse response)
     {
         Player player = response.Player;

@@ -19,7 +19,7 @@ public class UIHomePanel : MonoBehaviour, IBaseExit
     void Start()
     {
         // Asks whether to show the gift-code entry. The reply comes through the 1005 subscriber.
-        ServerCore.Send(1005, true);
+        ServerCore.Send(CMD.WHETHER_SHOW_CDK, true);
         GameBackControl.setCurrentViewInteface(this);
         GameBackControl.isHomeScene = true;//true表示是在大厅，flase表示在游戏
         PlayerUpdate();
@@ -87,7 +87,7 @@ public class UIHomePanel : MonoBehaviour, IBaseExit
     }
 
     #region 事件处理
-    [Subscribe(2002)]
+    [Subscribe(CMD.RECEIVE_PLAYER_UPDATE)]
     public void ReceivePlayerUpdate(LoginResponse response)
     {
         Player player = response.Player;
@@ -98,7 +98,7 @@ public class UIHomePanel : MonoBehaviour, IBaseExit
         PlayerUpdate();
     }
 
-    [Subscribe(2004)]
+    [Subscribe(CMD.RECEIVE_PLAYER_SKIN)]
     public void ReceivePlayerSkin(PlayerSkinReceive receive)
     {
         ChangeUserHead();
@@ -107,7 +107,7 @@ public class UIHomePanel : MonoBehaviour, IBaseExit
 
     }
 
-    [Subscribe(1005)]
+    [Subscribe(CMD.WHETHER_SHOW_CDK)]
     public void ReceiveWhetherShowCDK(ReceiveShowCDK receive)
     {
         //0表示不能领取，1表示可以领取
@@ -118,7 +118,7 @@ public class UIHomePanel : MonoBehaviour, IBaseExit
     }
 
 
-    [Subscribe(1620)]
+    [Subscribe(CMD.RECEIVE_BUDDY_LIST)]
     public void BuddyList(BuddyListReceive receive)
     {
         List<BuddyList> buddyList = receive.BuddyList;
@@ -143,15 +143,15 @@ public class UIHomePanel : MonoBehaviour, IBaseExit
 
     public void PostCreatFaceRoom()
     {
-        SocketManager.GetInstance().Send("common_server_logic", 1205, ByteBuffer.AllocateObjects(creatFaceRoomPanel.GetRoomType()));
+        SocketManager.GetInstance().Send("common_server_logic", CMD.CREAT_FACEKILL_ROOM, ByteBuffer.AllocateObjects(creatFaceRoomPanel.GetRoomType()));
     }
 
     public void PostJoinFaceRoom(string roomNo)
     {
-        SocketManager.GetInstance().Send("common_server_logic", 1206, ByteBuffer.AllocateObjects(roomNo));
+        SocketManager.GetInstance().Send("common_server_logic", CMD.JOIN_FACEKILL_ROOM, ByteBuffer.AllocateObjects(roomNo));
     }
 
-    [Subscribe(1205)]
+    [Subscribe(CMD.CREAT_FACEKILL_ROOM)]
     public void ReceiveCreatFaceRoom(CommonResponse response)
     {
         if (response.Code == CodeType.SUCCESS)
@@ -164,7 +164,7 @@ public class UIHomePanel : MonoBehaviour, IBaseExit
         }
     }
 
-    [Subscribe(1206)]
+    [Subscribe(CMD.JOIN_FACEKILL_ROOM)]
     public void ReceiveJoinFaceRoom(CommonResponse response)
     {
         if (response.Code == CodeType.SUCCESS)

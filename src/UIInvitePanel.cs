@@ -58,7 +58,7 @@ public class UIInvitePanel : UIMenuMovePanel
 
     private void PostInviteCode(string code)
     {
-        ServerCore.Send(1710,ByteBuffer.AllocateObjects(code), true);
+        ServerCore.Send(CMD.SEND_INVITE_CODE,ByteBuffer.AllocateObjects(code), true);
     }
 
     /// <summary>
@@ -69,7 +69,7 @@ public class UIInvitePanel : UIMenuMovePanel
     {
         currentGetId = id;
 
-        ServerCore.Send(1711, ByteBuffer.AllocateObjects(id), true);
+        ServerCore.Send(CMD.GET_INVITE_AWARD, ByteBuffer.AllocateObjects(id), true);
 
    }
 
@@ -77,7 +77,7 @@ public class UIInvitePanel : UIMenuMovePanel
     /// <summary>
     /// Reply to message 1710, the invite code sent from PostInviteCode, despite the handler's name.
     /// </summary>
-    [Subscribe(1710)]
+    [Subscribe(CMD.SEND_INVITE_CODE)]
     public void ReceiveGetInviteAward(CommonResponse response)
     {
         if(response.Code== CodeType.SUCCESS)
@@ -98,7 +98,7 @@ public class UIInvitePanel : UIMenuMovePanel
     /// Reply to message 1711, the award claim sent from PostGetInviteAward, despite the handler's
     /// name.
     /// </summary>
-    [Subscribe(1711)]
+    [Subscribe(CMD.GET_INVITE_AWARD)]
     public void ReceiveInviteCode(CommonResponse response)
     {
         if(response.Code==CodeType.SUCCESS)
@@ -181,7 +181,7 @@ public class UIInvitePanel : UIMenuMovePanel
 
     }
 
-    [Subscribe(2006)]
+    [Subscribe(CMD.RECEIVE_INVITE_RESULT)]
     public void ReceiveInviteResult(InviteResultReceive receive)
     {
       
