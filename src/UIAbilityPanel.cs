@@ -153,7 +153,7 @@ public class UIAbilityPanel : MonoBehaviour
     {
         if (adapter == null)
         {
-            adapter = new DataAdapter<UserGiftInfo>("Prefab/UI/GiftItem");
+            adapter = new DataAdapter<UserGiftInfo>(ResourcesConstant.MESSAGE_USER_GIFT_INFO_ITEM);
             listview.SetAdapter(adapter);
         }
     }
@@ -176,7 +176,7 @@ public class UIAbilityPanel : MonoBehaviour
             string giftId = list[i]._id;
             string giftNum = list[i].totalNum;
 
-            GameObject prefab = Instantiate<GameObject>(ResourcesUitls.GetInstance().LoadGameObject("Prefab/UI/GiftInfoItem"));
+            GameObject prefab = Instantiate<GameObject>(ResourcesUitls.GetInstance().LoadGameObject(ResourcesConstant.MESSAGE_USER_GIFT_ITEM));
             prefab.transform.SetParent(contentTransform);
             prefab.transform.localScale = Vector3.one;
 
@@ -229,7 +229,7 @@ public class UIAbilityPanel : MonoBehaviour
 
     public void OpenFansInfoPanel(string id)
     {
-        GameObject obj = ResourcesUitls.GetInstance().LoadGameObject("Prefab/UI/UserInfoPanel");
+        GameObject obj = ResourcesUitls.GetInstance().LoadGameObject(ResourcesConstant.MESSAGE_USERINFO_PANEL);
         GameObject prefab = Instantiate<GameObject>(obj);
 
         RectTransform prefabRect = prefab.GetComponent<RectTransform>();

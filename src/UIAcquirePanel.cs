@@ -28,7 +28,7 @@ public class UIAcquirePanel : MonoBehaviour, IBaseExit
 
     public string GetIconPath(string iconID)
     {
-        string path = "Images/Store/Icon/icon_" + iconID;
+        string path = ResourcesConstant.STORE_ICON + iconID;
         return path;
     }
 

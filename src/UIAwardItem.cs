@@ -23,19 +23,19 @@ public class UIAwardItem : MonoBehaviour
         if (type == InviteType.ALREADY_RECEIVE)
         {
             finishiShade.SetActive(true);
-            image.overrideSprite = ResourcesUitls.GetInstance().LoadSprite("Images/Invite/get");
+            image.overrideSprite = ResourcesUitls.GetInstance().LoadSprite(ResourcesConstant.INVITE_CAN_RECEIVE);
             button.enabled = false;
         }
         else if (type == InviteType.CAN_UP)
         {
             finishiShade.SetActive(false);
-            image.overrideSprite = ResourcesUitls.GetInstance().LoadSprite("Images/Invite/get");
+            image.overrideSprite = ResourcesUitls.GetInstance().LoadSprite(ResourcesConstant.INVITE_CAN_RECEIVE);
             button.enabled = true;
         }
         else
         {
             finishiShade.SetActive(false);
-            image.overrideSprite = ResourcesUitls.GetInstance().LoadSprite("Images/Invite/noFinish");
+            image.overrideSprite = ResourcesUitls.GetInstance().LoadSprite(ResourcesConstant.INVITE_NO_FINISH);
             button.enabled = false;
         }
 

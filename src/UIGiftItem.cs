@@ -21,7 +21,7 @@ public class UIGiftItem : MonoBehaviour
     public void SetGiftItem(PropInfo info)
     {
         propInfo = info;
-        icon.overrideSprite = ResourcesUitls.GetInstance().LoadSprite("Images/Store/Icon/icon_" + info.Id);
+        icon.overrideSprite = ResourcesUitls.GetInstance().LoadSprite(ResourcesConstant.STORE_ICON + info.Id);
         giftName.text = info.Name;
         coinNum.text = info.Price.ToString();
         SetChoiceBox(info);

@@ -143,12 +143,12 @@ public class UIHomePanel : MonoBehaviour, IBaseExit
 
     public void PostCreatFaceRoom()
     {
-        SocketManager.GetInstance().Send("common_server_logic", CMD.CREAT_FACEKILL_ROOM, ByteBuffer.AllocateObjects(creatFaceRoomPanel.GetRoomType()));
+        SocketManager.GetInstance().Send(SocketConstant.GAME_SERVER, CMD.CREAT_FACEKILL_ROOM, ByteBuffer.AllocateObjects(creatFaceRoomPanel.GetRoomType()));
     }
 
     public void PostJoinFaceRoom(string roomNo)
     {
-        SocketManager.GetInstance().Send("common_server_logic", CMD.JOIN_FACEKILL_ROOM, ByteBuffer.AllocateObjects(roomNo));
+        SocketManager.GetInstance().Send(SocketConstant.GAME_SERVER, CMD.JOIN_FACEKILL_ROOM, ByteBuffer.AllocateObjects(roomNo));
     }
 
     [Subscribe(CMD.CREAT_FACEKILL_ROOM)]

@@ -104,9 +104,9 @@ public class UILoginPanel : MonoBehaviour, ILoginView
     /// </summary>
     public void LoginOK(bool isLogin)
     {
-        if (isLogin && PlayerPrefs.HasKey("login_name_key"))
+        if (isLogin && PlayerPrefs.HasKey(GameConstant.PrefsKey.LOGIN_NAME_KEY))
         {
-            string userName = PlayerPrefs.GetString("login_name_key");
+            string userName = PlayerPrefs.GetString(GameConstant.PrefsKey.LOGIN_NAME_KEY);
             nickNameText.text = userName;
         }
         gameLogin.SetActive(!isLogin);
@@ -167,15 +167,15 @@ public class UILoginPanel : MonoBehaviour, ILoginView
     /// </summary>
     private void SetAudioKey()
     {
-        bool isAudio = !PlayerPrefs.HasKey("login_audio_key");
-        bool isBGM = !PlayerPrefs.HasKey("login_BGM_key");
+        bool isAudio = !PlayerPrefs.HasKey(GameConstant.PrefsKey.LOGIN_AUDIO_KEY);
+        bool isBGM = !PlayerPrefs.HasKey(GameConstant.PrefsKey.LOGIN_BGM_KEY);
         if (isAudio)
         {
-            PlayerPrefs.SetInt("login_audio_key", 1);
+            PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_AUDIO_KEY, 1);
         }
         if (isBGM)
         {
-            PlayerPrefs.SetInt("login_BGM_key", 1);
+            PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_BGM_KEY, 1);
         }
     }
     public void EnterBtnClick()
