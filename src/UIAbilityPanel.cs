@@ -169,12 +169,11 @@ public class UIAbilityPanel : MonoBehaviour
         }
         if (content.Count == 0)
             return;
-        List<UserGift> list = content;
-        int length = list.Count;
+        int length = content.Count;
         for (int i = 0; i < length; i++)
         {
-            string giftId = list[i]._id;
-            string giftNum = list[i].totalNum;
+            string giftId = content[i]._id;
+            string giftNum = content[i].totalNum;
 
             GameObject prefab = Instantiate<GameObject>(ResourcesUitls.GetInstance().LoadGameObject(ResourcesConstant.MESSAGE_USER_GIFT_ITEM));
             prefab.transform.SetParent(contentTransform);
@@ -191,16 +190,15 @@ public class UIAbilityPanel : MonoBehaviour
     /// </summary>
     public void UserFansUpdata(List<UserFans> content)
     {
-        List<UserFans> list = content;
-        int length = list.Count;
+        int length = content.Count;
         for (int i = 0; i < length; i++)
         {
-            string choiceSkinId = list[i].fromPlayer.choiceSkinId;
+            string choiceSkinId = content[i].fromPlayer.choiceSkinId;
             UIManager.ChangeImage(fansUserHerd[i], ChoiseSkin.ChageSkinPath(choiceSkinId, SkinType.USER_HEAD));
-            userFansName[i].text = list[i].fromPlayer.nickName;
-            integral[i].text = list[i].integral;
+            userFansName[i].text = content[i].fromPlayer.nickName;
+            integral[i].text = content[i].integral;
             Button button = fansUserHerd[i].transform.parent.GetComponent<Button>();
-            string id = list[i].fromPlayer.accountId;
+            string id = content[i].fromPlayer.accountId;
             // The id is copied into a local so that each listener captures its own account id and
             // not the loop's last one. Old listeners are removed first so that a later update does
             // not stack click handlers.

@@ -28,8 +28,7 @@ public class UIAcquirePanel : MonoBehaviour, IBaseExit
 
     public string GetIconPath(string iconID)
     {
-        string path = ResourcesConstant.STORE_ICON + iconID;
-        return path;
+        return ResourcesConstant.STORE_ICON + iconID;
     }
 
     public string GetIconName(string iconID)

@@ -111,9 +111,8 @@ public class UIHomePanel : MonoBehaviour, IBaseExit
     public void ReceiveWhetherShowCDK(ReceiveShowCDK receive)
     {
         //0表示不能领取，1表示可以领取
-        int numInt = receive.IsShow;
         // Any value other than 1 hides the gift-code button.
-        bool isShow = numInt == 1 ? true : false;
+        bool isShow = receive.IsShow == 1;
         CDK.SetActive(isShow);
     }
 

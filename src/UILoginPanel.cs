@@ -194,8 +194,7 @@ public class UILoginPanel : MonoBehaviour, ILoginView
         }
         else
         {
-            string placeTel = mobileField.text;
-            loginPresenter.MobileLogin(placeTel, code);
+            loginPresenter.MobileLogin(mobile, code);
         }
     }
     /// <summary>
