@@ -251,14 +251,14 @@ public class UIAbilityPanel : MonoBehaviour
         // A null or empty value counts as 0. A non-numeric value makes int.Parse throw.
         int charm = int.Parse(string.IsNullOrEmpty(content.charm) ? "0" : content.charm);
         int wealth = int.Parse(string.IsNullOrEmpty(content.wealth) ? "0" : content.wealth);
-        int Composite = int.Parse(string.IsNullOrEmpty(content.composite) ? "0" : content.composite);
+        int composite = int.Parse(string.IsNullOrEmpty(content.composite) ? "0" : content.composite);
 
         charmNum.text = charm.ToString();
         wealthNum.text = wealth.ToString();
-        abilityNum.text = Composite.ToString();
+        abilityNum.text = composite.ToString();
 
         // The total is the sum of the three scores. For example, 10 + 20 + 5 shows 35.
-        synthesizeNum.text = (charm + wealth + Composite).ToString();
+        synthesizeNum.text = (charm + wealth + composite).ToString();
     }
 
     IEnumerator GetUserFans(string id, Action<BaseHttpResponse<List<UserFans>>> callback)

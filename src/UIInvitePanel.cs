@@ -39,9 +39,9 @@ public class UIInvitePanel : UIMenuMovePanel
     private void UpdatePanel ()
     {
         int codeId = GameDataManager.GetInstance().CanReceivedCode;
-        List<int> alcodeIds = GameDataManager.GetInstance().AlreadyReceivedCodes;
+        List<int> alreadyReceivedCodes = GameDataManager.GetInstance().AlreadyReceivedCodes;
         List<int> schedule = GameDataManager.GetInstance().Schedules;
-        SetAwardItems(codeId,alcodeIds,schedule);
+        SetAwardItems(codeId,alreadyReceivedCodes,schedule);
     }
 
     private void SetupPanel()
@@ -208,10 +208,10 @@ public class UIInvitePanel : UIMenuMovePanel
         }
         if (alreadyReceivedCodes!=null)
         {
-           int num= alreadyReceivedCodes.Count;
-            if (num> 0)
+           int codeCount= alreadyReceivedCodes.Count;
+            if (codeCount> 0)
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < codeCount; i++)
                 {
                     // A code maps to an item index as code minus 1001, so 1003 marks items[2].
                     // Codes outside the item list's range throw.

@@ -150,10 +150,10 @@ public class UILoginPanel : MonoBehaviour, ILoginView
 
     public void SendVerificationClick()
     {
-        string cole = mobileField.text;
-        if (loginPresenter.IsHandset(cole))
+        string mobile = mobileField.text;
+        if (loginPresenter.IsHandset(mobile))
         {
-            loginPresenter.SendVerification(cole);
+            loginPresenter.SendVerification(mobile);
         }
         else
         {
