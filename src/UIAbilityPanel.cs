@@ -153,7 +153,7 @@ public class UIAbilityPanel : MonoBehaviour
     {
         if (adapter == null)
         {
-            adapter = new DataAdapter<UserGiftInfo>("Prefab/UI/GiftItem");
+            adapter = new DataAdapter<UserGiftInfo>(ResourcesConstant.MESSAGE_USER_GIFT_INFO_ITEM);
             listview.SetAdapter(adapter);
         }
     }
@@ -169,14 +169,13 @@ public class UIAbilityPanel : MonoBehaviour
         }
         if (content.Count == 0)
             return;
-        List<UserGift> list = content;
-        int length = list.Count;
+        int length = content.Count;
         for (int i = 0; i < length; i++)
         {
-            string giftId = list[i]._id;
-            string giftNum = list[i].totalNum;
+            string giftId = content[i]._id;
+            string giftNum = content[i].totalNum;
 
-            GameObject prefab = Instantiate<GameObject>(ResourcesUitls.GetInstance().LoadGameObject("Prefab/UI/GiftInfoItem"));
+            GameObject prefab = Instantiate<GameObject>(ResourcesUitls.GetInstance().LoadGameObject(ResourcesConstant.MESSAGE_USER_GIFT_ITEM));
             prefab.transform.SetParent(contentTransform);
             prefab.transform.localScale = Vector3.one;
 
@@ -191,16 +190,15 @@ public class UIAbilityPanel : MonoBehaviour
     /// </summary>
     public void UserFansUpdata(List<UserFans> content)
     {
-        List<UserFans> list = content;
-        int length = list.Count;
+        int length = content.Count;
         for (int i = 0; i < length; i++)
         {
-            string choiceSkinId = list[i].fromPlayer.choiceSkinId;
+            string choiceSkinId = content[i].fromPlayer.choiceSkinId;
             UIManager.ChangeImage(fansUserHerd[i], ChoiseSkin.ChageSkinPath(choiceSkinId, SkinType.USER_HEAD));
-            userFansName[i].text = list[i].fromPlayer.nickName;
-            integral[i].text = list[i].integral;
+            userFansName[i].text = content[i].fromPlayer.nickName;
+            integral[i].text = content[i].integral;
             Button button = fansUserHerd[i].transform.parent.GetComponent<Button>();
-            string id = list[i].fromPlayer.accountId;
+            string id = content[i].fromPlayer.accountId;
             // The id is copied into a local so that each listener captures its own account id and
             // not the loop's last one. Old listeners are removed first so that a later update does
             // not stack click handlers.
@@ -229,7 +227,7 @@ public class UIAbilityPanel : MonoBehaviour
 
     public void OpenFansInfoPanel(string id)
     {
-        GameObject obj = ResourcesUitls.GetInstance().LoadGameObject("Prefab/UI/UserInfoPanel");
+        GameObject obj = ResourcesUitls.GetInstance().LoadGameObject(ResourcesConstant.MESSAGE_USERINFO_PANEL);
         GameObject prefab = Instantiate<GameObject>(obj);
 
         RectTransform prefabRect = prefab.GetComponent<RectTransform>();
@@ -253,14 +251,14 @@ public class UIAbilityPanel : MonoBehaviour
         // A null or empty value counts as 0. A non-numeric value makes int.Parse throw.
         int charm = int.Parse(string.IsNullOrEmpty(content.charm) ? "0" : content.charm);
         int wealth = int.Parse(string.IsNullOrEmpty(content.wealth) ? "0" : content.wealth);
-        int Composite = int.Parse(string.IsNullOrEmpty(content.composite) ? "0" : content.composite);
+        int composite = int.Parse(string.IsNullOrEmpty(content.composite) ? "0" : content.composite);
 
         charmNum.text = charm.ToString();
         wealthNum.text = wealth.ToString();
-        abilityNum.text = Composite.ToString();
+        abilityNum.text = composite.ToString();
 
         // The total is the sum of the three scores. For example, 10 + 20 + 5 shows 35.
-        synthesizeNum.text = (charm + wealth + Composite).ToString();
+        synthesizeNum.text = (charm + wealth + composite).ToString();
     }
 
     IEnumerator GetUserFans(string id, Action<BaseHttpResponse<List<UserFans>>> callback)

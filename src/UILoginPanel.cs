@@ -104,9 +104,9 @@ public class UILoginPanel : MonoBehaviour, ILoginView
     /// </summary>
     public void LoginOK(bool isLogin)
     {
-        if (isLogin && PlayerPrefs.HasKey("login_name_key"))
+        if (isLogin && PlayerPrefs.HasKey(GameConstant.PrefsKey.LOGIN_NAME_KEY))
         {
-            string userName = PlayerPrefs.GetString("login_name_key");
+            string userName = PlayerPrefs.GetString(GameConstant.PrefsKey.LOGIN_NAME_KEY);
             nickNameText.text = userName;
         }
         gameLogin.SetActive(!isLogin);
@@ -150,10 +150,10 @@ public class UILoginPanel : MonoBehaviour, ILoginView
 
     public void SendVerificationClick()
     {
-        string cole = mobileField.text;
-        if (loginPresenter.IsHandset(cole))
+        string mobile = mobileField.text;
+        if (loginPresenter.IsHandset(mobile))
         {
-            loginPresenter.SendVerification(cole);
+            loginPresenter.SendVerification(mobile);
         }
         else
         {
@@ -167,15 +167,15 @@ public class UILoginPanel : MonoBehaviour, ILoginView
     /// </summary>
     private void SetAudioKey()
     {
-        bool isAudio = !PlayerPrefs.HasKey("login_audio_key");
-        bool isBGM = !PlayerPrefs.HasKey("login_BGM_key");
+        bool isAudio = !PlayerPrefs.HasKey(GameConstant.PrefsKey.LOGIN_AUDIO_KEY);
+        bool isBGM = !PlayerPrefs.HasKey(GameConstant.PrefsKey.LOGIN_BGM_KEY);
         if (isAudio)
         {
-            PlayerPrefs.SetInt("login_audio_key", 1);
+            PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_AUDIO_KEY, 1);
         }
         if (isBGM)
         {
-            PlayerPrefs.SetInt("login_BGM_key", 1);
+            PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_BGM_KEY, 1);
         }
     }
     public void EnterBtnClick()
@@ -194,8 +194,7 @@ public class UILoginPanel : MonoBehaviour, ILoginView
         }
         else
         {
-            string placeTel = mobileField.text;
-            loginPresenter.MobileLogin(placeTel, code);
+            loginPresenter.MobileLogin(mobile, code);
         }
     }
     /// <summary>
