@@ -31,14 +31,14 @@ public class UISettingPanel : UIMenuMovePanel {
     private void ChangeSoundPlaying()
     {      
         // A missing key reads as 0, so the first toggle turns sound on.
-        int value = PlayerPrefs.GetInt("login_audio_key");
+        int value = PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_AUDIO_KEY);
         if (value == 1)
         {
-            PlayerPrefs.SetInt("login_audio_key", 0);
+            PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_AUDIO_KEY, 0);
         }
         else
         {
-            PlayerPrefs.SetInt("login_audio_key", 1);
+            PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_AUDIO_KEY, 1);
         }
     }
 
@@ -47,7 +47,7 @@ public class UISettingPanel : UIMenuMovePanel {
     /// </summary>
     private void BtnChangeSoundImage(Slider slider, Image image)
     {
-        int value = PlayerPrefs.GetInt("login_audio_key");
+        int value = PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_AUDIO_KEY);
         // Only 0 means off. Any other stored value shows as on.
         if (value == 0)
         {
@@ -77,8 +77,8 @@ public class UISettingPanel : UIMenuMovePanel {
     {
 
         LoginCore.Out();
-        // Sends 1002 before the scene load, while this object and the connection still exist.
-        ServerCore.Send(1002, false);
+        // Sends LOGOUT before the scene load, while this object and the connection still exist.
+        ServerCore.Send(CMD.LOGOUT, false);
         SceneManager.LoadScene("Login");
         DCAccount.logout();
         AudioController.Instance.BGMStop();
