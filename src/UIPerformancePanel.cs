@@ -37,7 +37,7 @@ public class UIPerformancePanel : MonoBehaviour {
     /// </summary>
     private void GetRecord(string id)
     {
-        UIAssistCanvasControl.ShowLoading(1);
+        UIAssistCanvasControl.ShowLoading(LoadingStyle.LOADING);
         StartCoroutine(GetUserRequest(id, response =>
         {
             UIAssistCanvasControl.HideLoading();
@@ -176,7 +176,7 @@ public class UIPerformancePanel : MonoBehaviour {
         {
             // Code -2 marks a network failure. Callers treat any code other than 1 as an error and
             // show its message.
-            callback(new BaseHttpResponse<List<UserRecord>>(-2, "加载失败"));
+            callback(new BaseHttpResponse<List<UserRecord>>((int)HttpType.FAILURE, "加载失败"));
         }
     }
     #endregion

@@ -96,7 +96,7 @@ public class UIRePlayerPanel : MonoBehaviour,IBaseExit {
     #region 业务逻辑
     private void GetRecord(string id)
     {
-        UIAssistCanvasControl.ShowLoading(1);
+        UIAssistCanvasControl.ShowLoading(LoadingStyle.LOADING);
         StartCoroutine(GetRePlayerRequest(id, response =>
         {
             UIAssistCanvasControl.HideLoading();
@@ -177,7 +177,7 @@ public class UIRePlayerPanel : MonoBehaviour,IBaseExit {
         }
         else if (callback != null)
         {
-            callback(new BaseHttpResponse<RePlayer>(-2, "加载失败"));
+            callback(new BaseHttpResponse<RePlayer>((int)HttpType.FAILURE, "加载失败"));
         }
     }
     #endregion
