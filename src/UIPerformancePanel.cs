@@ -59,8 +59,8 @@ public class UIPerformancePanel : MonoBehaviour {
         reportText.text = content.reportTImes == null ? "0" : content.reportTImes;
         mvpText.text = content.mvp == null ? "0" : content.mvp;
         // Both the escape rate and the win rate are out of totalTimes.
-        runAwayText.text = SetIntToStr(content.totalTimes, content.escapeTimes);
-        winrateText.text = SetIntToStr(content.totalTimes, content.victoryTimes);
+        runAwayText.text = GetRateText(content.totalTimes, content.escapeTimes);
+        winrateText.text = GetRateText(content.totalTimes, content.victoryTimes);
         GetRecordResult(content.totalTimes, content.victoryTimes);
     }
 
@@ -103,16 +103,16 @@ public class UIPerformancePanel : MonoBehaviour {
     /// <summary>
     /// 进箱整形的数据
     /// </summary>
-    private String SetIntToStr(string denominator, string numerator)
+    private String GetRateText(string denominator, string numerator)
     {
         if (denominator == null || denominator == "0" || numerator == null || numerator == "0")
         {
             return "0";
         }
 
-        float numberator=float.Parse(denominator);
-        float denominators=float.Parse(numerator);
-        return string.Format("{0:0%}", denominators/ numberator);
+        float denominatorValue=float.Parse(denominator);
+        float numeratorValue=float.Parse(numerator);
+        return string.Format("{0:0%}", numeratorValue/ denominatorValue);
     }
 
 
@@ -155,8 +155,8 @@ public class UIPerformancePanel : MonoBehaviour {
             return;
         }
         // Losses are totalTimes minus victoryTimes, for example 20 and 12 give "胜 12负 8".
-        int falseDate = int.Parse(totalTimes) - int.Parse(victoryTimes);
-        recordText.text = string.Format("胜 {0}负 {1}", victoryTimes, falseDate);
+        int defeatTimes = int.Parse(totalTimes) - int.Parse(victoryTimes);
+        recordText.text = string.Format("胜 {0}负 {1}", victoryTimes, defeatTimes);
     }
 
     #region 业务逻辑
