@@ -182,11 +182,11 @@ public class UIMenuPanel : MonoBehaviour, IBaseExit
         RectTransform userInfoRect = userInfoPanelNew.GetComponent<RectTransform>();
         // The panel is sized to the root Canvas, so a GameObject named "Canvas" must exist in the
         // scene.
-        RectTransform transform = GameObject.Find("Canvas").GetComponent<RectTransform>();
-        userInfoRect.SetParent(transform);
+        RectTransform canvasRect = GameObject.Find("Canvas").GetComponent<RectTransform>();
+        userInfoRect.SetParent(canvasRect);
         userInfoRect.localPosition = Vector2.zero;
         userInfoRect.localScale = Vector3.one;
-        userInfoRect.sizeDelta = transform.sizeDelta;
+        userInfoRect.sizeDelta = canvasRect.sizeDelta;
 
         UIUserInfoPanel panel = userInfoRect.GetComponent<UIUserInfoPanel>();
         panel.GetUserInfo(id);

@@ -123,11 +123,11 @@ public class UIRankingInfoPanel : MonoBehaviour
         RectTransform rkRect = tempRkObj.GetComponent<RectTransform>();
         // This depends on a scene object named "Canvas"; the panel is stretched to the canvas size
         // so it covers the whole screen.
-        RectTransform rabkRootRoom = GameObject.Find("Canvas").GetComponent<RectTransform>();
-        rkRect.SetParent(rabkRootRoom);
+        RectTransform canvasRect = GameObject.Find("Canvas").GetComponent<RectTransform>();
+        rkRect.SetParent(canvasRect);
         rkRect.localPosition = Vector2.zero;
         rkRect.localScale = Vector3.one;
-        rkRect.sizeDelta = rabkRootRoom.sizeDelta;
+        rkRect.sizeDelta = canvasRect.sizeDelta;
         UIUserInfoPanel userInfoPanel = rkRect.GetComponent<UIUserInfoPanel>();
         userInfoPanel.GetUserInfo(id);
         userInfoPanel.isMyUserInfo = true;
@@ -163,8 +163,8 @@ public class UIRankingInfoPanel : MonoBehaviour
         string headImgPath = ChoiseSkin.ChageSkinPath(myRanking.ChoiseSkinId, SkinType.USER_HEAD);
         UIManager.ChangeImage(myUserHeadImg, headImgPath);
        
-        SexType sexti = (SexType)myRanking.Sex;
-        ChangeSexImg(sexti);
+        SexType sexType = (SexType)myRanking.Sex;
+        ChangeSexImg(sexType);
 
         myNickNameText.text = myRanking.NickName;
         myNumText.text = GetNum(myRanking);

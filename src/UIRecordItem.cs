@@ -28,7 +28,7 @@ public class UIRecordItem : UIListViewItem
         string result;
         GetUserRoleType(userRecord,out result, out  roleType);
         UserHead(roleType);
-        Resule(result);
+        Result(result);
         RecordRoomType(userRecord.roomType);
         DayAndTime(userRecord.endTime);
     }
@@ -60,11 +60,11 @@ public class UIRecordItem : UIListViewItem
     private void UserHead(RoleType roleType)
     {
         string bg = "Images/PlayerInfo/userhead_";
-        string i = bg + roleType.ToString().ToLower();
-        UIManager.ChangeImage(userHead, i);
+        string path = bg + roleType.ToString().ToLower();
+        UIManager.ChangeImage(userHead, path);
     }
 
-    private void Resule(string result)
+    private void Result(string result)
     {
         if (result == "1")
         {

@@ -16,11 +16,11 @@ public class UIReplayPanel : MonoBehaviour {
     public void SetReplayMessage(List<BattlePersonInfo> infoList, List<BattleLog> logList)
     {
         // 清理
-        for (int i = content.childCount,j = 0; j < i; j++)
+        for (int i = 0, count = content.childCount; i < count; i++)
         {
-            if (content.GetChild(j)!=null)
+            if (content.GetChild(i)!=null)
             {
-                Destroy(content.GetChild(j).gameObject);
+                Destroy(content.GetChild(i).gameObject);
             }
         }
         // 显示

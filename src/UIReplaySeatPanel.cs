@@ -72,10 +72,10 @@ public class UIReplaySeatPanel : MonoBehaviour
             seatItemform.localPosition = new Vector3(seatVector2.X, seatVector2.Y);
             seatV3.Add(seatItemform.localPosition);
             seatItemform.localScale = vecscale;
-            RePlaySeatItem np = seatItem.GetComponent<RePlaySeatItem>();
+            RePlaySeatItem replaySeatItem = seatItem.GetComponent<RePlaySeatItem>();
             string bg = "Images/Room/Battle/seatNo_" + key;
-            UIManager.ChangeImage(np.numImg, bg);
-            rePlaySeatItemList.Add(np);
+            UIManager.ChangeImage(replaySeatItem.numImg, bg);
+            rePlaySeatItemList.Add(replaySeatItem);
         }
     }
 
@@ -86,12 +86,12 @@ public class UIReplaySeatPanel : MonoBehaviour
         {
             int columnIndex = i % column;
             int lineIndex = i / column;
-            SeatVector2 seatV3 = new SeatVector2()
+            SeatVector2 seatVector = new SeatVector2()
             {
                 X = width * columnIndex,
                 Y = heigth * -lineIndex,
             };
-            dic.Add(i, seatV3);
+            dic.Add(i, seatVector);
         }
 
         return dic;
