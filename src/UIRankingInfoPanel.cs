@@ -142,15 +142,15 @@ public class UIRankingInfoPanel : MonoBehaviour
         // entry.
         if (rankingType == RankingType.CHARM)
         {
-            rankingList = rankingList.OrderByDescending(o => o.Charm).ToList<Ranking>();
+            rankingList = rankingList.OrderByDescending(o => o.Charm).ToList();
         }
         else if (rankingType == RankingType.COMPOSITE)
         {
-            rankingList = rankingList.OrderByDescending(o => o.Composite).ToList<Ranking>();
+            rankingList = rankingList.OrderByDescending(o => o.Composite).ToList();
         }
         else if (rankingType == RankingType.WEALTH)
         {
-            rankingList = rankingList.OrderByDescending(o => o.Wealth).ToList<Ranking>();
+            rankingList = rankingList.OrderByDescending(o => o.Wealth).ToList();
         }
         return rankingList;
     }

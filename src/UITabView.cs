@@ -68,7 +68,7 @@ public class UITabView : MonoBehaviour {
         float curHeigh = heigh;
         //设置给模版上的值
         for (int i = 0; i < tabCount; i++) {
-            GameObject tabObj = UnityEngine.GameObject.Instantiate(tabGo) as GameObject;
+            GameObject tabObj = UnityEngine.GameObject.Instantiate(tabGo);
             RectTransform rtt = tabObj.GetComponent<RectTransform>();
             rtt.sizeDelta = new Vector2(curWidth, curHeigh);
             tabObj.transform.SetParent(this.transform);
@@ -87,7 +87,7 @@ public class UITabView : MonoBehaviour {
             toggle.isOn = (i == 0);
             /// 生成间隔
             if (interval != null && i != tabCount - 1) {
-                GameObject iObj = UnityEngine.GameObject.Instantiate(interval) as GameObject;
+                GameObject iObj = UnityEngine.GameObject.Instantiate(interval);
                 iObj.transform.SetParent(this.transform);
                 iObj.transform.localScale = Vector3.one;
             }
