@@ -65,7 +65,7 @@ public class UIActionPanel : MonoBehaviour {
 				UIAssistCanvasControl.ShowToast("网杀币不足");
 			return;
 			}
-			ServerCore.Send(1508,true);
+			ServerCore.Send(CMD.CALL_UP,true);
 		};
 	}
 

@@ -61,10 +61,10 @@ public class UIGiveGiftPanel : MonoBehaviour,IBaseExit {
 
     public void PostOpenStore()
     {
-        ServerCore.Send(1504, true);
+        ServerCore.Send(CMD.OPEN_STORE, true);
     }
 
-    [Subscribe(1504)]
+    [Subscribe(CMD.OPEN_STORE)]
     public void ReceiveOpenStore(StoreMessageReceive receive)
     {
         // Every 1504 reply replaces the toggles in content with a new set.
