@@ -37,21 +37,21 @@ public class UIRoomSettingPanel : MonoBehaviour, IBaseExit
     private void ChangeSoundPlaying()
     {
         // GetInt returns 0 for a missing key, so sound counts as off until first toggled on.
-        int isOn = PlayerPrefs.GetInt("login_audio_key");
+        int isOn = PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_AUDIO_KEY);
         if (isOn == 1)
         {
-            PlayerPrefs.SetInt("login_audio_key", 0);
+            PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_AUDIO_KEY, 0);
         }
         else
         {
-            PlayerPrefs.SetInt("login_audio_key", 1);
+            PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_AUDIO_KEY, 1);
         }
     }
 
     public void BtnChangeSoundImage(Slider slider, Image image)
     {
         // Any value other than 0 shows as on, though the toggle only ever writes 0 or 1.
-        int Soundplay = PlayerPrefs.GetInt("login_audio_key");
+        int Soundplay = PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_AUDIO_KEY);
 
         if (Soundplay == 0)
         {
@@ -78,21 +78,21 @@ public class UIRoomSettingPanel : MonoBehaviour, IBaseExit
     {
         // The BGM flag also drives playback here, while the sound flag only changes the stored
         // value and the image.
-        if (PlayerPrefs.GetInt("login_BGM_key") == 1)
+        if (PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_BGM_KEY) == 1)
         {
             AudioController.Instance.BGMStop();
-            PlayerPrefs.SetInt("login_BGM_key", 0);
+            PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_BGM_KEY, 0);
         }
         else
         {
             AudioController.Instance.BGMPlay("NightBGM", 1);
-            PlayerPrefs.SetInt("login_BGM_key", 1);
+            PlayerPrefs.SetInt(GameConstant.PrefsKey.LOGIN_BGM_KEY, 1);
         }
     }
 
     private void BtnChangeBGMImage(Slider slider, Image image)
     {
-        int Soundplay = PlayerPrefs.GetInt("login_BGM_key");
+        int Soundplay = PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_BGM_KEY);
 
         if (Soundplay == 0)
         {
