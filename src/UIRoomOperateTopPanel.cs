@@ -35,7 +35,7 @@ public class UIRoomOperateTopPanel : MonoBehaviour
     /// <param name="timeText"></param>
     public void TimeData(Text timeText) {
         // The clock uses the device local time in 24-hour hours and minutes, for example 21:05.
-        timeText.text = System.Convert.ToDateTime(System.DateTime.Now).ToString("HH:mm");
+        timeText.text = System.DateTime.Now.ToString("HH:mm");
 
     }
 
@@ -65,7 +65,7 @@ public class UIRoomOperateTopPanel : MonoBehaviour
     }
 
     public void SettingPanelShow() {
-        UIManager.Show((MonoBehaviour)settingPanel);
+        UIManager.Show(settingPanel);
         GameBackControl.setCurrentPanelInteface(settingPanel);
 
     }
