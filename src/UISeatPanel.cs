@@ -190,7 +190,7 @@ public class UISeatPanel : MonoBehaviour
 	{
 		if (seatNo != 0 && !string.IsNullOrEmpty (message)) {
 			Vector3 noV3 = seatV3 [seatNo - 1];
-			UIChatItem chatItem = GetChatItem (noV3, message);
+			GetChatItem (noV3, message);
 		}
 	}
 
