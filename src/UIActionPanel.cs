@@ -537,8 +537,8 @@ public class UIActionPanel : MonoBehaviour {
 					UIManager.ChangeImage(image,"Images/Room/holdToTalk");
 					holdDownSpeak.SetActive(true);
 				}
-				Image image2=holdDownSpeak.GetComponent<Image>();
-				image2.overrideSprite=ResourcesUitls.GetInstance().LoadSprite("Images/Room/holdToTalk");
+				Image holdImage=holdDownSpeak.GetComponent<Image>();
+				holdImage.overrideSprite=ResourcesUitls.GetInstance().LoadSprite("Images/Room/holdToTalk");
 			}
 		}
 

@@ -14,14 +14,14 @@ public class UIChatMessageItem : MonoBehaviour {
 		contentText.text = message.Content;
 		SetText(message.Content);
 		short sex = message.Sex;
-		string path1 = string.Empty;
+		string sexPath = string.Empty;
 		// Sex 0 shows the female icon; any other value shows male.
 		if (sex == 0) {
-			path1 = "Images/Menu/female";
+			sexPath = "Images/Menu/female";
 		} else {
-			path1 = "Images/Menu/male";
+			sexPath = "Images/Menu/male";
 		}
-		sexImage.overrideSprite = ResourcesUitls.GetInstance().LoadSprite(path1);
+		sexImage.overrideSprite = ResourcesUitls.GetInstance().LoadSprite(sexPath);
 	}
 
 	private void SetText(string content){

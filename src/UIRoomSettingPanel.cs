@@ -92,9 +92,9 @@ public class UIRoomSettingPanel : MonoBehaviour, IBaseExit
 
     private void BtnChangeBGMImage(Slider slider, Image image)
     {
-        int Soundplay = PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_BGM_KEY);
+        int musicPlay = PlayerPrefs.GetInt(GameConstant.PrefsKey.LOGIN_BGM_KEY);
 
-        if (Soundplay == 0)
+        if (musicPlay == 0)
         {
             slider.value = 0;
             UIManager.ChangeImage(image, "Images/Home/Setting/slideBtnOff");

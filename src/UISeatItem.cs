@@ -456,14 +456,14 @@ public class UISeatItem : MonoBehaviour
         if (seat != null && null != seat.KillerList && seat.KillerList.Count > 0)
         {
             int size = seat.KillerList.Count;
-            List<int> payers = seat.KillerList;
+            List<int> killers = seat.KillerList;
             // KillerList is indexed against wereWolfKillNo, so there must be at least as many
             // images as killers.
             for (int i = 0; i < size; i++)
             {
                 wereWolfKillNo[i].gameObject.SetActive(true);
                 // Each entry picks its sprite by number, for example 3 loads "kill_3".
-                wereWolfKillNo[i].overrideSprite = ResourcesUitls.GetInstance().LoadSprite("Images/Room/Battle/kill_" + payers[i]);
+                wereWolfKillNo[i].overrideSprite = ResourcesUitls.GetInstance().LoadSprite("Images/Room/Battle/kill_" + killers[i]);
             }
         }
     }

@@ -32,7 +32,7 @@ public class UIVoteItem : MonoBehaviour
     /// <summary>
     /// 构建人数头像布局描点
     /// </summary>
-    private void BuildItem(List<Seat> headConvert)
+    private void BuildItem(List<Seat> voteList)
     {
         thisRectTrans = GetComponent<RectTransform>();
         for (int i = 0; i < gridTrans.childCount; i++)
@@ -40,7 +40,7 @@ public class UIVoteItem : MonoBehaviour
             // Destroy takes effect at frame end, so the index loop over the children stays valid.
             Destroy(gridTrans.GetChild(i).gameObject);
         }
-        int total = headConvert.Count;
+        int total = voteList.Count;
         GameObject playerHeadItem = ResourcesUitls.GetInstance().LoadGameObject("Prefab/Room/playerHeadItem");
         RectTransform playerTrans = playerHeadItem.GetComponent<RectTransform>();
         float width = playerTrans.rect.width;
@@ -63,7 +63,7 @@ public class UIVoteItem : MonoBehaviour
             headTrans.localPosition = new Vector3(headPos.X, headPos.Y);
             headTrans.localScale = localScal;
             PlayerHeadItem headItem = headGo.GetComponent<PlayerHeadItem>();
-            headItem.SetPlayerNo(headConvert[index]);
+            headItem.SetPlayerNo(voteList[index]);
         }
     }
 
