@@ -224,7 +224,7 @@ public class UIActionPanel : MonoBehaviour {
 				model=BuildByStart(action,time);
 
 				// The action countdown text is visible only on night 1.
-				if (time.Night==1) {
+				if (time.Night==BattleTime.NIGHT) {
 					actionCountdownText.gameObject.SetActive(true);
 				} else 
 				{
@@ -255,7 +255,7 @@ public class UIActionPanel : MonoBehaviour {
 	public void StartSpeak(SpeakModel speak,bool isMyTime,bool ranMyself,BattleTime time,bool treeHaveMe,SeatStatus status) {
 
 
-       if (time.Night == 1) {
+       if (time.Night == BattleTime.NIGHT) {
 			actionCountdownText.gameObject.SetActive(true);
 		} else {
 			actionCountdownText.gameObject.SetActive(false);
@@ -287,7 +287,7 @@ public class UIActionPanel : MonoBehaviour {
 	#region 根据操作状态构建UI
 	private CommonActionModel BuildByStart(BattleAction action,BattleTime time) {
 		string bgPath=string.Empty;
-		if (time.Night==0) {
+		if (time.Night==BattleTime.DAY) {
 			bgPath="Images/Room/Battle/middleBg";
 		}else{
 			bgPath="Images/Room/Battle/nightMiddleBg";
@@ -364,7 +364,7 @@ public class UIActionPanel : MonoBehaviour {
 
 	private CommonActionModel BuildWitch(BattleAction action,BattleTime time) {
 		string bgPath=string.Empty;
-		if (time.Night==0) {
+		if (time.Night==BattleTime.DAY) {
 			bgPath="Images/Room/Battle/middleBg";
 		}else{
 			bgPath="Images/Room/Battle/nightMiddleBg";
@@ -413,7 +413,7 @@ public class UIActionPanel : MonoBehaviour {
 
 	private CommonActionModel BuildByEnd(BattleAction action,BattleTime time) {
 		string bgPath=string.Empty;
-		if (time.Night==0) {
+		if (time.Night==BattleTime.DAY) {
 			bgPath="Images/Room/Battle/middleBg";
 		}else{
 			bgPath="Images/Room/Battle/nightMiddleBg";

@@ -57,7 +57,7 @@ public class UICommonNodePanel : MonoBehaviour {
 		if (node!=null) {
 			
 			string bgPath=string.Empty;
-			if (time.Night==0) {
+			if (time.Night==BattleTime.DAY) {
 				bgPath="Images/Room/Battle/middleBg";
 			}else{
 				bgPath="Images/Room/Battle/nightMiddleBg";

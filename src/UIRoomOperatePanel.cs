@@ -77,7 +77,7 @@ public class UIRoomOperatePanel : MonoBehaviour {
         if (myRole == RoleType.WEREWOLF && status != SeatStatus.DIE) {
             // While Night is 0 the expose button replaces the role button, so the two are never
             // shown together.
-            if (time.Night == 0) {//夜间爆狼人的时候展示爆狼人的按钮
+            if (time.Night == BattleTime.DAY) {//夜间爆狼人的时候展示爆狼人的按钮
                 myRoleBtn.SetActive(false);
                 wolfBlewBtn.SetActive(true);
             } else {
