@@ -1250,10 +1250,10 @@ public class RoomBattlePresenter : BasePresenter, IBattleHandler
         Debug.Log("2.身份展示");
         for (int i = seatList.Count, j = 0; j < i; j++)
         {
-            Seat parm = seatList[j];
-            Seat seat = GetSeatByNo(parm.No);
+            Seat changedSeat = seatList[j];
+            Seat seat = GetSeatByNo(changedSeat.No);
             // Assumes every listed seat is in SeatDict; an unknown number gives a null seat here.
-            seat.Role = parm.Role;
+            seat.Role = changedSeat.Role;
             // myRole is taken only from my own seat, so a list without my seat leaves it as it
             // was.
             if (room.MySeatNo == seat.No)
