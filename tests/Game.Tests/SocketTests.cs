@@ -108,6 +108,8 @@ namespace Game.Tests
             socket.Init("127.0.0.1", server.Port);
             socket.Connect();
             socket.Disconnect();
+            // Disconnect aborts the threads without waiting for them: let them end before the new ones start.
+            Thread.Sleep(300);
             socket.Connect();
 
             for (int i = 0; i < 50 && dispatcher.Messages.Count == 0; i++)
